@@ -1,0 +1,57 @@
+using UnityEngine;
+using HutongGames.PlayMaker;
+using WeltaLin.AdminModels;
+
+namespace HutongGames.PlayMaker.Actions
+{
+	[ActionCategory("P-VUE (PlayFab Visual Unity Extensions) - Connected API")]
+	[Tooltip("Retrieves the Shared Secret properties.")]
+	public class PVUEActionsAdminGetSharedSecretProperties : FsmStateAction
+	{
+        [ActionSection("Request Properties")]
+        [Tooltip("Array of Shared Secrets currently available.")]
+        [UIHint(UIHint.Variable)]
+        [ObjectType(typeof(WeltaLin.AdminModels.SharedSecret))]
+        public FsmObject sharedSecrets;
+        [Tooltip("The index of the value in the array.")]
+        public FsmInt index;
+
+        [ActionSection("Response Properties")]
+        [Tooltip("Flag to indicate if this key is disabled. (Read Only)")]
+        public bool disabled;
+        [Tooltip("Friendly name for this key. (Read Only)")]
+        public FsmString friendlyName;
+        [Tooltip("The player shared secret to use when calling Client/GetTitlePublicKey. (Read Only)")]
+        public FsmString secretKey;
+        [Tooltip("Store the current Shared Secret Info. (Read Only)")]
+        [UIHint(UIHint.Variable)]
+        [ObjectType(typeof(WeltaLin.AdminModels.SharedSecret))]
+        public FsmObject storeSharedSecret;
+
+        [ActionSection("Miscellaneous Properties")]
+        [Tooltip("Gets the error string fired.")]
+        public FsmString error;
+        [Tooltip("Turn on the provide the debug info.")]
+        public bool log;
+        [Tooltip("Fire this event when a Login error is received.")]
+        public FsmEvent errorEvent;
+
+        /// <summary>
+        /// Unwraps one shared secret. The index field is never read, and storeSharedSecret is never
+        /// written by this action.
+        /// </summary>
+        public override void OnEnter()
+        {
+            SharedSecret getSharedSecret = sharedSecrets.Value as SharedSecret;
+            PlayFab.AdminModels.SharedSecret sharedSecret = getSharedSecret.sharedSecret;
+            // Disabled is a plain bool field, not an FsmBool, so the value is written only to the
+            // action instance and no state-machine variable can receive it.
+            disabled = sharedSecret.Disabled;
+            friendlyName.Value = sharedSecret.FriendlyName;
+            // The secret key is copied as plain text into a state-machine variable and can be seen
+            // wherever that variable is shown.
+            secretKey.Value = sharedSecret.SecretKey;
+            Finish();
+        }
+	}
+}

@@ -1,0 +1,65 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using HutongGames.PlayMaker;
+using WeltaLin.AdminModels;
+using PlayFab;
+using PlayFab.AdminModels;
+
+
+namespace HutongGames.PlayMaker.Actions {
+	[ActionCategory("P-VUE (PlayFab Visual Unity Extensions) - Connected API")]
+	[Tooltip("Retrieves the Virtual Currency Data properties.")]
+	public class PVUEActionsAdminGetVirtualCurrencyDataProperties : FsmStateAction
+	{
+		[ActionSection("Request Properties")]
+		[UIHint(UIHint.Variable)]
+		[Tooltip("List of virtual currency names defined for this title.")]
+		[ObjectType(typeof(WeltaLin.AdminModels.VirtualCurrencyData))]
+		public FsmObject virtualCurrencyDatas;
+
+
+		[ActionSection("Response Properties")]
+		[Tooltip("Unique two-character identifier for this currency type (e.g.: 'CC', 'GC'). (Read Only)")]
+		public FsmString currencyCode;
+
+		[Tooltip("Friendly name to show in the developer portal, reports, etc. (Read Only)")]
+		public FsmString displayName;
+		
+		[Tooltip("Amount to automatically grant users upon first login to the title. (Read Only)")]
+		public FsmInt initialDeposit;
+		
+		[Tooltip("Rate at which the currency automatically be added to over time, in units per day (24 hours). (Read Only)")]
+		public FsmInt rechargeRate;
+		
+		[Tooltip("Maximum amount to which the currency will recharge (cannot exceed MaxAmount, but can be less). (Read Only)")]
+		public FsmInt rechargeMax;
+		
+
+		[ActionSection("Miscellaneous Properties")]
+		[Tooltip("Gets the error string fired.")]
+		public FsmString error;
+		
+		[Tooltip("Turn on the provide the debug info.")]
+		public bool log;
+		
+		[Tooltip("Fire this event when a Login error is received.")]
+		public FsmEvent errorEvent;
+		
+		public override void OnEnter()
+		{
+			// The input must hold a WeltaLin VirtualCurrencyData. A null or wrong type makes the
+			// next line throw.
+			WeltaLin.AdminModels.VirtualCurrencyData tmp_VirtualCurrencyDataClass = virtualCurrencyDatas.Value as WeltaLin.AdminModels.VirtualCurrencyData;
+			PlayFab.AdminModels.VirtualCurrencyData tmp_VirtualCurrencyDataClassInfo = tmp_VirtualCurrencyDataClass.virtualCurrencyData;
+			currencyCode.Value = tmp_VirtualCurrencyDataClassInfo.CurrencyCode;
+			displayName.Value = tmp_VirtualCurrencyDataClassInfo.DisplayName;
+			// The three amounts are nullable on the PlayFab side. Casting to int throws when one
+			// has no value, so each must be set on the currency.
+			initialDeposit.Value = (int)tmp_VirtualCurrencyDataClassInfo.InitialDeposit;
+			rechargeRate.Value = (int)tmp_VirtualCurrencyDataClassInfo.RechargeRate;
+			rechargeMax.Value = (int)tmp_VirtualCurrencyDataClassInfo.RechargeMax;
+			Finish();
+		}
+	}
+}

@@ -1,0 +1,69 @@
+using UnityEngine;
+using HutongGames.PlayMaker;
+using PlayFab;
+using PlayFab.AdminModels;
+using WeltaLin.AdminModels;
+
+namespace HutongGames.PlayMaker.Actions
+{
+    [ActionCategory("P-VUE (PlayFab Visual Unity Extensions) - Admin")]
+    [Tooltip("Run a task immediately regardless of its schedule.")]
+    public class PVUEActionsAdminRunTask : FsmStateAction
+    {
+
+        [ActionSection("Request Properties")]
+        [ObjectType(typeof(NameIdentifier))]
+        [Tooltip("Provide either the task ID or the task name to run a task.")]
+        public FsmEnum identifier;
+
+        [ActionSection("Response Properties")]
+        [Tooltip("ID of the task instance that is started. This can be used in Get*TaskInstance (e.g. GetCloudScriptTaskInstance) API call to retrieve status for the task instance. (Read Only)")]
+        public FsmString taskInstanceId;
+
+        [ActionSection("Miscellaneous Properties")]
+        [Tooltip("Gets the error string fired.")]
+        public FsmString error;
+
+        [Tooltip("Turn on the provide the debug info.")]
+        public bool log;
+
+        [Tooltip("Fire this event when a Login error is received.")]
+        public FsmEvent errorEvent;
+
+        public override void OnEnter()
+        {
+
+            // Round-trips the enum through its name; the cast holds only when the chosen enum type
+            // matches the identifier type.
+            NameIdentifier nameIdentifierVar = (NameIdentifier)System.Enum.Parse(identifier.Value.GetType(), identifier.Value.ToString());
+
+            var request = new RunTaskRequest
+            {
+                // Request ID
+                Identifier = nameIdentifierVar
+            };
+
+            PlayFabAdminAPI.RunTask(request,
+            (result) =>
+            {
+
+                // Response Results
+                taskInstanceId.Value = result.TaskInstanceId;
+
+                if (log == true)
+                {
+                    Debug.Log("PVUELog - Running Task was successful (Admin)!");
+                }
+                Finish();
+            },
+            (errorCall) =>
+            {
+                // Finish is not called on failure, so the error event must be wired for the state
+                // to move on.
+                Debug.Log("PVUELog - There was an error Running Task (Admin)! The error is: '" + errorCall.Error + "'!");
+                error.Value = errorCall.Error.ToString();
+                Fsm.Event(errorEvent);
+            });
+        }
+    }
+}

@@ -1,0 +1,211 @@
+using UnityEngine;
+
+using WeltaLin.ClientModels;
+
+using PlayFab.ClientModels;
+
+using FriendInfo = WeltaLin.ClientModels.FriendInfo;
+using PlayerProfileModel = WeltaLin.ClientModels.PlayerProfileModel;
+
+namespace HutongGames.PlayMaker.Actions
+{
+    /// <summary>
+    /// Action to read a Friend Info's properties from an array.
+    /// </summary>
+    [ActionCategory( "P-VUE (PlayFab Visual Unity Extensions) - Connected API" )]
+    [Tooltip( "Retrieves the Friend Info properties using given index." )]
+
+    public class PVUEActionsClientGetFriendInfoPropertiesFromIndex : FsmStateAction
+    {
+        #region Actions Variables
+        /// <summary>
+        /// Request Properties
+        /// </summary>
+
+        // Actions Variables
+        [ActionSection( "Request Properties" )]
+
+        [RequiredField]
+        [Tooltip( "Array of Friend Info." )]
+        [ArrayEditor( typeof( FriendInfo ) ), UIHint( UIHint.Variable )]
+        public FsmArray friendInfos;
+
+        /// <summary>
+        /// Zero-based position into the array above; it must be below the array length.
+        /// </summary>
+        [Tooltip( "The index of the item requested from the Friend Info." )]
+        public FsmInt index;
+
+
+        /// <summary>
+        /// Response Properties
+        /// </summary>
+
+        [ActionSection( "Response Properties" )]
+
+        [Tooltip( "Unique lobby identifier of the Game Server Instance to which this player is currently connected. (Read Only)" )]
+        public FsmString currentMatchmakerLobbyId;
+
+
+        [Tooltip( "Available Facebook information (if the user and PlayFab friend are also connected in Facebook). Facebook identifier. (Read Only)" )]
+        public FsmString FacebookInfo_facebookId;
+
+
+        [Tooltip( "Available Facebook information (if the user and PlayFab friend are also connected in Facebook). Facebook full name. (Read Only)" )]
+        public FsmString FacebookInfo_fullName;
+
+
+        [Tooltip( "PlayFab unique identifier for this friend. (Read Only)" )]
+        public FsmString friendPlayfabId;
+
+
+        [Tooltip( "Available Game Center information (if the user and PlayFab friend are also connected in Game Center). GameCenter identifier. (Read Only)" )]
+        public FsmString GameCenterInfo_GameCenterId;
+
+
+        [Tooltip( "The profile of the user, if requested. (Read Only)" )]
+        [ObjectType( typeof( PlayerProfileModel ) ), UIHint( UIHint.Variable )]
+        public FsmObject profile;
+
+
+        [Tooltip( "Available Steam information (if the user and PlayFab friend are also connected in Steam). What stage of game ownership the user is listed as being in, from Steam. (Read Only)" )]
+        [ObjectType( typeof( TitleActivationStatus ) )]
+        public FsmEnum SteamInfo_SteamActivationStatus;
+
+
+        [Tooltip( "Available Steam information (if the user and PlayFab friend are also connected in Steam). The country in which the player resides, from Steam data. (Read Only)" )]
+        public FsmString SteamInfo_SteamCountry;
+
+
+        [Tooltip( "Available Steam information (if the user and PlayFab friend are also connected in Steam). Currency type set in the user Steam account. (Read Only)" )]
+        [ObjectType( typeof( Currency ) )]
+        public FsmEnum SteamInfo_SteamCurrency;
+
+
+        [Tooltip( "Available Steam information (if the user and PlayFab friend are also connected in Steam). Steam identifier. (Read Only)" )]
+        public FsmString SteamInfo_SteamId;
+
+
+        [Tooltip( "Item instances from the accepting player that are used to fulfill the trade. If null, no one has accepted the trade. (Read Only)" )]
+        [ArrayEditor( VariableType.String )]
+        public FsmArray tags;
+
+
+        [Tooltip( "Title-specific display name for this friend. (Read Only)" )]
+        public FsmString titleDisplayName;
+
+
+        [Tooltip( "PlayFab unique username for this friend. (Read Only)" )]
+        public FsmString username;
+
+
+        [UIHint( UIHint.Variable )]
+        [Tooltip( "Store the current Friend Info. Only the current index is stored in this array." )]
+        [ObjectType( typeof( FriendInfo ) )]
+        public FsmObject storeFriendInfo;
+
+
+        /// <summary>
+        /// Miscellaneous Properties
+        /// </summary>
+
+        [ActionSection( "Miscellaneous Properties" )]
+
+        [Tooltip( "Gets the error string fired." )]
+        public FsmString error;
+
+
+        [Tooltip( "Turn on the provide the debug info." )]
+        public bool log;
+
+
+        [Tooltip( "Fire this event when a Login error is received." )]
+        public FsmEvent errorEvent;
+        #endregion
+
+
+        /// <summary>
+        /// Reads the wrapper at the given position of the array. An index outside 0 to Length-1
+        /// throws, and an element that is not a FriendInfo gives null, which then throws when
+        /// dereferenced.
+        /// </summary>
+        public override void OnEnter()
+        {
+            // Get the Friend Info wrapper
+            FriendInfo jrFriendInfo = ( friendInfos.Values[index.Value] ) as FriendInfo;
+
+            // Get the PlayFab Friend Info
+            PlayFab.ClientModels.FriendInfo friendInfo = jrFriendInfo.friendInfo;
+
+            // Assign the Current Matchmaker Lobby ID
+            currentMatchmakerLobbyId.Value = friendInfo.CurrentMatchmakerLobbyId;
+
+            // Assign the Facebook Information
+            if ( friendInfo.FacebookInfo != null )
+            {
+                // Only written when Facebook data exists; otherwise the value from an earlier
+                // index stays, which matters when this action loops over the list.
+                FacebookInfo_facebookId.Value = friendInfo.FacebookInfo.FacebookId;
+                FacebookInfo_fullName.Value = friendInfo.FacebookInfo.FullName;
+            }
+
+            // Assign the Friend PlayFabID
+            friendPlayfabId.Value = friendInfo.FriendPlayFabId;
+
+            // Assign the Game Center Information
+            if ( friendInfo.GameCenterInfo != null )
+            {
+                // Keeps the previous friend's value when Game Center data is absent.
+                GameCenterInfo_GameCenterId.Value = friendInfo.GameCenterInfo.GameCenterId;
+            }
+
+            // Assign the Player Profile
+            PlayerProfileModel player = ScriptableObject.CreateInstance<PlayerProfileModel>();
+            // A fresh wrapper is allocated per call, so looping over many friends creates one
+            // ScriptableObject each time.
+            player.playerProfileModel = friendInfo.Profile;
+
+            // Cast to UnityEngine.Object because FsmObject holds Unity objects.
+            profile.Value = player as Object;
+
+            // Assign the Steam Information
+            if ( friendInfo.SteamInfo != null )
+            {
+                // Converts by member name between the two enum types; a name missing from
+                // TitleActivationStatus makes Enum.Parse throw.
+                TitleActivationStatus steamActivation = ( TitleActivationStatus ) System.Enum.Parse( friendInfo.SteamInfo.SteamActivationStatus.GetType(), friendInfo.SteamInfo.SteamActivationStatus.ToString() );
+                SteamInfo_SteamActivationStatus.Value = steamActivation as System.Enum;
+
+                SteamInfo_SteamCountry.Value = friendInfo.SteamInfo.SteamCountry;
+
+
+                // Name-based conversion into Currency; it throws on an unmatched name.
+                Currency steamCurrency = ( Currency ) System.Enum.Parse( friendInfo.SteamInfo.SteamCurrency.GetType(), friendInfo.SteamInfo.SteamCurrency.ToString() );
+                SteamInfo_SteamCurrency.Value = steamCurrency as System.Enum;
+
+                // When SteamInfo is null, all four Steam outputs keep values from the previous
+                // friend.
+                SteamInfo_SteamId.Value = friendInfo.SteamInfo.SteamId;
+            }
+
+            // Assign the Tags
+            if ( friendInfo.Tags != null )
+            {
+                // Null Tags leave the earlier array in place rather than emptying it.
+                tags.Values = friendInfo.Tags.ToArray();
+            }
+
+            // Assign the Title Display Name
+            titleDisplayName.Value = friendInfo.TitleDisplayName;
+
+            // Assign the Username
+            username.Value = friendInfo.Username;
+
+            // Assign the Friend Info
+            storeFriendInfo.Value = jrFriendInfo;
+
+            // End action
+            Finish();
+        }
+    }
+}

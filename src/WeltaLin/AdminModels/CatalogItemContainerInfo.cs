@@ -1,0 +1,23 @@
+using UnityEngine;
+
+namespace WeltaLin.AdminModels {
+/// <summary>
+/// Scriptable object class of Admin Catalog Item Container Info.
+/// Describes the container details for a container catalog item.
+/// </summary>
+[System.Serializable]
+public class CatalogItemContainerInfo : ScriptableObject {
+  /// <summary>
+  /// Runtime-only reference; Unity does not serialize this private field.
+  /// </summary>
+  PlayFab.AdminModels.CatalogItemContainerInfo _catalogItemContainerInfo;
+
+  /// <summary>
+  /// Describes the container details for a container catalog item.
+  /// </summary>
+  public PlayFab.AdminModels.CatalogItemContainerInfo catalogItemContainerInfo {
+    // The setter keeps the reference as passed, null included.
+    set { _catalogItemContainerInfo = value;}
+    get { return _catalogItemContainerInfo; }
+  }
+}}

@@ -1,0 +1,23 @@
+using UnityEngine;
+
+namespace WeltaLin.ClientModels {
+/// <summary>
+/// Scriptable object class of Catalog Item Bundle Info.
+/// Describes the bundle details for a bundle catalog item.
+/// </summary>
+[System.Serializable]
+public class CatalogItemBundleInfo : ScriptableObject {
+  /// <summary>
+  /// Runtime-only reference; Unity does not serialize this private field.
+  /// </summary>
+  PlayFab.ClientModels.CatalogItemBundleInfo _catalogItemBundleInfo;
+
+  /// <summary>
+  /// Describes the bundle details for a bundle catalog item.
+  /// </summary>
+  public PlayFab.ClientModels.CatalogItemBundleInfo catalogItemBundleInfo {
+    // The setter keeps the reference as passed.
+    set { _catalogItemBundleInfo = value;}
+    get { return _catalogItemBundleInfo; }
+  }
+}}

@@ -1,0 +1,17 @@
+namespace WeltaLin
+{
+    namespace AdminModels
+    {
+        using UnityEngine;
+        using System;
+
+        /// <summary>
+        /// Plain serializable wrapper, created with new and stored as an FsmArray element.
+        /// </summary>
+        [Serializable]
+        public class RevokeInventoryItem
+        {
+            public PlayFab.AdminModels.RevokeInventoryItem revokeInventoryItem;
+        }
+    }
+}

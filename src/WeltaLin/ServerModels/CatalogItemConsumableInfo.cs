@@ -1,0 +1,23 @@
+using UnityEngine;
+
+namespace WeltaLin.ServerModels {
+/// <summary>
+/// Scriptable object class of Catalog Item Consumable Info.
+/// Describes the consumable details for a catalog item that is consumable.
+/// </summary>
+[System.Serializable]
+public class CatalogItemConsumableInfo : ScriptableObject {
+  /// <summary>
+  /// Runtime-only reference; Unity does not serialize this private field.
+  /// </summary>
+  PlayFab.ServerModels.CatalogItemConsumableInfo _catalogItemConsumableInfo;
+
+  /// <summary>
+  /// Describes the consumable details for a catalog item that is consumable.
+  /// </summary>
+  public PlayFab.ServerModels.CatalogItemConsumableInfo catalogItemConsumableInfo {
+    // The setter keeps the reference as passed, null included.
+    set { _catalogItemConsumableInfo = value;}
+    get { return _catalogItemConsumableInfo; }
+  }
+}}
