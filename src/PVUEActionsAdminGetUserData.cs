@@ -68,6 +68,7 @@ namespace HutongGames.PlayMaker.Actions
 
       PlayFab.PlayFabAdminAPI.GetUserData(request, (result) =>
       {
+        thePlayfabID.Value = result.PlayFabId;
       //Returned Data
 
       var theKeys = new List<string>(result.Data.Keys);

@@ -69,6 +69,7 @@ namespace HutongGames.PlayMaker.Actions
 
       PlayFab.PlayFabAdminAPI.GetUserInternalData(request, (result) =>
       {
+        thePlayfabID.Value = result.PlayFabId;
       //Returned Data
 
       var theKeys = new List<string>(result.Data.Keys);

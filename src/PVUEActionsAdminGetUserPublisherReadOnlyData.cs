@@ -75,6 +75,7 @@ namespace HutongGames.PlayMaker.Actions
 
       PlayFab.PlayFabAdminAPI.GetUserPublisherReadOnlyData(request, (result) =>
       {
+        thePlayfabID.Value = result.PlayFabId;
       //Returned Data
 
       var theKeys = new List<string>(result.Data.Keys);

@@ -68,6 +68,7 @@ namespace HutongGames.PlayMaker.Actions
 
       PlayFab.PlayFabAdminAPI.GetUserReadOnlyData(request, (result) =>
       {
+        thePlayfabID.Value = result.PlayFabId;
       //Returned Data
 
       var theKeys = new List<string>(result.Data.Keys);

@@ -1,0 +1,14 @@
+// Stand-in for AdminModels.RefundPurchaseRequest of the PlayFab SDK, which is not available here: only the members
+// that src/ uses.
+using System;
+using System.Collections.Generic;
+
+namespace PlayFab.AdminModels
+{
+    public class RefundPurchaseRequest
+    {
+        public string OrderId;
+        public string PlayFabId;
+        public string Reason;
+    }
+}

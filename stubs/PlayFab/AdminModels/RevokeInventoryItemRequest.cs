@@ -1,0 +1,14 @@
+// Stand-in for AdminModels.RevokeInventoryItemRequest of the PlayFab SDK, which is not available here: only the members
+// that src/ uses.
+using System;
+using System.Collections.Generic;
+
+namespace PlayFab.AdminModels
+{
+    public class RevokeInventoryItemRequest
+    {
+        public string CharacterId;
+        public string ItemInstanceId;
+        public string PlayFabId;
+    }
+}

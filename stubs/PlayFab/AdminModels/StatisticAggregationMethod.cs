@@ -1,0 +1,10 @@
+// Stand-in for AdminModels.StatisticAggregationMethod of the PlayFab SDK, which is not available
+// here: only the values that src/ uses.
+namespace PlayFab.AdminModels
+{
+    public enum StatisticAggregationMethod
+    {
+        Last,
+        Max
+    }
+}
