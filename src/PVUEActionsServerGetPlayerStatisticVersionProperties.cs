@@ -89,6 +89,8 @@ namespace HutongGames.PlayMaker.Actions
 			activationTime.Value = p.ActivationTime.ToString();
 			scheduledDeactivationTime.Value = p.ScheduledDeactivationTime.ToString();
 			deactivationTime.Value = p.DeactivationTime.ToString();
+			archiveStatus.Value = p.Status.ToString();
+			archiveDownloadURL.Value = p.ArchiveDownloadUrl;
 			
 			Finish ();
 		}

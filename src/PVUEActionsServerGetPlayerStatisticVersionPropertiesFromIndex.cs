@@ -96,6 +96,8 @@ namespace HutongGames.PlayMaker.Actions
 			activationTime.Value = p.ActivationTime.ToString();
 			scheduledDeactivationTime.Value = p.ScheduledDeactivationTime.ToString();
 			deactivationTime.Value = p.DeactivationTime.ToString();
+			archiveStatus.Value = p.Status.ToString();
+			archiveDownloadURL.Value = p.ArchiveDownloadUrl;
 			
 			// This runs last, so storeStatistics changes only when every earlier copy has
 			// succeeded.

@@ -40,15 +40,16 @@ namespace HutongGames.PlayMaker.Actions
 
         public override void OnEnter()
         {
-            AdvancedPushPlatformMsg advancedPlatformMsg = new AdvancedPushPlatformMsg();
+            AdvancedPushPlatformMsg advancedPlatformMsg = ScriptableObject.CreateInstance<AdvancedPushPlatformMsg>();
+            advancedPlatformMsg.advancedPushPlatformMsg = new global::PlayFab.ServerModels.AdvancedPushPlatformMsg();
             // A platform object of another type makes platformMsg null and the next use throw.
             PushNotificationPlatform platformMsg = platform.Value as PushNotificationPlatform;
 
             advancedPlatformMsg.advancedPushPlatformMsg.Json = json.Value;
             advancedPlatformMsg.advancedPushPlatformMsg.Platform = platformMsg.pushNotificationPlatform;
 
-            // Finish is never called, so the state does not move on through this action alone.
             advancedPlatform.Value = advancedPlatformMsg;
+            Finish();
         }
     }
 }

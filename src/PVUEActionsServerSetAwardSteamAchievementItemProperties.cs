@@ -48,12 +48,12 @@ namespace HutongGames.PlayMaker.Actions
 
             for (int i = 0; i < playfabIDs.Length; i++)
             {
-                // The array slots are written without being assigned first, so this only works if
-                // these element types are value types.
+                awardSteamAchievementItems[i] = new global::PlayFab.ServerModels.AwardSteamAchievementItem();
                 awardSteamAchievementItems[i].PlayFabId = playfabIDs[i].Value;
                 awardSteamAchievementItems[i].AchievementName = achievementNames[i].Value;
                 awardSteamAchievementItems[i].Result = results[i].Value;
 
+                achievementItems[i] = ScriptableObject.CreateInstance<AwardSteamAchievementItem>();
                 achievementItems[i].awardSteamAchievementItem = awardSteamAchievementItems[i];
             }
 

@@ -42,8 +42,8 @@ namespace HutongGames.PlayMaker.Actions
 
             for (int i = 0; i < bans.Length; i++)
             {
-                // Slots are filled in place without being created first, so this relies on
-                // BanRequest and its inner request being usable as they come out of the array.
+                banRequests[i] = ScriptableObject.CreateInstance<BanRequest>();
+                banRequests[i].banRequest = new global::PlayFab.ServerModels.BanRequest();
                 banRequests[i].banRequest.PlayFabId = bans[i].playfabID.Value;
                 banRequests[i].banRequest.IPAddress = bans[i].IPAddress.Value;
                 banRequests[i].banRequest.MACAddress = bans[i].MACAddress.Value;
@@ -53,8 +53,8 @@ namespace HutongGames.PlayMaker.Actions
                 banRequests[i].banRequest.DurationInHours = (uint?)Convert.ToUInt32(bans[i].durationInHours.Value);
             }
 
-            // Finish is not called, so the state does not move on through this action alone.
             banResults.Values = banRequests;
+            Finish();
         }
 
         public class BanRequests

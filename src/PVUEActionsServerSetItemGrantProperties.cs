@@ -58,8 +58,8 @@ namespace HutongGames.PlayMaker.Actions
                     KeysToRemove.Add(itemGrants[i].KeysToRemove[j].Value);
                 }
 
-                // The slot is written without being created first, so this relies on what
-                // ItemGrant holds by default.
+                itemGrantRequest[i] = ScriptableObject.CreateInstance<ItemGrant>();
+                itemGrantRequest[i].itemGrant = new global::PlayFab.ServerModels.ItemGrant();
                 itemGrantRequest[i].itemGrant.PlayFabId = itemGrants[i].playfabID.Value;
                 itemGrantRequest[i].itemGrant.ItemId = itemGrants[i].itemID.Value;
                 itemGrantRequest[i].itemGrant.Annotation = itemGrants[i].annotation.Value;
@@ -68,8 +68,8 @@ namespace HutongGames.PlayMaker.Actions
                 itemGrantRequest[i].itemGrant.KeysToRemove = KeysToRemove;
             }
 
-            // Finish is not called, so the state does not move on through this action alone.
             itemGrantResults.Values = itemGrantRequest;
+            Finish();
         }
 
         public class ItemGrants

@@ -50,7 +50,8 @@ namespace HutongGames.PlayMaker.Actions
 
         public override void OnEnter()
         {
-            PushNotificationPackage packageInfo = new PushNotificationPackage();
+            PushNotificationPackage packageInfo = ScriptableObject.CreateInstance<PushNotificationPackage>();
+            packageInfo.pushNotificationPackage = new global::PlayFab.ServerModels.PushNotificationPackage();
 
             // Badge is passed through as an int, with no range check.
             packageInfo.pushNotificationPackage.Badge = badge.Value;
@@ -61,8 +62,8 @@ namespace HutongGames.PlayMaker.Actions
             packageInfo.pushNotificationPackage.Sound = sound.Value;
             packageInfo.pushNotificationPackage.Title = title.Value;
 
-            // Finish is not called, so the state does not move on through this action alone.
             pushNotificationPackage.Value = packageInfo;
+            Finish();
         }
     }
 }

@@ -36,19 +36,19 @@ namespace HutongGames.PlayMaker.Actions
 
         public override void OnEnter()
         {
-            // The slots are not created before their fields are written, so this relies on what
-            // RevokeInventoryItem holds by default.
             RevokeInventoryItem[] revokeInventoryItem = new RevokeInventoryItem[items.Length];
 
             for (int i = 0; i < items.Length; i++)
             {
+                revokeInventoryItem[i] = ScriptableObject.CreateInstance<RevokeInventoryItem>();
+                revokeInventoryItem[i].revokeInventoryItem = new global::PlayFab.ServerModels.RevokeInventoryItem();
                 revokeInventoryItem[i].revokeInventoryItem.PlayFabId = items[i].PlayFabId;
                 revokeInventoryItem[i].revokeInventoryItem.ItemInstanceId = items[i].ItemInstanceId;
                 revokeInventoryItem[i].revokeInventoryItem.CharacterId = items[i].CharacterId;
             }
 
-            // Finish is not called, so the state does not move on through this action alone.
             itemResults.Values = revokeInventoryItem;
+            Finish();
         }
 
         /// <summary>

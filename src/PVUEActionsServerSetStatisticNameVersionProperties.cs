@@ -46,13 +46,13 @@ namespace HutongGames.PlayMaker.Actions
 
             for (int i = 0; i < statisticNames.Length; i++)
             {
+                statisticsNameVersion[i] = new global::PlayFab.ServerModels.StatisticNameVersion();
                 statisticsNameVersion[i].StatisticName = statisticNames[i].Value;
                 // Convert.ToUInt32 throws OverflowException for a negative version, so for example
                 // -1 stops the whole action.
                 statisticsNameVersion[i].Version = Convert.ToUInt32(versions[i].Value);
 
-                // The slot is written without being created first, so this relies on
-                // StatisticNameVersion being usable as it comes out of the array.
+                statisticNameVersionRequest[i] = ScriptableObject.CreateInstance<StatisticNameVersion>();
                 statisticNameVersionRequest[i].statisticNameVersion = statisticsNameVersion[i];
             }
 

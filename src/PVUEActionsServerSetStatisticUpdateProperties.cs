@@ -51,12 +51,14 @@ namespace HutongGames.PlayMaker.Actions
 
             for (int i = 0; i < statisticNames.Length; i++)
             {
+                statisticsUpdate[i] = new global::PlayFab.ServerModels.StatisticUpdate();
                 statisticsUpdate[i].StatisticName = statisticNames[i].Value;
                 // Convert.ToUInt32 throws for negative numbers, and the result is never null, so a
                 // first write is sent with version 0.
                 statisticsUpdate[i].Version = (uint?)Convert.ToUInt32(versions[i].Value);
                 statisticsUpdate[i].Value = values[i].Value;
 
+                statisticUpdateRequest[i] = ScriptableObject.CreateInstance<StatisticUpdate>();
                 statisticUpdateRequest[i].statisticUpdate = statisticsUpdate[i];
             }
 

@@ -41,6 +41,8 @@ namespace HutongGames.PlayMaker.Actions
 
             for (int i = 0; i < bans.Length; i++)
             {
+                updateBanRequests[i] = ScriptableObject.CreateInstance<UpdateBanRequest>();
+                updateBanRequests[i].updateBanRequest = new global::PlayFab.ServerModels.UpdateBanRequest();
                 updateBanRequests[i].updateBanRequest.BanId = bans[i].banID.Value;
                 // An empty or null date gives null, meaning no change; any other text is parsed
                 // with Convert.ToDateTime under the current culture and throws FormatException if
@@ -55,8 +57,8 @@ namespace HutongGames.PlayMaker.Actions
                 updateBanRequests[i].updateBanRequest.Active = bans[i].active;
             }
 
-            // Finish is not called, so the state does not move on through this action alone.
             banResults.Values = updateBanRequests;
+            Finish();
         }
 
         public class UpdateBanRequests

@@ -7,5 +7,7 @@ namespace PlayFab.ServerModels
 {
     public class AdvancedPushPlatformMsg
     {
+        public string Json;
+        public PushNotificationPlatform Platform;
     }
 }

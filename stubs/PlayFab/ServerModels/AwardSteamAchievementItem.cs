@@ -7,5 +7,8 @@ namespace PlayFab.ServerModels
 {
     public class AwardSteamAchievementItem
     {
+        public string AchievementName;
+        public string PlayFabId;
+        public bool Result;
     }
 }

@@ -7,5 +7,10 @@ namespace PlayFab.ServerModels
 {
     public class BanRequest
     {
+        public uint? DurationInHours;
+        public string IPAddress;
+        public string MACAddress;
+        public string PlayFabId;
+        public string Reason;
     }
 }

@@ -7,5 +7,13 @@ namespace PlayFab.ServerModels
 {
     public class PlayerStatisticVersion
     {
+        public DateTime ActivationTime;
+        public string ArchiveDownloadUrl;
+        public DateTime? DeactivationTime;
+        public DateTime? ScheduledActivationTime;
+        public DateTime? ScheduledDeactivationTime;
+        public string StatisticName;
+        public StatisticVersionArchivalStatus Status;
+        public uint Version;
     }
 }

@@ -7,5 +7,11 @@ namespace PlayFab.ServerModels
 {
     public class PushNotificationPackage
     {
+        public int Badge;
+        public string CustomData;
+        public string Icon;
+        public string Message;
+        public string Sound;
+        public string Title;
     }
 }

@@ -7,5 +7,7 @@ namespace PlayFab.ServerModels
 {
     public class StatisticNameVersion
     {
+        public string StatisticName;
+        public uint Version;
     }
 }

@@ -7,5 +7,12 @@ namespace PlayFab.ServerModels
 {
     public class UpdateBanRequest
     {
+        public bool? Active;
+        public string BanId;
+        public DateTime? Expires;
+        public string IPAddress;
+        public string MACAddress;
+        public bool? Permanent;
+        public string Reason;
     }
 }
