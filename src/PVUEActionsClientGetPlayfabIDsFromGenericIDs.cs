@@ -60,13 +60,17 @@ namespace HutongGames.PlayMaker.Actions
 					if(log)
 						Debug.Log("PVUELog - Getting Playfab IDs from GenericId was successful (Client)!");
 					
-					// Unlike the other lookups, the output arrays are not resized here, so they
-					// must already hold at least as many slots as the response has entries.
+					// Both output arrays are sized to the response, as in the other lookups; each
+					// key is wrapped like the genericIDs input.
+					GenericPlayFabIdPair_Keys.Values = new WeltaLin.ClientModels.GenericServiceId[result.Data.Count];
+					GenericPlayFabIdPair_Values.Values = new string[result.Data.Count];
 					for(int i = 0;i < result.Data.Count;i++)
 					{
 						// Keys and values share index i, so entry i of both arrays describes the
 						// same pair.
-						GenericPlayFabIdPair_Keys.Values[i] = result.Data[i].GenericId;
+						WeltaLin.ClientModels.GenericServiceId key = ScriptableObject.CreateInstance<WeltaLin.ClientModels.GenericServiceId>();
+						key.genericServiceId = result.Data[i].GenericId;
+						GenericPlayFabIdPair_Keys.Values[i] = key;
 						GenericPlayFabIdPair_Values.Values[i] = result.Data[i].PlayFabId;
 					}
 					Finish();

@@ -15,7 +15,7 @@ namespace HutongGames.PlayMaker.Actions
 
 		[Tooltip("PlayFab username for the account.")]
 		[UIHint(UIHint.Variable)]
-		[ObjectType(typeof(GenericServiceId))]
+		[ObjectType(typeof(WeltaLin.ClientModels.GenericServiceId))]
 		public FsmObject genericId;
 
 		[ActionSection("Miscellaneous Properties")]
@@ -36,7 +36,7 @@ namespace HutongGames.PlayMaker.Actions
 		/// </summary>
 		public override void OnEnter()
 		{
-			GenericServiceId genericIdGET = genericId.Value as GenericServiceId;
+			WeltaLin.ClientModels.GenericServiceId genericIdGET = genericId.Value as WeltaLin.ClientModels.GenericServiceId;
 
 
 			var request = new RemoveGenericIDRequest()

@@ -1,0 +1,11 @@
+// Stand-in for ClientModels.CloudScriptRevisionOption of the PlayFab SDK, which is not available
+// here: only the values that src/ uses.
+namespace PlayFab.ClientModels
+{
+    public enum CloudScriptRevisionOption
+    {
+        Latest,
+        Live,
+        Specific
+    }
+}

@@ -1,0 +1,13 @@
+// Stand-in for ClientModels.LinkKongregateAccountRequest of the PlayFab SDK, which is not available here: only the members
+// that src/ uses.
+using System;
+using System.Collections.Generic;
+
+namespace PlayFab.ClientModels
+{
+    public class LinkKongregateAccountRequest
+    {
+        public string AuthTicket;
+        public string KongregateId;
+    }
+}

@@ -1,0 +1,13 @@
+// Stand-in for ClientModels.TwitchPlayFabIdPair of the PlayFab SDK, which is not available here: only the members
+// that src/ uses.
+using System;
+using System.Collections.Generic;
+
+namespace PlayFab.ClientModels
+{
+    public class TwitchPlayFabIdPair
+    {
+        public string PlayFabId;
+        public string TwitchId;
+    }
+}
