@@ -104,9 +104,8 @@ namespace HutongGames.PlayMaker.Actions
             // The output is replaced by a one-element array on every run, so it never keeps
             // earlier entries.
             storeCharacter.Values = new object[1];
-            // The inner record is stored here, not the CharacterResult wrapper that the array
-            // editor type names.
-            storeCharacter.Values[0] = req;
+            // The picked wrapper is stored, as the array editor type names.
+            storeCharacter.Values[0] = value;
 
             Finish();
         }

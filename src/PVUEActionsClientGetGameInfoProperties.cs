@@ -61,9 +61,6 @@ namespace HutongGames.PlayMaker.Actions
         public FsmString gameMode;
 
 
-        /// <summary>
-        /// Never assigned by this action, and neither is maxPlayers.
-        /// </summary>
         [Tooltip( "Statistic name to find statistic-based matches (optional)." )]
         public FsmString statisticName;
 
@@ -128,6 +125,10 @@ namespace HutongGames.PlayMaker.Actions
 
             // Assign Game Mode
             gameMode.Value = gameInfo.GameMode;
+
+            // Assign Statistic Name and Max Players
+            statisticName.Value = gameInfo.StatisticName;
+            maxPlayers.Value = Convert.ToInt32( gameInfo.MaxPlayers );
 
             // Assign Runtime
             runtime.Value = Convert.ToInt32( gameInfo.RunTime );

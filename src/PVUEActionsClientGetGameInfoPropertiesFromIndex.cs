@@ -133,6 +133,10 @@ namespace HutongGames.PlayMaker.Actions
             // Assign Game Mode
             gameMode.Value = gameInfo.GameMode;
 
+            // Assign Statistic Name and Max Players
+            statisticName.Value = gameInfo.StatisticName;
+            maxPlayers.Value = Convert.ToInt32( gameInfo.MaxPlayers );
+
             // Assign Runtime
             runtime.Value = Convert.ToInt32( gameInfo.RunTime );
 

@@ -83,8 +83,8 @@ namespace HutongGames.PlayMaker.Actions
             activationTime.Value = theGivenPlayerStatisticVersion.ActivationTime.ToString();
             scheduledDeactivationTime.Value = theGivenPlayerStatisticVersion.ScheduledDeactivationTime.ToString();
             deactivationTime.Value = theGivenPlayerStatisticVersion.DeactivationTime.ToString();
-            // Archive status and download URL are declared but never written here, so those
-            // variables keep whatever they held before.
+            archiveStatus.Value = theGivenPlayerStatisticVersion.Status.ToString();
+            archiveDownloadURL.Value = theGivenPlayerStatisticVersion.ArchiveDownloadUrl;
             Finish();
         }
     }

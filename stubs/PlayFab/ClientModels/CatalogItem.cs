@@ -7,13 +7,20 @@ namespace PlayFab.ClientModels
 {
     public class CatalogItem
     {
+        public CatalogItemBundleInfo Bundle;
         public bool CanBecomeCharacter;
         public string CatalogVersion;
+        public CatalogItemConsumableInfo Consumable;
+        public CatalogItemContainerInfo Container;
+        public string Description;
+        public string DisplayName;
         public string ItemClass;
         public string ItemId;
         public string ItemImageUrl;
         public bool IsStackable;
         public bool IsTradable;
+        public Dictionary<string, uint> RealCurrencyPrices;
         public List<string> Tags;
+        public Dictionary<string, uint> VirtualCurrencyPrices;
     }
 }

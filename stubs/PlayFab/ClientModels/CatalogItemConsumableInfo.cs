@@ -7,5 +7,8 @@ namespace PlayFab.ClientModels
 {
     public class CatalogItemConsumableInfo
     {
+        public uint? UsageCount;
+        public uint? UsagePeriod;
+        public string UsagePeriodGroup;
     }
 }

@@ -7,5 +7,12 @@ namespace PlayFab.ClientModels
 {
     public class CharacterLeaderboardEntry
     {
+        public string CharacterId;
+        public string CharacterName;
+        public string CharacterType;
+        public string DisplayName;
+        public string PlayFabId;
+        public int Position;
+        public int StatValue;
     }
 }

@@ -7,5 +7,8 @@ namespace PlayFab.ClientModels
 {
     public class CharacterResult
     {
+        public string CharacterId;
+        public string CharacterName;
+        public string CharacterType;
     }
 }

@@ -7,5 +7,14 @@ namespace PlayFab.ClientModels
 {
     public class FriendInfo
     {
+        public string CurrentMatchmakerLobbyId;
+        public UserFacebookInfo FacebookInfo;
+        public string FriendPlayFabId;
+        public UserGameCenterInfo GameCenterInfo;
+        public PlayerProfileModel Profile;
+        public UserSteamInfo SteamInfo;
+        public List<string> Tags;
+        public string TitleDisplayName;
+        public string Username;
     }
 }

@@ -7,5 +7,14 @@ namespace PlayFab.ClientModels
 {
     public class GameInfo
     {
+        public string BuildVersion;
+        public string GameMode;
+        public string GameServerStateEnum;
+        public string LobbyID;
+        public int? MaxPlayers;
+        public List<string> PlayerUserIds;
+        public Region? Region;
+        public uint RunTime;
+        public string StatisticName;
     }
 }

@@ -7,5 +7,7 @@ namespace PlayFab.ClientModels
 {
     public class GenericServiceId
     {
+        public string ServiceName;
+        public string UserId;
     }
 }

@@ -7,5 +7,8 @@ namespace PlayFab.ClientModels
 {
     public class LogStatement
     {
+        public object Data;
+        public string Level;
+        public string Message;
     }
 }

@@ -7,5 +7,9 @@ namespace PlayFab.ClientModels
 {
     public class PaymentOption
     {
+        public string Currency;
+        public uint? Price;
+        public string ProviderName;
+        public uint? StoreCredit;
     }
 }

@@ -7,5 +7,9 @@ namespace PlayFab.ClientModels
 {
     public class PlayerLeaderboardEntry
     {
+        public string DisplayName;
+        public string PlayFabId;
+        public int Position;
+        public int StatValue;
     }
 }

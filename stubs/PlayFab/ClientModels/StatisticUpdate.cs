@@ -7,5 +7,8 @@ namespace PlayFab.ClientModels
 {
     public class StatisticUpdate
     {
+        public string StatisticName;
+        public int Value;
+        public uint? Version;
     }
 }

@@ -7,5 +7,18 @@ namespace PlayFab.ClientModels
 {
     public class TradeInfo
     {
+        public List<string> AcceptedInventoryInstanceIds;
+        public string AcceptedPlayerId;
+        public List<string> AllowedPlayerIds;
+        public DateTime? CancelledAt;
+        public DateTime? FilledAt;
+        public DateTime? InvalidatedAt;
+        public List<string> OfferedCatalogItemIds;
+        public List<string> OfferedInventoryInstanceIds;
+        public string OfferingPlayerId;
+        public DateTime? OpenedAt;
+        public List<string> RequestedCatalogItemIds;
+        public string Status;
+        public string TradeId;
     }
 }

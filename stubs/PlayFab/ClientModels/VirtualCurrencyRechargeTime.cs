@@ -7,5 +7,8 @@ namespace PlayFab.ClientModels
 {
     public class VirtualCurrencyRechargeTime
     {
+        public int RechargeMax;
+        public DateTime RechargeTime;
+        public int SecondsToRecharge;
     }
 }
