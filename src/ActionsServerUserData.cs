@@ -74,6 +74,7 @@ namespace HutongGames.PlayMaker.Actions
             PlayFabServerAPI.GetUserData(getUserDataRequest,
             result =>
             {
+                thePlayfabID.Value = result.PlayFabId;
                 // A dictionary's keys and values enumerate in matching order, so Data_Keys[i] and
                 // Data_Values[i] always belong to the same entry.
                 List<string> tempKeys = new List<string>(result.Data.Keys);
@@ -178,6 +179,7 @@ namespace HutongGames.PlayMaker.Actions
             PlayFabServerAPI.GetUserInternalData(getUserDataRequest,
             result =>
             {
+                thePlayfabID.Value = result.PlayFabId;
                 // Keys and values come from the same dictionary, so their positions line up one to
                 // one.
                 List<string> tempKeys = new List<string>(result.Data.Keys);
@@ -490,6 +492,7 @@ namespace HutongGames.PlayMaker.Actions
             PlayFabServerAPI.GetUserPublisherReadOnlyData(getUserDataRequest,
             result =>
             {
+                thePlayfabID.Value = result.PlayFabId;
                 // Data_Keys and Data_Values stay index-aligned because a dictionary's keys and
                 // values enumerate in the same order.
                 List<string> tempKeys = new List<string>(result.Data.Keys);

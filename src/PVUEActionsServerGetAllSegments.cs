@@ -4,6 +4,7 @@ namespace HutongGames.PlayMaker.Actions
 	using PlayFab;
 	using PlayFab.ServerModels;
 	using WeltaLin.ServerModels;
+	using GetSegmentResult = WeltaLin.ServerModels.GetSegmentResult;
 
 	[ActionCategory("P-VUE (PlayFab Visual Unity Extensions) - Server")]
 	[Tooltip("Retrieves an array of player segment definitions. Results from this can be used in subsequent API calls such as GetPlayersInSegment which requires a Segment ID. While segment names can change the ID for that segment will not change.")]

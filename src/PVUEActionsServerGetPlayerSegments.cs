@@ -5,6 +5,7 @@ namespace HutongGames.PlayMaker.Actions
 	using System.Collections.Generic;
 	using PlayFab.ServerModels;
 	using WeltaLin.ServerModels;
+	using GetSegmentResult = WeltaLin.ServerModels.GetSegmentResult;
 
 	[ActionCategory("P-VUE (PlayFab Visual Unity Extensions) - Server")]
 	[Tooltip("List all segments that a player currently belongs to at this moment in time.")]

@@ -4,6 +4,7 @@ namespace HutongGames.PlayMaker.Actions
 	using PlayFab;
 	using PlayFab.ServerModels;
 	using WeltaLin.ServerModels;
+	using PlayerProfile = WeltaLin.ServerModels.PlayerProfile;
 
 	[ActionCategory("P-VUE (PlayFab Visual Unity Extensions) - Server")]
 	[Tooltip("Allows for paging through all players in a given segment. This API creates a snapshot of all player profiles that match the segment definition at the time of its creation and lives through the Total Seconds to Live, refreshing its life span on each subsequent use of the Continuation Token. Profiles that change during the course of paging will not be reflected in the results. AB Test segments are currently not supported by this operation.")]

@@ -71,6 +71,7 @@ namespace HutongGames.PlayMaker.Actions
 			// On Success
 			Action<GetUserDataResult> OnSuccess = result =>
 			{
+				thePlayfabID.Value = result.PlayFabId;
 				// Dictionary.Keys and Dictionary.Values enumerate in the same order, so index i of
 				// Data_Keys matches index i of Data_Values. Both copies must come from the same
 				// result object for that pairing to hold.

@@ -79,7 +79,7 @@ namespace HutongGames.PlayMaker.Actions
         public FsmBool includeFacebookFriends;
         [Tooltip("If non-null, this determines which properties of the resulting player profiles to return. For API calls from the client, only the allowed client profile properties for the title may be requested. These allowed properties are configured in the Game Manager 'Client Profile Options' tab in the 'Settings' section.")]
         [UIHint(UIHint.Variable)]
-        [ObjectType(typeof(WeltaLin.ClientModels.PlayerProfileViewConstraints))]
+        [ObjectType(typeof(WeltaLin.ServerModels.PlayerProfileViewConstraints))]
         public FsmObject profileContraints;
 
         [ActionSection("Response Properties")]
@@ -265,7 +265,7 @@ namespace HutongGames.PlayMaker.Actions
         [ActionSection("Request Properties")]
         [RequiredField]
         [UIHint(UIHint.Variable)]
-        [ArrayEditor(typeof(PlayFab.ServerModels.AwardSteamAchievementItem), "", 0, 0, 65536)]
+        [ArrayEditor(typeof(WeltaLin.ServerModels.AwardSteamAchievementItem), "", 0, 0, 65536)]
         [Tooltip("Array of achievements to grant and the users to whom they are to be granted.")]
         public FsmArray achievements;
 

@@ -7,5 +7,20 @@ namespace PlayFab.ServerModels
 {
     public class UserAccountInfo
     {
+        public UserAndroidDeviceInfo AndroidDeviceInfo;
+        public DateTime Created;
+        public UserCustomIdInfo CustomIdInfo;
+        public UserFacebookInfo FacebookInfo;
+        public UserGameCenterInfo GameCenterInfo;
+        public UserGoogleInfo GoogleInfo;
+        public UserIosDeviceInfo IosDeviceInfo;
+        public UserKongregateInfo KongregateInfo;
+        public string PlayFabId;
+        public UserPrivateInfo PrivateInfo;
+        public UserPsnInfo PsnInfo;
+        public UserSteamInfo SteamInfo;
+        public UserTitleInfo TitleInfo;
+        public string Username;
+        public UserXboxInfo XboxInfo;
     }
 }

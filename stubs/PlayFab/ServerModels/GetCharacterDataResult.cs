@@ -1,0 +1,14 @@
+// Stand-in for ServerModels.GetCharacterDataResult of the PlayFab SDK, which is not available here: only the members
+// that src/ uses.
+using System;
+using System.Collections.Generic;
+
+namespace PlayFab.ServerModels
+{
+    public class GetCharacterDataResult
+    {
+        public string CharacterId;
+        public Dictionary<string, UserDataRecord> Data;
+        public uint DataVersion;
+    }
+}

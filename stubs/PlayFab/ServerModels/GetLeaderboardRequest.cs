@@ -1,0 +1,14 @@
+// Stand-in for ServerModels.GetLeaderboardRequest of the PlayFab SDK, which is not available here: only the members
+// that src/ uses.
+using System;
+using System.Collections.Generic;
+
+namespace PlayFab.ServerModels
+{
+    public class GetLeaderboardRequest
+    {
+        public int MaxResultsCount;
+        public int StartPosition;
+        public string StatisticName;
+    }
+}

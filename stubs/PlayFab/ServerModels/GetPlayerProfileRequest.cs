@@ -1,0 +1,13 @@
+// Stand-in for ServerModels.GetPlayerProfileRequest of the PlayFab SDK, which is not available here: only the members
+// that src/ uses.
+using System;
+using System.Collections.Generic;
+
+namespace PlayFab.ServerModels
+{
+    public class GetPlayerProfileRequest
+    {
+        public string PlayFabId;
+        public PlayerProfileViewConstraints ProfileConstraints;
+    }
+}

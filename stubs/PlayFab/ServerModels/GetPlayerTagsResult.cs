@@ -1,0 +1,13 @@
+// Stand-in for ServerModels.GetPlayerTagsResult of the PlayFab SDK, which is not available here: only the members
+// that src/ uses.
+using System;
+using System.Collections.Generic;
+
+namespace PlayFab.ServerModels
+{
+    public class GetPlayerTagsResult
+    {
+        public string PlayFabId;
+        public List<string> Tags;
+    }
+}

@@ -1,0 +1,13 @@
+// Stand-in for ServerModels.RemovePlayerTagRequest of the PlayFab SDK, which is not available here: only the members
+// that src/ uses.
+using System;
+using System.Collections.Generic;
+
+namespace PlayFab.ServerModels
+{
+    public class RemovePlayerTagRequest
+    {
+        public string PlayFabId;
+        public string TagName;
+    }
+}

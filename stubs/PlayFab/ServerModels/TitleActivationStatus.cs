@@ -1,0 +1,9 @@
+// Stand-in for ServerModels.TitleActivationStatus of the PlayFab SDK, which is not available
+// here: only the values that src/ uses.
+namespace PlayFab.ServerModels
+{
+    public enum TitleActivationStatus
+    {
+        ActivatedSteam
+    }
+}

@@ -1,0 +1,16 @@
+// Stand-in for ServerModels.UpdateCharacterDataRequest of the PlayFab SDK, which is not available here: only the members
+// that src/ uses.
+using System;
+using System.Collections.Generic;
+
+namespace PlayFab.ServerModels
+{
+    public class UpdateCharacterDataRequest
+    {
+        public string CharacterId;
+        public Dictionary<string, string> Data;
+        public List<string> KeysToRemove;
+        public UserDataPermission Permission;
+        public string PlayFabId;
+    }
+}

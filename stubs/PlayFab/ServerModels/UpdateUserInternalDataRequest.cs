@@ -1,0 +1,14 @@
+// Stand-in for ServerModels.UpdateUserInternalDataRequest of the PlayFab SDK, which is not available here: only the members
+// that src/ uses.
+using System;
+using System.Collections.Generic;
+
+namespace PlayFab.ServerModels
+{
+    public class UpdateUserInternalDataRequest
+    {
+        public Dictionary<string, string> Data;
+        public List<string> KeysToRemove;
+        public string PlayFabId;
+    }
+}

@@ -1,0 +1,9 @@
+// Stand-in for ServerModels.UserOrigination of the PlayFab SDK, which is not available
+// here: only the values that src/ uses.
+namespace PlayFab.ServerModels
+{
+    public enum UserOrigination
+    {
+        Steam
+    }
+}
