@@ -17,6 +17,7 @@ namespace PlayFab.ServerModels
         public UserKongregateInfo KongregateInfo;
         public string PlayFabId;
         public UserPrivateAccountInfo PrivateInfo;
+        public UserPrivateInfo PrivateInfo;
         public UserPsnInfo PsnInfo;
         public UserSteamInfo SteamInfo;
         public UserTitleInfo TitleInfo;

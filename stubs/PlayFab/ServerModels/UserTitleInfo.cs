@@ -13,5 +13,9 @@ namespace PlayFab.ServerModels
         public bool? isBanned;
         public DateTime? LastLogin;
         public UserOrigination Origination;
+        public DateTime FirstLogin;
+        public bool? isBanned;
+        public DateTime LastLogin;
+        public UserOrigination? Origination;
     }
 }
