@@ -579,7 +579,7 @@ namespace Actions.Tests
             {
                 PlayFabId = "PF1", Created = created, Username = "bob",
                 TitleInfo = new UserTitleInfo { DisplayName = "Bob", Origination = UserOrigination.Steam, Created = created, FirstLogin = created, LastLogin = created, isBanned = true },
-                PrivateInfo = new UserPrivateInfo { Email = "bob@example.com" },
+                PrivateInfo = new UserPrivateAccountInfo { Email = "bob@example.com" },
                 SteamInfo = new UserSteamInfo { SteamId = "st1", SteamCountry = "NL", SteamCurrency = Currency.EUR, SteamActivationStatus = TitleActivationStatus.ActivatedSteam },
                 GoogleInfo = new UserGoogleInfo { GoogleId = "g1", GoogleEmail = "bob@gmail.example", GoogleLocale = "nl", GoogleGender = "m" },
                 XboxInfo = new UserXboxInfo { XboxUserId = "x1" }

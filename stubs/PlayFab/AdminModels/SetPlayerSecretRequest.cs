@@ -7,7 +7,7 @@ namespace PlayFab.AdminModels
 {
     public class SetPlayerSecretRequest
     {
-        public string PlayFabId;
         public string PlayerSecret;
+        public string PlayFabId;
     }
 }

@@ -14,11 +14,11 @@ namespace PlayFab.ClientModels
         public CatalogItemContainerInfo Container;
         public string Description;
         public string DisplayName;
+        public bool IsStackable;
+        public bool IsTradable;
         public string ItemClass;
         public string ItemId;
         public string ItemImageUrl;
-        public bool IsStackable;
-        public bool IsTradable;
         public Dictionary<string, uint> RealCurrencyPrices;
         public List<string> Tags;
         public Dictionary<string, uint> VirtualCurrencyPrices;

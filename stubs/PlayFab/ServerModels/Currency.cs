@@ -1,13 +1,10 @@
 // Stand-in for ServerModels.Currency of the PlayFab SDK, which is not available here: only the values
 // that src/ and the tests use.
-// Stand-in for ServerModels.Currency of the PlayFab SDK, which is not available
-// here: only the values that src/ uses.
 namespace PlayFab.ServerModels
 {
     public enum Currency
     {
         EUR,
         USD
-        EUR
     }
 }

@@ -1,13 +1,11 @@
 // Stand-in for ServerModels.TitleActivationStatus of the PlayFab SDK, which is not available here: only the values
 // that src/ and the tests use.
-// Stand-in for ServerModels.TitleActivationStatus of the PlayFab SDK, which is not available
-// here: only the values that src/ uses.
 namespace PlayFab.ServerModels
 {
     public enum TitleActivationStatus
     {
-        None,
-        ActivatedTitleKey
-        ActivatedSteam
+        ActivatedSteam,
+        ActivatedTitleKey,
+        None
     }
 }

@@ -17,7 +17,6 @@ namespace PlayFab.ServerModels
         public UserKongregateInfo KongregateInfo;
         public string PlayFabId;
         public UserPrivateAccountInfo PrivateInfo;
-        public UserPrivateInfo PrivateInfo;
         public UserPsnInfo PsnInfo;
         public UserSteamInfo SteamInfo;
         public UserTitleInfo TitleInfo;

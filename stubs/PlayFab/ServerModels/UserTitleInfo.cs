@@ -12,10 +12,6 @@ namespace PlayFab.ServerModels
         public DateTime? FirstLogin;
         public bool? isBanned;
         public DateTime? LastLogin;
-        public UserOrigination Origination;
-        public DateTime FirstLogin;
-        public bool? isBanned;
-        public DateTime LastLogin;
         public UserOrigination? Origination;
     }
 }
