@@ -96,13 +96,15 @@ namespace HutongGames.PlayMaker.Actions
 
 					var retrievedUserValue = new List<PlayFab.ClientModels.UserDataRecord>(result.Data.Values);
 
-					// Sized from the key count so the two output arrays have the same length.
-					Data_Values.Values = new object[(Data_Keys.Values).Length];
+					// Each record is wrapped, as the record readers expect; one entry per key.
+					WeltaLin.ClientModels.UserDataRecord[] wrappedValues = new WeltaLin.ClientModels.UserDataRecord[retrievedUserValue.Count];
 
 					for(int i = 0; i < retrievedUserValue.Count; i++)
 					{
-						Data_Values.Values[i] = retrievedUserValue[i];
+						wrappedValues[i] = ScriptableObject.CreateInstance<WeltaLin.ClientModels.UserDataRecord>();
+						wrappedValues[i].userDataRecord = retrievedUserValue[i];
 					}
+					Data_Values.Values = wrappedValues;
 
 					// Convert.ToInt32 throws OverflowException if the version is above
 					// int.MaxValue.

@@ -86,14 +86,15 @@ namespace HutongGames.PlayMaker.Actions
 			}
 
 			// Request information to be set
-			var request = new UpdateUserDataRequest
+			var request = new UpdateCharacterDataRequest
 			{
+				CharacterId = characterID.Value,
 				Data = userData,
 				KeysToRemove = removeKeys,
 				Permission = permission
 			};
 
-			PlayFabClientAPI.UpdateUserData(request, result =>
+			PlayFabClientAPI.UpdateCharacterData(request, result =>
 			{
 				// Convert.ToInt32 throws OverflowException if the version is above int.MaxValue.
 				dataVersion.Value = Convert.ToInt32(result.DataVersion);
@@ -110,7 +111,7 @@ namespace HutongGames.PlayMaker.Actions
 				// Stores the error code as text for use after errorEvent fires.
 				error.Value = errorCall.Error.ToString();
 				Fsm.Event (errorEvent);
-			});// END OF UpdateUserData
+			});// END OF UpdateCharacterData
 		}
 	}
 }

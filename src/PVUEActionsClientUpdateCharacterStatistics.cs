@@ -36,13 +36,21 @@ namespace HutongGames.PlayMaker.Actions
 
 
 		/// <summary>
-		/// On success only the log and Finish run; no response values are copied into variables.
+		/// CharacterStatistics_Keys and CharacterStatistics_Value are paired by index. On success
+		/// only the log and Finish run; no response values are copied into variables.
 		/// </summary>
 		public override void OnEnter()
 		{
+			var statistics = new System.Collections.Generic.Dictionary<string, int>();
+			for(int i = 0; i < CharacterStatistics_Keys.Values.Length; i++)
+			{
+				statistics.Add((string)CharacterStatistics_Keys.Values[i], Convert.ToInt32(CharacterStatistics_Value.Values[i]));
+			}
+
 			var request = new UpdateCharacterStatisticsRequest
 			{
-				CharacterId = characterID.Value
+				CharacterId = characterID.Value,
+				CharacterStatistics = statistics
 			};
 
 			PlayFabClientAPI.UpdateCharacterStatistics(request, result =>

@@ -7,5 +7,9 @@ namespace PlayFab.ClientModels
 {
     public class ItemPurchaseRequest
     {
+        public string Annotation;
+        public string ItemId;
+        public uint Quantity;
+        public List<string> UpgradeFromItems;
     }
 }

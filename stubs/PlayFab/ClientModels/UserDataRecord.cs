@@ -7,5 +7,8 @@ namespace PlayFab.ClientModels
 {
     public class UserDataRecord
     {
+        public DateTime LastUpdated;
+        public UserDataPermission Permission;
+        public string Value;
     }
 }

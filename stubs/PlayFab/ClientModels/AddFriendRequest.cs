@@ -1,0 +1,15 @@
+// Stand-in for ClientModels.AddFriendRequest of the PlayFab SDK, which is not available here: only the members
+// that src/ uses.
+using System;
+using System.Collections.Generic;
+
+namespace PlayFab.ClientModels
+{
+    public class AddFriendRequest
+    {
+        public string FriendEmail;
+        public string FriendPlayFabId;
+        public string FriendTitleDisplayName;
+        public string FriendUsername;
+    }
+}

@@ -1,0 +1,15 @@
+// Stand-in for ClientModels.GetCharacterDataRequest of the PlayFab SDK, which is not available here: only the members
+// that src/ uses.
+using System;
+using System.Collections.Generic;
+
+namespace PlayFab.ClientModels
+{
+    public class GetCharacterDataRequest
+    {
+        public string CharacterId;
+        public uint IfChangedFromDataVersion;
+        public List<string> Keys;
+        public string PlayFabId;
+    }
+}

@@ -1,0 +1,13 @@
+// Stand-in for ClientModels.GetCharacterInventoryRequest of the PlayFab SDK, which is not available here: only the members
+// that src/ uses.
+using System;
+using System.Collections.Generic;
+
+namespace PlayFab.ClientModels
+{
+    public class GetCharacterInventoryRequest
+    {
+        public string CatalogVersion;
+        public string CharacterId;
+    }
+}

@@ -1,0 +1,15 @@
+// Stand-in for ClientModels.GetCharacterInventoryResult of the PlayFab SDK, which is not available here: only the members
+// that src/ uses.
+using System;
+using System.Collections.Generic;
+
+namespace PlayFab.ClientModels
+{
+    public class GetCharacterInventoryResult
+    {
+        public string CharacterId;
+        public List<ItemInstance> Inventory;
+        public Dictionary<string, int> VirtualCurrency;
+        public Dictionary<string, VirtualCurrencyRechargeTime> VirtualCurrencyRechargeTimes;
+    }
+}

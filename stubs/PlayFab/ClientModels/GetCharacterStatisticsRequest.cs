@@ -1,0 +1,12 @@
+// Stand-in for ClientModels.GetCharacterStatisticsRequest of the PlayFab SDK, which is not available here: only the members
+// that src/ uses.
+using System;
+using System.Collections.Generic;
+
+namespace PlayFab.ClientModels
+{
+    public class GetCharacterStatisticsRequest
+    {
+        public string CharacterId;
+    }
+}

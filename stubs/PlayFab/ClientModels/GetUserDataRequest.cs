@@ -1,0 +1,14 @@
+// Stand-in for ClientModels.GetUserDataRequest of the PlayFab SDK, which is not available here: only the members
+// that src/ uses.
+using System;
+using System.Collections.Generic;
+
+namespace PlayFab.ClientModels
+{
+    public class GetUserDataRequest
+    {
+        public uint IfChangedFromDataVersion;
+        public List<string> Keys;
+        public string PlayFabId;
+    }
+}

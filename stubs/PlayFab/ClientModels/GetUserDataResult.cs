@@ -1,0 +1,13 @@
+// Stand-in for ClientModels.GetUserDataResult of the PlayFab SDK, which is not available here: only the members
+// that src/ uses.
+using System;
+using System.Collections.Generic;
+
+namespace PlayFab.ClientModels
+{
+    public class GetUserDataResult
+    {
+        public Dictionary<string, UserDataRecord> Data;
+        public uint DataVersion;
+    }
+}

@@ -1,0 +1,14 @@
+// Stand-in for ClientModels.GetUserInventoryResult of the PlayFab SDK, which is not available here: only the members
+// that src/ uses.
+using System;
+using System.Collections.Generic;
+
+namespace PlayFab.ClientModels
+{
+    public class GetUserInventoryResult
+    {
+        public List<ItemInstance> Inventory;
+        public Dictionary<string, int> VirtualCurrency;
+        public Dictionary<string, VirtualCurrencyRechargeTime> VirtualCurrencyRechargeTimes;
+    }
+}

@@ -1,0 +1,12 @@
+// Stand-in for ClientModels.ListUsersCharactersRequest of the PlayFab SDK, which is not available here: only the members
+// that src/ uses.
+using System;
+using System.Collections.Generic;
+
+namespace PlayFab.ClientModels
+{
+    public class ListUsersCharactersRequest
+    {
+        public string PlayFabId;
+    }
+}

@@ -1,0 +1,14 @@
+// Stand-in for ClientModels.UpdateUserDataRequest of the PlayFab SDK, which is not available here: only the members
+// that src/ uses.
+using System;
+using System.Collections.Generic;
+
+namespace PlayFab.ClientModels
+{
+    public class UpdateUserDataRequest
+    {
+        public Dictionary<string, string> Data;
+        public List<string> KeysToRemove;
+        public UserDataPermission Permission;
+    }
+}
