@@ -7,5 +7,6 @@ namespace PlayFab.ClientModels
 {
     public enum TradeStatus
     {
+        Open
     }
 }

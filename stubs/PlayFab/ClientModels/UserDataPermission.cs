@@ -7,6 +7,7 @@ namespace PlayFab.ClientModels
 {
     public enum UserDataPermission
     {
-        Private
+        Private,
+        Public
     }
 }
