@@ -8,6 +8,7 @@ namespace PlayFab.ClientModels
     public class UserDataRecord
     {
         public DateTime? LastUpdated;
+        public DateTime LastUpdated;
         public UserDataPermission Permission;
         public string Value;
     }
