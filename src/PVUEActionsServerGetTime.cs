@@ -70,9 +70,6 @@ namespace HutongGames.PlayMaker.Actions
 					//Play Maker Error
 					Fsm.Event(errorEvent);
 				});
-
-            // End of action.
-            Finish();    
         }
     }
 }

@@ -97,9 +97,6 @@ namespace HutongGames.PlayMaker.Actions
                 //Play Maker Error
                 Fsm.Event(errorEvent);
             });
-
-            // End of action.
-            Finish();
         }
     }
 }

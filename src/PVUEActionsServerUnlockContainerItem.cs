@@ -6,6 +6,7 @@ namespace HutongGames.PlayMaker.Actions
 	using System.Collections.Generic;
 	using WeltaLin.ServerModels;
 	using System;
+	using ItemInstance = WeltaLin.ServerModels.ItemInstance;
 
 	[ActionCategory("P-VUE (PlayFab Visual Unity Extensions) - Server")]
 	[Tooltip("Searches target inventory for an ItemInstance matching the given CatalogItemId, if necessary unlocks it using an appropriate key, and returns the contents of the opened container. If the container (and key when relevant) are consumable (RemainingUses > 0), their RemainingUses will be decremented, consistent with the operation of ConsumeItem.")]

@@ -1,0 +1,11 @@
+// Stand-in for ServerModels.CloudScriptRevisionOption of the PlayFab SDK, which is not available
+// here: only the values that src/ uses.
+namespace PlayFab.ServerModels
+{
+    public enum CloudScriptRevisionOption
+    {
+        Latest,
+        Live,
+        Specific
+    }
+}

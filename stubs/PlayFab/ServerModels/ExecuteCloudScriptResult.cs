@@ -1,0 +1,20 @@
+// Stand-in for ServerModels.ExecuteCloudScriptResult of the PlayFab SDK, which is not available here: only the members
+// that src/ uses.
+using System;
+using System.Collections.Generic;
+
+namespace PlayFab.ServerModels
+{
+    public class ExecuteCloudScriptResult
+    {
+        public int APIRequestsIssued;
+        public ScriptExecutionError Error;
+        public double ExecutionTimeSeconds;
+        public string FunctionName;
+        public object FunctionResult;
+        public int HttpRequestsIssued;
+        public List<LogStatement> Logs;
+        public uint MemoryConsumedBytes;
+        public int Revision;
+    }
+}

@@ -1,0 +1,16 @@
+// Stand-in for ServerModels.ExecuteCloudScriptServerRequest of the PlayFab SDK, which is not available here: only the members
+// that src/ uses.
+using System;
+using System.Collections.Generic;
+
+namespace PlayFab.ServerModels
+{
+    public class ExecuteCloudScriptServerRequest
+    {
+        public string FunctionName;
+        public object FunctionParameter;
+        public bool GeneratePlayStreamEvent;
+        public CloudScriptRevisionOption RevisionSelection;
+        public int SpecificRevision;
+    }
+}

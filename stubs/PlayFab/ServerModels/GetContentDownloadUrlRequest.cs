@@ -1,0 +1,14 @@
+// Stand-in for ServerModels.GetContentDownloadUrlRequest of the PlayFab SDK, which is not available here: only the members
+// that src/ uses.
+using System;
+using System.Collections.Generic;
+
+namespace PlayFab.ServerModels
+{
+    public class GetContentDownloadUrlRequest
+    {
+        public string HttpMethod;
+        public string Key;
+        public bool ThruCDN;
+    }
+}

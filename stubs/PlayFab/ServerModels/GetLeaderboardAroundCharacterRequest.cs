@@ -1,0 +1,16 @@
+// Stand-in for ServerModels.GetLeaderboardAroundCharacterRequest of the PlayFab SDK, which is not available here: only the members
+// that src/ uses.
+using System;
+using System.Collections.Generic;
+
+namespace PlayFab.ServerModels
+{
+    public class GetLeaderboardAroundCharacterRequest
+    {
+        public string CharacterId;
+        public string CharacterType;
+        public int MaxResultsCount;
+        public string PlayFabId;
+        public string StatisticName;
+    }
+}

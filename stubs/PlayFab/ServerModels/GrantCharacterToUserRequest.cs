@@ -1,0 +1,14 @@
+// Stand-in for ServerModels.GrantCharacterToUserRequest of the PlayFab SDK, which is not available here: only the members
+// that src/ uses.
+using System;
+using System.Collections.Generic;
+
+namespace PlayFab.ServerModels
+{
+    public class GrantCharacterToUserRequest
+    {
+        public string CharacterName;
+        public string CharacterType;
+        public string PlayFabId;
+    }
+}

@@ -1,0 +1,14 @@
+// Stand-in for ServerModels.RevokeInventoryItemRequest of the PlayFab SDK, which is not available here: only the members
+// that src/ uses.
+using System;
+using System.Collections.Generic;
+
+namespace PlayFab.ServerModels
+{
+    public class RevokeInventoryItemRequest
+    {
+        public string CharacterId;
+        public string ItemInstanceId;
+        public string PlayFabId;
+    }
+}

@@ -1,0 +1,14 @@
+// Stand-in for ServerModels.SubtractUserVirtualCurrencyRequest of the PlayFab SDK, which is not available here: only the members
+// that src/ uses.
+using System;
+using System.Collections.Generic;
+
+namespace PlayFab.ServerModels
+{
+    public class SubtractUserVirtualCurrencyRequest
+    {
+        public int Amount;
+        public string PlayFabId;
+        public string VirtualCurrency;
+    }
+}

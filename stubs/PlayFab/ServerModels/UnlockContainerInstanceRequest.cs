@@ -1,0 +1,16 @@
+// Stand-in for ServerModels.UnlockContainerInstanceRequest of the PlayFab SDK, which is not available here: only the members
+// that src/ uses.
+using System;
+using System.Collections.Generic;
+
+namespace PlayFab.ServerModels
+{
+    public class UnlockContainerInstanceRequest
+    {
+        public string CatalogVersion;
+        public string CharacterId;
+        public string ContainerItemInstanceId;
+        public string KeyItemInstanceId;
+        public string PlayFabId;
+    }
+}

@@ -1,0 +1,15 @@
+// Stand-in for ServerModels.UnlockContainerItemRequest of the PlayFab SDK, which is not available here: only the members
+// that src/ uses.
+using System;
+using System.Collections.Generic;
+
+namespace PlayFab.ServerModels
+{
+    public class UnlockContainerItemRequest
+    {
+        public string CatalogVersion;
+        public string CharacterId;
+        public string ContainerItemId;
+        public string PlayFabId;
+    }
+}

@@ -1,0 +1,15 @@
+// Stand-in for ServerModels.UnlockContainerItemResult of the PlayFab SDK, which is not available here: only the members
+// that src/ uses.
+using System;
+using System.Collections.Generic;
+
+namespace PlayFab.ServerModels
+{
+    public class UnlockContainerItemResult
+    {
+        public List<ItemInstance> GrantedItems;
+        public string UnlockedItemInstanceId;
+        public string UnlockedWithItemInstanceId;
+        public Dictionary<string, uint> VirtualCurrency;
+    }
+}

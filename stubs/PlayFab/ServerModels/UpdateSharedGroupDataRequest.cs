@@ -1,0 +1,15 @@
+// Stand-in for ServerModels.UpdateSharedGroupDataRequest of the PlayFab SDK, which is not available here: only the members
+// that src/ uses.
+using System;
+using System.Collections.Generic;
+
+namespace PlayFab.ServerModels
+{
+    public class UpdateSharedGroupDataRequest
+    {
+        public Dictionary<string, string> Data;
+        public List<string> KeysToRemove;
+        public UserDataPermission Permission;
+        public string SharedGroupId;
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for ServerModels.UserDataPermission of the PlayFab SDK, which is not available
+// here: only the values that src/ uses.
+namespace PlayFab.ServerModels
+{
+    public enum UserDataPermission
+    {
+        Private,
+        Public
+    }
+}

@@ -1,0 +1,16 @@
+// Stand-in for ServerModels.WriteServerCharacterEventRequest of the PlayFab SDK, which is not available here: only the members
+// that src/ uses.
+using System;
+using System.Collections.Generic;
+
+namespace PlayFab.ServerModels
+{
+    public class WriteServerCharacterEventRequest
+    {
+        public Dictionary<string, object> Body;
+        public string CharacterId;
+        public string EventName;
+        public string PlayFabId;
+        public DateTime Timestamp;
+    }
+}
