@@ -4,5 +4,7 @@ namespace PlayFab.ServerModels
 {
     public enum PushNotificationPlatform
     {
+        ApplePushNotificationService,
+        GoogleCloudMessaging
     }
 }
