@@ -195,11 +195,10 @@ namespace HutongGames.PlayMaker.Actions {
 			if (tmp_UserAccountInfoClassInfo.CustomIdInfo != null) {
 				customIDInfoID.Value = tmp_UserAccountInfoClassInfo.CustomIdInfo.CustomId;
 			}
-			// No Finish() call follows, so the action stays active in its state after copying the
-			// values.
 			if (log) {
 				Debug.Log("PVUELog - Getting User Account Info Properties was successful (Client)!");
 			}
+			Finish();
 		}
 	}
 }

@@ -6,10 +6,11 @@ namespace WeltaLin
         using System;
 
         /// <summary>
-        /// Plain serializable wrapper, created with new and stored as an FsmArray element.
+        /// Wraps the SDK model in a ScriptableObject so FsmObject and FsmArray variables can hold
+        /// it.
         /// </summary>
         [Serializable]
-        public class VirtualCurrencyData
+        public class VirtualCurrencyData : ScriptableObject
         {
             public PlayFab.AdminModels.VirtualCurrencyData virtualCurrencyData;
         }

@@ -7,5 +7,8 @@ namespace PlayFab.AdminModels
 {
     public class AdCampaignAttribution
     {
+        public DateTime AttributedAt;
+        public string CampaignId;
+        public string Platform;
     }
 }

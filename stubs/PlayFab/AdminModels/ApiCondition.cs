@@ -7,5 +7,6 @@ namespace PlayFab.AdminModels
 {
     public class ApiCondition
     {
+        public Conditionals HasSignatureOrEncryption;
     }
 }

@@ -7,5 +7,20 @@ namespace PlayFab.AdminModels
 {
     public class CatalogItem
     {
+        public CatalogItemBundleInfo Bundle;
+        public bool CanBecomeCharacter;
+        public string CatalogVersion;
+        public CatalogItemConsumableInfo Consumable;
+        public CatalogItemContainerInfo Container;
+        public string Description;
+        public string DisplayName;
+        public bool IsStackable;
+        public bool IsTradable;
+        public string ItemClass;
+        public string ItemId;
+        public string ItemImageUrl;
+        public Dictionary<string, uint> RealCurrencyPrices;
+        public List<string> Tags;
+        public Dictionary<string, uint> VirtualCurrencyPrices;
     }
 }

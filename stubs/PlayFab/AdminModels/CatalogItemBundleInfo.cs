@@ -7,5 +7,8 @@ namespace PlayFab.AdminModels
 {
     public class CatalogItemBundleInfo
     {
+        public List<string> BundledItems;
+        public List<string> BundledResultTables;
+        public Dictionary<string, uint> BundledVirtualCurrencies;
     }
 }

@@ -7,5 +7,8 @@ namespace PlayFab.AdminModels
 {
     public class CatalogItemConsumableInfo
     {
+        public uint? UsageCount;
+        public uint? UsagePeriod;
+        public string UsagePeriodGroup;
     }
 }

@@ -7,5 +7,9 @@ namespace PlayFab.AdminModels
 {
     public class CatalogItemContainerInfo
     {
+        public List<string> ItemContents;
+        public string KeyItemId;
+        public List<string> ResultTableContents;
+        public Dictionary<string, uint> VirtualCurrencyContents;
     }
 }

@@ -7,5 +7,8 @@ namespace PlayFab.AdminModels
 {
     public class ContentInfo
     {
+        public string Key;
+        public DateTime LastModified;
+        public uint Size;
     }
 }

@@ -7,5 +7,8 @@ namespace PlayFab.AdminModels
 {
     public class GameModeInfo
     {
+        public string Gamemode;
+        public uint MaxPlayerCount;
+        public uint MinPlayerCount;
     }
 }

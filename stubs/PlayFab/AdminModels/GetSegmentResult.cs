@@ -7,5 +7,8 @@ namespace PlayFab.AdminModels
 {
     public class GetSegmentResult
     {
+        public string ABTestParent;
+        public string Id;
+        public string Name;
     }
 }

@@ -7,5 +7,11 @@ namespace PlayFab.AdminModels
 {
     public class ItemGrant
     {
+        public string Annotation;
+        public string CharacterId;
+        public Dictionary<string, string> Data;
+        public string ItemId;
+        public List<string> KeysToRemove;
+        public string PlayFabId;
     }
 }

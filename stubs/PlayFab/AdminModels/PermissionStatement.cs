@@ -7,5 +7,11 @@ namespace PlayFab.AdminModels
 {
     public class PermissionStatement
     {
+        public string Action;
+        public ApiCondition ApiConditions;
+        public string Comment;
+        public EffectType Effect;
+        public string Principal;
+        public string Resource;
     }
 }

@@ -7,5 +7,9 @@ namespace PlayFab.AdminModels
 {
     public class PlayerLinkedAccount
     {
+        public string Email;
+        public LoginIdentityProvider Platform;
+        public string PlatformUserId;
+        public string Username;
     }
 }

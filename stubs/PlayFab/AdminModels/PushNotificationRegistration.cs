@@ -7,5 +7,7 @@ namespace PlayFab.AdminModels
 {
     public class PushNotificationRegistration
     {
+        public string NotificationEndpointARN;
+        public PushNotificationPlatform Platform;
     }
 }

@@ -7,5 +7,7 @@ namespace PlayFab.AdminModels
 {
     public class RandomResultTable
     {
+        public List<ResultTableNode> Nodes;
+        public string TableId;
     }
 }

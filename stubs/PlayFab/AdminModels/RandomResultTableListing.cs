@@ -7,5 +7,8 @@ namespace PlayFab.AdminModels
 {
     public class RandomResultTableListing
     {
+        public string CatalogVersion;
+        public List<ResultTableNode> Nodes;
+        public string TableId;
     }
 }

@@ -7,5 +7,8 @@ namespace PlayFab.AdminModels
 {
     public class ResultTableNode
     {
+        public string ResultItem;
+        public ResultTableNodeType ResultItemType;
+        public int Weight;
     }
 }

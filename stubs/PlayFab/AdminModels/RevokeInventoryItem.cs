@@ -7,5 +7,8 @@ namespace PlayFab.AdminModels
 {
     public class RevokeInventoryItem
     {
+        public string CharacterId;
+        public string ItemInstanceId;
+        public string PlayFabId;
     }
 }

@@ -7,5 +7,8 @@ namespace PlayFab.AdminModels
 {
     public class SharedSecret
     {
+        public bool Disabled;
+        public string FriendlyName;
+        public string SecretKey;
     }
 }

@@ -7,5 +7,8 @@ namespace PlayFab.AdminModels
 {
     public class StoreItem
     {
+        public string ItemId;
+        public Dictionary<string, uint> RealCurrencyPrices;
+        public Dictionary<string, uint> VirtualCurrencyPrices;
     }
 }

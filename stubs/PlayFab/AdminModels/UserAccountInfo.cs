@@ -7,5 +7,21 @@ namespace PlayFab.AdminModels
 {
     public class UserAccountInfo
     {
+        public UserAndroidDeviceIdInfo AndroidDeviceInfo;
+        public DateTime Created;
+        public UserCustomIdInfo CustomIdInfo;
+        public UserFacebookInfo FacebookInfo;
+        public UserGameCenterInfo GameCenterInfo;
+        public UserGoogleInfo GoogleInfo;
+        public UserIosDeviceIdInfo IosDeviceInfo;
+        public UserKongregateInfo KongregateInfo;
+        public string PlayFabId;
+        public UserPrivateAccountInfo PrivateInfo;
+        public UserPsnInfo PsnInfo;
+        public UserSteamInfo SteamInfo;
+        public UserTitleInfo TitleInfo;
+        public UserTwitchInfo TwitchInfo;
+        public string Username;
+        public UserXboxInfo XboxInfo;
     }
 }

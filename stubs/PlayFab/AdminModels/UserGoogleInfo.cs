@@ -1,0 +1,15 @@
+// Stand-in for AdminModels.UserGoogleInfo of the PlayFab SDK, which is not available here: only the members
+// that src/ uses.
+using System;
+using System.Collections.Generic;
+
+namespace PlayFab.AdminModels
+{
+    public class UserGoogleInfo
+    {
+        public string GoogleEmail;
+        public string GoogleGender;
+        public string GoogleId;
+        public string GoogleLocale;
+    }
+}

@@ -1,0 +1,13 @@
+// Stand-in for AdminModels.UserPsnInfo of the PlayFab SDK, which is not available here: only the members
+// that src/ uses.
+using System;
+using System.Collections.Generic;
+
+namespace PlayFab.AdminModels
+{
+    public class UserPsnInfo
+    {
+        public string PsnAccountId;
+        public string PsnOnlineId;
+    }
+}

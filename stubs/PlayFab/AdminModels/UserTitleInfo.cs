@@ -1,0 +1,17 @@
+// Stand-in for AdminModels.UserTitleInfo of the PlayFab SDK, which is not available here: only the members
+// that src/ uses.
+using System;
+using System.Collections.Generic;
+
+namespace PlayFab.AdminModels
+{
+    public class UserTitleInfo
+    {
+        public DateTime Created;
+        public string DisplayName;
+        public DateTime? FirstLogin;
+        public bool? isBanned;
+        public DateTime? LastLogin;
+        public UserOrigination Origination;
+    }
+}
