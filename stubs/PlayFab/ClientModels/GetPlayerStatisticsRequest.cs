@@ -7,7 +7,7 @@ namespace PlayFab.ClientModels
 {
     public class GetPlayerStatisticsRequest
     {
-        public List<StatisticNameVersion> StatisticNameVersions;
         public List<string> StatisticNames;
+        public List<StatisticNameVersion> StatisticNameVersions;
     }
 }

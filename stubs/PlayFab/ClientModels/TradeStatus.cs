@@ -1,8 +1,5 @@
-// Stand-in for ClientModels.TradeStatus of the PlayFab SDK, which is not available here: only the members
-// that src/ uses.
-using System;
-using System.Collections.Generic;
-
+// Stand-in for ClientModels.TradeStatus of the PlayFab SDK, which is not available here: only the values
+// that src/ and the tests use.
 namespace PlayFab.ClientModels
 {
     public enum TradeStatus

@@ -7,7 +7,6 @@ namespace PlayFab.ClientModels
 {
     public class UserDataRecord
     {
-        public DateTime? LastUpdated;
         public DateTime LastUpdated;
         public UserDataPermission Permission;
         public string Value;
