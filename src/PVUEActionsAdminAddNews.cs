@@ -67,10 +67,6 @@ namespace HutongGames.PlayMaker.Actions
                 error.Value = errorCall.Error.ToString();
                 Fsm.Event(errorEvent);
             });
-            // Finish runs right after the request is sent, before the callback, so the state can
-            // move on before newsID or error are set, and the error event fires after the state
-            // has already finished.
-            Finish();
         }
     }
 }

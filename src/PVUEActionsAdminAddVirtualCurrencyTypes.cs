@@ -118,9 +118,6 @@ namespace HutongGames.PlayMaker.Actions
                 // Send Event
                 Fsm.Event(errorEvent);
             });
-            
-
-            Finish();
         }
     }
 }

@@ -8,8 +8,10 @@ public class PVUEActionsAdminDeleteTask : FsmStateAction
 {   
     [ActionSection("Request Properties")]
     [Tooltip("Provide either the task ID or the task name to run a task.")]
-    [ObjectType (typeof(PlayFab.AdminModels.NameIdentifier))]
-    public FsmEnum identifier;
+    public FsmString Identifier_Id;
+
+    [Tooltip("Name of the task, given instead of its ID.")]
+    public FsmString Identifier_Name;
 
     [ActionSection("Miscellaneous Properties")]
     [Tooltip("Gets the error string fired.")]
@@ -23,9 +25,7 @@ public class PVUEActionsAdminDeleteTask : FsmStateAction
 
     public override void OnEnter()
     {
-        // The enum is parsed again by its own name and type, then cast to NameIdentifier. The cast
-        // throws InvalidCastException if the FsmEnum holds any other enum type.
-        var Identifier = (PlayFab.AdminModels.NameIdentifier)System.Enum.Parse(identifier.Value.GetType(), identifier.Value.ToString());
+        var Identifier = new PlayFab.AdminModels.NameIdentifier { Id = Identifier_Id.Value, Name = Identifier_Name.Value };
         // The identifier picks the task either by ID or by name.
         var request = new PlayFab.AdminModels.DeleteTaskRequest
         {

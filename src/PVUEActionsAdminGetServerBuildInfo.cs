@@ -84,6 +84,7 @@ namespace HutongGames.PlayMaker.Actions
                 timeStamp.Value = result.Timestamp.ToString();
                 titleID.Value = result.TitleId;
                 gameBuildStatus.Value = result.Status.ToString();
+                errorMessage.Value = result.ErrorMessage;
                 if (log == true)
                 {
                     Debug.Log("PVUELog - Getting Server Build Info was successful!");

@@ -70,8 +70,7 @@ namespace HutongGames.PlayMaker.Actions
                 startedAtRangeTo.second = 0;
                 startedAtRangeTo.timeOfDay = DateTimePick.TimeOfDay.AM;
             }
-            // Reset assumes the FsmEnum and FsmString fields already exist; the status chosen here
-            // is never copied into the request in OnEnter.
+            // Reset assumes the FsmEnum and FsmString fields already exist.
             statusFilter.Value = TaskInstanceStatus.Succeeded;
             TaskIdentifier_Id.Value = null;
             TaskIdentifier_Name.Value = null;
@@ -104,6 +103,7 @@ namespace HutongGames.PlayMaker.Actions
                 // Request Properties
                 StartedAtRangeFrom = startedAtRangeFromDateTime,
                 StartedAtRangeTo = startedAtRangeToDateTime,
+                StatusFilter = (TaskInstanceStatus)statusFilter.Value,
                 TaskIdentifier = nameIdentifierVar
             };
 

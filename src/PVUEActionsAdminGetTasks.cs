@@ -12,9 +12,11 @@ namespace HutongGames.PlayMaker.Actions
     {
 
         [ActionSection("Request Properties")]
-        [ObjectType(typeof(NameIdentifier))]
         [Tooltip("Provide either the task ID or the task name to get a specific task. If not specified, return all defined tasks.")]
-        public FsmEnum identifier;
+        public FsmString Identifier_Id;
+
+        [Tooltip("Name of the task, given instead of its ID.")]
+        public FsmString Identifier_Name;
 
         [ActionSection("Response Properties")]
         [UIHint(UIHint.Variable)]
@@ -35,9 +37,7 @@ namespace HutongGames.PlayMaker.Actions
         public override void OnEnter()
         {
 
-            // The enum value is parsed back from its own name and type, so this cast succeeds only
-            // if the enum in the field really is of the identifier type.
-            NameIdentifier nameIdentifierVar = (NameIdentifier)System.Enum.Parse(identifier.Value.GetType(), identifier.Value.ToString());
+            NameIdentifier nameIdentifierVar = new NameIdentifier { Id = Identifier_Id.Value, Name = Identifier_Name.Value };
 
             var request = new GetTasksRequest
             {

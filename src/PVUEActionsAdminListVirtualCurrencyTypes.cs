@@ -20,7 +20,7 @@ namespace HutongGames.PlayMaker.Actions
 
         [RequiredField]
         [Tooltip("List of virtual currencies and their initial deposits (the amount a user is granted when signing in for the first time) to the title.")]
-        [ArrayEditor(typeof(VirtualCurrencyData))]
+        [ArrayEditor(typeof(WeltaLin.AdminModels.VirtualCurrencyData))]
         public FsmArray virtualCurrencyDatas;
 
 
@@ -44,8 +44,8 @@ namespace HutongGames.PlayMaker.Actions
         public FsmEvent errorEvent;
 
         /// <summary>
-        /// Sends a request that takes no parameters and stores the backend VirtualCurrencyData
-        /// objects directly, without wrapping them.
+        /// Sends a request that takes no parameters and stores each backend VirtualCurrencyData
+        /// in a wrapper.
         /// </summary>
         public override void OnEnter()
         {
@@ -56,9 +56,14 @@ namespace HutongGames.PlayMaker.Actions
             PlayFabAdminAPI.ListVirtualCurrencyTypes(request,
             result =>
             {   
-                // Replaces the whole array; elements are the backend model type, matching the
+                // Replaces the whole array; elements are the wrapper type, matching the
                 // ArrayEditor type.
-                virtualCurrencyDatas.Values = result.VirtualCurrencies.ToArray();
+                virtualCurrencyDatas.Values = result.VirtualCurrencies.ConvertAll(data =>
+                {
+                    var wrapper = ScriptableObject.CreateInstance<WeltaLin.AdminModels.VirtualCurrencyData>();
+                    wrapper.virtualCurrencyData = data;
+                    return wrapper;
+                }).ToArray();
 
                 // Debug
                 if (log == true)
@@ -81,9 +86,6 @@ namespace HutongGames.PlayMaker.Actions
                 // Send Event
                 Fsm.Event(errorEvent);
             });
-            
-
-            Finish();
         }
     }
 }

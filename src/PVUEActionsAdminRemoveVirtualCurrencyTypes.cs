@@ -100,9 +100,6 @@ namespace HutongGames.PlayMaker.Actions
                 // Send Event
                 Fsm.Event(errorEvent);
             });
-
-
-            Finish();
         }
     }
 }

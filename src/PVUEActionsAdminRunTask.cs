@@ -12,9 +12,11 @@ namespace HutongGames.PlayMaker.Actions
     {
 
         [ActionSection("Request Properties")]
-        [ObjectType(typeof(NameIdentifier))]
         [Tooltip("Provide either the task ID or the task name to run a task.")]
-        public FsmEnum identifier;
+        public FsmString Identifier_Id;
+
+        [Tooltip("Name of the task, given instead of its ID.")]
+        public FsmString Identifier_Name;
 
         [ActionSection("Response Properties")]
         [Tooltip("ID of the task instance that is started. This can be used in Get*TaskInstance (e.g. GetCloudScriptTaskInstance) API call to retrieve status for the task instance. (Read Only)")]
@@ -33,9 +35,7 @@ namespace HutongGames.PlayMaker.Actions
         public override void OnEnter()
         {
 
-            // Round-trips the enum through its name; the cast holds only when the chosen enum type
-            // matches the identifier type.
-            NameIdentifier nameIdentifierVar = (NameIdentifier)System.Enum.Parse(identifier.Value.GetType(), identifier.Value.ToString());
+            NameIdentifier nameIdentifierVar = new NameIdentifier { Id = Identifier_Id.Value, Name = Identifier_Name.Value };
 
             var request = new RunTaskRequest
             {

@@ -23,11 +23,11 @@ namespace HutongGames.PlayMaker.Actions
         public FsmString CatalogVersion;
 
         /// <summary>
-        /// Items are passed as the backend CatalogItem type, with no wrapper, unlike
-        /// GetCatalogItems, which outputs wrapped items.
+        /// Items are passed as the CatalogItem wrappers that GetCatalogItems outputs; each one
+        /// supplies its inner backend item.
         /// </summary>
         [Tooltip("Array of catalog items to be submitted. Note that while CatalogItem has a parameter for CatalogVersion, it is not required and ignored in this call.")]
-        [ArrayEditor(typeof(CatalogItem))]
+        [ArrayEditor(typeof(WeltaLin.AdminModels.CatalogItem))]
         public FsmArray Catalog;
 
 
@@ -56,7 +56,7 @@ namespace HutongGames.PlayMaker.Actions
         public override void OnEnter()
         {
             // Creating Catalog Array List
-            List<CatalogItem> catalogs = new List<CatalogItem>(Catalog.Values as CatalogItem[]);
+            List<CatalogItem> catalogs = new List<CatalogItem>(Array.ConvertAll(Catalog.Values as WeltaLin.AdminModels.CatalogItem[], item => item.catalogItem));
 
             // Creating Request
             UpdateCatalogItemsRequest request = new UpdateCatalogItemsRequest {CatalogVersion = CatalogVersion.Value, Catalog = catalogs  };

@@ -17,9 +17,10 @@ namespace HutongGames.PlayMaker.Actions
         [RequiredField]
         [Tooltip("Name of the task. This is a unique identifier for tasks in the title.")]
         public FsmString name; // string Name
-        [ObjectType(typeof(NameIdentifier))]
         [Tooltip("Provide either the task ID or the task name to run a task.")]
-        public FsmEnum identifier; // NameIdentifier Identifier
+        public FsmString Identifier_Id; // string Identifier.Id
+        [Tooltip("Name of the task, given instead of its ID.")]
+        public FsmString Identifier_Name; // string Identifier.Name
         [RequiredField]
         [Tooltip("Parameter object specific to the task type. See each task type's create API documentation for details.")]
         public FsmObject parameter; // object Parameter
@@ -48,9 +49,9 @@ namespace HutongGames.PlayMaker.Actions
 
         public override void OnEnter()
         {
-            // Both enums are rebuilt from their names; each cast holds only when the enum set in
-            // the field has the target type.
-            NameIdentifier nameIdentifierVar = (NameIdentifier)System.Enum.Parse(identifier.Value.GetType(), identifier.Value.ToString());
+            NameIdentifier nameIdentifierVar = new NameIdentifier { Id = Identifier_Id.Value, Name = Identifier_Name.Value };
+            // The type enum is rebuilt from its name; the cast holds only when the enum set in the
+            // field has the target type.
             ScheduledTaskType scheduledTaskVar = (ScheduledTaskType)System.Enum.Parse(type.Value.GetType(), type.Value.ToString());
 
             var request = new UpdateTaskRequest
@@ -59,7 +60,7 @@ namespace HutongGames.PlayMaker.Actions
                 IsActive = isActive,
                 Name = name.Value,
                 Identifier = nameIdentifierVar,
-                Parameter = parameter,
+                Parameter = parameter.Value,
                 Description = description.Value,
                 Schedule = schedule.Value, // Cron task timing.
                 Type = scheduledTaskVar

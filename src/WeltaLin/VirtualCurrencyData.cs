@@ -6,10 +6,10 @@ namespace WeltaLin
         using System;
 
         /// <summary>
-        /// Plain serializable wrapper, created with new and stored as an FsmArray element.
+        /// Scriptable object wrapper, created with CreateInstance and stored as an FsmArray element.
         /// </summary>
         [Serializable]
-        public class VirtualCurrencyData
+        public class VirtualCurrencyData : ScriptableObject
         {
             public PlayFab.AdminModels.VirtualCurrencyData virtualCurrencyData;
         }

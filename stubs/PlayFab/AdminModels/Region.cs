@@ -1,11 +1,10 @@
-// Stand-in for AdminModels.Region of the PlayFab SDK, which is not available here: only the members
-// that src/ uses.
-using System;
-using System.Collections.Generic;
-
+// Stand-in for AdminModels.Region of the PlayFab SDK, which is not available
+// here: only the values that src/ uses.
 namespace PlayFab.AdminModels
 {
-    public class Region
+    public enum Region
     {
+        EUWest,
+        USCentral
     }
 }

@@ -7,5 +7,10 @@ namespace PlayFab.AdminModels
 {
     public class VirtualCurrencyData
     {
+        public string CurrencyCode;
+        public string DisplayName;
+        public int InitialDeposit;
+        public int RechargeMax;
+        public int RechargeRate;
     }
 }

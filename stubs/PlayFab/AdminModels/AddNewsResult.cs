@@ -1,0 +1,12 @@
+// Stand-in for AdminModels.AddNewsResult of the PlayFab SDK, which is not available here: only the members
+// that src/ uses.
+using System;
+using System.Collections.Generic;
+
+namespace PlayFab.AdminModels
+{
+    public class AddNewsResult
+    {
+        public string NewsId;
+    }
+}

@@ -1,0 +1,12 @@
+// Stand-in for AdminModels.DeleteTaskRequest of the PlayFab SDK, which is not available here: only the members
+// that src/ uses.
+using System;
+using System.Collections.Generic;
+
+namespace PlayFab.AdminModels
+{
+    public class DeleteTaskRequest
+    {
+        public NameIdentifier Identifier;
+    }
+}

@@ -1,0 +1,15 @@
+// Stand-in for AdminModels.GetTaskInstancesRequest of the PlayFab SDK, which is not available here: only the members
+// that src/ uses.
+using System;
+using System.Collections.Generic;
+
+namespace PlayFab.AdminModels
+{
+    public class GetTaskInstancesRequest
+    {
+        public DateTime StartedAtRangeFrom;
+        public DateTime StartedAtRangeTo;
+        public TaskInstanceStatus StatusFilter;
+        public NameIdentifier TaskIdentifier;
+    }
+}

@@ -1,0 +1,14 @@
+// Stand-in for AdminModels.IncrementLimitedEditionItemAvailabilityRequest of the PlayFab SDK, which is not available here: only the members
+// that src/ uses.
+using System;
+using System.Collections.Generic;
+
+namespace PlayFab.AdminModels
+{
+    public class IncrementLimitedEditionItemAvailabilityRequest
+    {
+        public int Amount;
+        public string CatalogVersion;
+        public string ItemId;
+    }
+}

@@ -1,0 +1,11 @@
+// Stand-in for AdminModels.ListVirtualCurrencyTypesRequest of the PlayFab SDK, which is not available here: only the members
+// that src/ uses.
+using System;
+using System.Collections.Generic;
+
+namespace PlayFab.AdminModels
+{
+    public class ListVirtualCurrencyTypesRequest
+    {
+    }
+}

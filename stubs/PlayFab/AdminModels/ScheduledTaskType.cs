@@ -1,0 +1,9 @@
+// Stand-in for AdminModels.ScheduledTaskType of the PlayFab SDK, which is not available
+// here: only the values that src/ uses.
+namespace PlayFab.AdminModels
+{
+    public enum ScheduledTaskType
+    {
+        CloudScript
+    }
+}

@@ -1,0 +1,16 @@
+// Stand-in for AdminModels.SetupPushNotificationRequest of the PlayFab SDK, which is not available here: only the members
+// that src/ uses.
+using System;
+using System.Collections.Generic;
+
+namespace PlayFab.AdminModels
+{
+    public class SetupPushNotificationRequest
+    {
+        public string Credential;
+        public string Key;
+        public string Name;
+        public bool OverwriteOldARN;
+        public PushSetupPlatform Platform;
+    }
+}

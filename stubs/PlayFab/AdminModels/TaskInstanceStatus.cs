@@ -1,0 +1,10 @@
+// Stand-in for AdminModels.TaskInstanceStatus of the PlayFab SDK, which is not available
+// here: only the values that src/ uses.
+namespace PlayFab.AdminModels
+{
+    public enum TaskInstanceStatus
+    {
+        Failed,
+        Succeeded
+    }
+}
