@@ -4,7 +4,6 @@ namespace PlayFab.AdminModels
 {
     public enum GameBuildStatus
     {
-        Available,
-        Processing
+        Available
     }
 }

@@ -9,7 +9,7 @@ namespace PlayFab.AdminModels
     {
         public DateTime StartedAtRangeFrom;
         public DateTime StartedAtRangeTo;
-        public TaskInstanceStatus StatusFilter;
+        public TaskInstanceStatus? StatusFilter;
         public NameIdentifier TaskIdentifier;
     }
 }
