@@ -12,5 +12,8 @@ namespace PlayFab.AdminModels
         public int? InitialDeposit;
         public int? RechargeMax;
         public int? RechargeRate;
+        public int InitialDeposit;
+        public int RechargeMax;
+        public int RechargeRate;
     }
 }
