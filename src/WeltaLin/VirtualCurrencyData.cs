@@ -8,7 +8,6 @@ namespace WeltaLin
         /// <summary>
         /// Wraps the SDK model in a ScriptableObject so FsmObject and FsmArray variables can hold
         /// it.
-        /// Scriptable object wrapper, created with CreateInstance and stored as an FsmArray element.
         /// </summary>
         [Serializable]
         public class VirtualCurrencyData : ScriptableObject

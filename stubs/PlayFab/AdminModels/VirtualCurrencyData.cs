@@ -12,8 +12,5 @@ namespace PlayFab.AdminModels
         public int? InitialDeposit;
         public int? RechargeMax;
         public int? RechargeRate;
-        public int InitialDeposit;
-        public int RechargeMax;
-        public int RechargeRate;
     }
 }
