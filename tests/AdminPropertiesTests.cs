@@ -804,5 +804,45 @@ namespace Actions.Tests
             Assert.Equal("sword", read.resultItem.Value);
             Assert.Equal(7, read.weight.Value);
         }
+
+        // ---- A builder's output sent by the API action that takes it, and a failed call ----
+
+        static PVUEActionsAdminSetCatalogItems SetBuiltItem()
+        {
+            var build = ActionHost.Ready(new PVUEActionsAdminSetCatalogItemProperties());
+            build.itemID.Value = "kit";
+            build.tags.Values = new[] { "starter" };
+            Enter(build);
+            var set = ActionHost.Ready(new PVUEActionsAdminSetCatalogItems());
+            set.CatalogVersion.Value = "v1";
+            set.Catalog.Values = new[] { (W.CatalogItem)build.catalogItem.Value };
+            set.errorEvent = new FsmEvent("error");
+            return set;
+        }
+
+        [Fact]
+        public void ABuiltCatalogItemIsSentBySetCatalogItems()
+        {
+            var set = SetBuiltItem();
+            Service.Answers<UpdateCatalogItemsRequest>("/Admin/SetCatalogItems", request =>
+            {
+                Assert.Equal("v1", request.CatalogVersion);
+                Assert.Equal("kit", Assert.Single(request.Catalog).ItemId);
+                Assert.Equal(new[] { "starter" }, request.Catalog[0].Tags);
+                return new EmptyResponse();
+            });
+            Enter(set);
+        }
+
+        [Fact]
+        public void AFailedSetCatalogItemsWritesTheErrorAndDoesNotFinish()
+        {
+            var set = SetBuiltItem();
+            Service.Fails(PlayFab.PlayFabErrorCode.InvalidParams);
+            set.OnEnter();
+            Assert.Equal("InvalidParams", set.error.Value);
+            Assert.Equal("error", Assert.Single(set.Fsm.EventsSent).Name);
+            Assert.False(set.Finished);
+        }
     }
 }

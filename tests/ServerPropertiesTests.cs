@@ -512,5 +512,43 @@ namespace Actions.Tests
             Assert.True(ban.Active);
             Assert.True(action.Finished);
         }
+
+        static PVUEActionsServerBanUsers BanBuiltRequest()
+        {
+            var build = ActionHost.Ready(new PVUEActionsServerSetBanRequestProperties());
+            build.bans = new[] { new PVUEActionsServerSetBanRequestProperties.BanRequests { playfabID = "P1", IPAddress = "", MACAddress = "", reason = "cheat", durationInHours = 2 } };
+            build.OnEnter();
+            var ban = ActionHost.Ready(new PVUEActionsServerBanUsers());
+            ban.bans.Values = build.banResults.Values;
+            ban.errorEvent = new FsmEvent("error");
+            return ban;
+        }
+
+        [Fact]
+        public void ABuiltBanRequestIsSentByBanUsers()
+        {
+            var ban = BanBuiltRequest();
+            Service.Answers<BanUsersRequest>("/Server/BanUsers", request =>
+            {
+                var sent = Assert.Single(request.Bans);
+                Assert.Equal("P1", sent.PlayFabId);
+                Assert.Equal("cheat", sent.Reason);
+                Assert.Equal(2u, sent.DurationInHours);
+                return new BanUsersResult { BanData = new List<BanInfo>() };
+            });
+            ban.OnEnter();
+            Assert.True(ban.Finished);
+        }
+
+        [Fact]
+        public void AFailedBanUsersWritesTheErrorAndDoesNotFinish()
+        {
+            var ban = BanBuiltRequest();
+            Service.Fails(PlayFab.PlayFabErrorCode.InvalidParams);
+            ban.OnEnter();
+            Assert.Equal("InvalidParams", ban.error.Value);
+            Assert.Equal("error", Assert.Single(ban.Fsm.EventsSent).Name);
+            Assert.False(ban.Finished);
+        }
     }
 }
