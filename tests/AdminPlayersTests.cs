@@ -6,6 +6,7 @@ using PlayFab;
 using PlayFab.AdminModels;
 using UnityEngine;
 using Xunit;
+using static Actions.Tests.Steps;
 using W = WeltaLin.AdminModels;
 
 namespace Actions.Tests
@@ -17,21 +18,6 @@ namespace Actions.Tests
         static void Admin<TRequest>(string method, Func<TRequest, object> answer)
         {
             Service.Answers<TRequest>("/Admin/" + method, answer);
-        }
-
-        /// <summary>Runs the action and checks that it finished without sending an event.</summary>
-        static void Done(FsmStateAction action)
-        {
-            action.OnEnter();
-            Assert.Empty(action.Fsm.EventsSent);
-            Assert.True(action.Finished);
-        }
-
-        static TWrapper Wrap<TWrapper>(Action<TWrapper> fill) where TWrapper : ScriptableObject
-        {
-            TWrapper wrapper = ScriptableObject.CreateInstance<TWrapper>();
-            fill(wrapper);
-            return wrapper;
         }
 
         /// <summary>Checks that the array holds one wrapper of TWrapper for each model, in order.</summary>
@@ -69,7 +55,7 @@ namespace Actions.Tests
                 Assert.Equal(("P1", "vip"), (r.PlayFabId, r.TagName));
                 return new AddPlayerTagResult();
             });
-            Done(a);
+            Runs(a);
         }
 
         [Fact]
@@ -83,7 +69,7 @@ namespace Actions.Tests
                 Assert.Equal(("P1", "vip"), (r.PlayFabId, r.TagName));
                 return new RemovePlayerTagResult();
             });
-            Done(a);
+            Runs(a);
         }
 
         [Fact]
@@ -96,7 +82,7 @@ namespace Actions.Tests
                 Assert.Equal("P1", r.PlayFabId);
                 return new DeletePlayerResult();
             });
-            Done(a);
+            Runs(a);
         }
 
         [Fact]
@@ -109,7 +95,7 @@ namespace Actions.Tests
                 Assert.Equal("S1", r.SecretKey);
                 return new DeletePlayerSharedSecretResult();
             });
-            Done(a);
+            Runs(a);
         }
 
         [Fact]
@@ -124,7 +110,7 @@ namespace Actions.Tests
                 Assert.Equal(("S1", "tools", true), (r.SecretKey, r.FriendlyName, r.Disabled));
                 return new UpdatePlayerSharedSecretResult();
             });
-            Done(a);
+            Runs(a);
         }
 
         [Fact]
@@ -138,7 +124,7 @@ namespace Actions.Tests
                 Assert.Equal(("P1", "hush"), (r.PlayFabId, r.PlayerSecret));
                 return new SetPlayerSecretResult();
             });
-            Done(a);
+            Runs(a);
         }
 
         [Fact]
@@ -152,7 +138,7 @@ namespace Actions.Tests
                 Assert.Equal(("new-pass", "T1"), (r.Password, r.Token));
                 return new ResetPasswordResult();
             });
-            Done(a);
+            Runs(a);
         }
 
         [Fact]
@@ -165,7 +151,7 @@ namespace Actions.Tests
                 Assert.Equal("a@b.c", r.Email);
                 return new SendAccountRecoveryEmailResult();
             });
-            Done(a);
+            Runs(a);
         }
 
         [Fact]
@@ -178,7 +164,7 @@ namespace Actions.Tests
                 Assert.Equal("P1", r.PlayFabId);
                 return new ResetUserStatisticsResult();
             });
-            Done(a);
+            Runs(a);
         }
 
         [Fact]
@@ -192,7 +178,7 @@ namespace Actions.Tests
                 Assert.Equal(("P1", "C1"), (r.PlayFabId, r.CharacterId));
                 return new ResetCharacterStatisticsResult();
             });
-            Done(a);
+            Runs(a);
         }
 
         [Fact]
@@ -207,7 +193,7 @@ namespace Actions.Tests
                 Assert.Equal(("P1", "C1", "I1"), (r.PlayFabId, r.CharacterId, r.ItemInstanceId));
                 return new RevokeInventoryItemResult();
             });
-            Done(a);
+            Runs(a);
         }
 
         [Fact]
@@ -221,7 +207,7 @@ namespace Actions.Tests
                 Assert.Equal(items, r.Items);
                 return new RevokeInventoryItemsResult();
             });
-            Done(a);
+            Runs(a);
         }
 
         // API actions that write what the service answers.
@@ -238,7 +224,7 @@ namespace Actions.Tests
                 Assert.Equal(("P1", "GD", 30), (r.PlayFabId, r.VirtualCurrency, r.Amount));
                 return new ModifyUserVirtualCurrencyResult { PlayFabId = "P1", VirtualCurrency = "GD", BalanceChange = 30, Balance = 130 };
             });
-            Done(a);
+            Runs(a);
             Assert.Equal(("P1", "GD", 30, 130), (a.thePlayfabID.Value, a.virtualCurrencyModified.Value, a.balanceChange.Value, a.balance.Value));
         }
 
@@ -254,7 +240,7 @@ namespace Actions.Tests
                 Assert.Equal(("P1", "GD", 30), (r.PlayFabId, r.VirtualCurrency, r.Amount));
                 return new ModifyUserVirtualCurrencyResult { PlayFabId = "P1", VirtualCurrency = "GD", BalanceChange = -30, Balance = 70 };
             });
-            Done(a);
+            Runs(a);
             Assert.Equal(("P1", "GD", -30, 70), (a.thePlayfabID.Value, a.virtualCurrencyModified.Value, a.balanceChange.Value, a.balance.Value));
         }
 
@@ -274,7 +260,7 @@ namespace Actions.Tests
                 Assert.Equal(("A1", "S1"), (r.Parameter.ActionId, r.Parameter.SegmentId));
                 return new CreateTaskResult { TaskId = "T9" };
             });
-            Done(a);
+            Runs(a);
             Assert.Equal("T9", a.taskId.Value);
         }
 
@@ -290,7 +276,7 @@ namespace Actions.Tests
                 var parameter = new ActionsOnPlayersInSegmentTaskParameter { ActionId = "A1", SegmentId = "S1" };
                 return new GetActionsOnPlayersInSegmentTaskInstanceResult { Parameter = parameter, Summary = summary };
             });
-            Done(a);
+            Runs(a);
             Assert.Equal(("A1", "S1"), (a.Parameter_ActionId.Value, a.Parameter_SegmentId.Value));
             Assert.Same(summary, Assert.IsType<W.ActionsOnPlayersInSegmentTaskSummary>(a.summary.Value).actionsOnPlayersInSegmentTaskSummary);
         }
@@ -305,7 +291,7 @@ namespace Actions.Tests
                 Assert.Equal("tools", r.FriendlyName);
                 return new CreatePlayerSharedSecretResult { SecretKey = "S1" };
             });
-            Done(a);
+            Runs(a);
             Assert.Equal("S1", a.secretKey.Value);
         }
 
@@ -315,7 +301,7 @@ namespace Actions.Tests
             var secrets = new List<SharedSecret> { new SharedSecret(), new SharedSecret() };
             var a = ActionHost.Ready(new PVUEActionsAdminGetPlayerSharedSecrets());
             Admin<GetPlayerSharedSecretsRequest>("GetPlayerSharedSecrets", r => new GetPlayerSharedSecretsResult { SharedSecrets = secrets });
-            Done(a);
+            Runs(a);
             Wrapped<W.SharedSecret, SharedSecret>(secrets, a.sharedSecrets, w => w.sharedSecret);
         }
 
@@ -331,7 +317,7 @@ namespace Actions.Tests
                 Assert.Equal(("score", StatisticResetIntervalOption.Never, StatisticAggregationMethod.Max), (r.StatisticName, r.VersionChangeInterval, r.AggregationMethod));
                 return new CreatePlayerStatisticDefinitionResult { Statistic = Definition };
             });
-            Done(a);
+            Runs(a);
             Assert.Same(Definition, DefinitionIn(a.statisticDefinition).playerStatisticDefinition);
         }
 
@@ -347,7 +333,7 @@ namespace Actions.Tests
                 Assert.Equal(("score", StatisticResetIntervalOption.Never, StatisticAggregationMethod.Max), (r.StatisticName, r.VersionChangeInterval, r.AggregationMethod));
                 return new UpdatePlayerStatisticDefinitionResult { Statistic = Definition };
             });
-            Done(a);
+            Runs(a);
             Assert.Same(Definition, DefinitionIn(a.statisticDefinition).playerStatisticDefinition);
         }
 
@@ -357,7 +343,7 @@ namespace Actions.Tests
             var definitions = new List<PlayerStatisticDefinition> { Definition, new PlayerStatisticDefinition() };
             var a = ActionHost.Ready(new PVUEActionsAdminGetPlayerStatisticDefinitions());
             Admin<GetPlayerStatisticDefinitionsRequest>("GetPlayerStatisticDefinitions", r => new GetPlayerStatisticDefinitionsResult { Statistics = definitions });
-            Done(a);
+            Runs(a);
             Wrapped<W.PlayerStatisticDefinition, PlayerStatisticDefinition>(definitions, a.statisticDefinitions, w => w.playerStatisticDefinition);
         }
 
@@ -372,7 +358,7 @@ namespace Actions.Tests
                 Assert.Equal("score", r.StatisticName);
                 return new GetPlayerStatisticVersionsResult { StatisticVersions = versions };
             });
-            Done(a);
+            Runs(a);
             Wrapped<W.PlayerStatisticVersion, PlayerStatisticVersion>(versions, a.playerStatistics, w => w.playerStatisticVersion);
         }
 
@@ -387,7 +373,7 @@ namespace Actions.Tests
                 Assert.Equal("score", r.StatisticName);
                 return new IncrementPlayerStatisticVersionResult { StatisticVersion = version };
             });
-            Done(a);
+            Runs(a);
             Assert.Same(version, Assert.IsType<W.PlayerStatisticVersion>(a.playerStatistic.Value).playerStatisticVersion);
         }
 
@@ -396,7 +382,7 @@ namespace Actions.Tests
         {
             var a = ActionHost.Ready(new PVUEActionsAdminGetAllSegments());
             Admin<GetAllSegmentsRequest>("GetAllSegments", r => new GetAllSegmentsResult { Segments = Segments });
-            Done(a);
+            Runs(a);
             Wrapped<W.GetSegmentResult, GetSegmentResult>(Segments, a.segments, w => w.getSegmentResult);
         }
 
@@ -410,7 +396,7 @@ namespace Actions.Tests
                 Assert.Equal("P1", r.PlayFabId);
                 return new GetPlayerSegmentsResult { Segments = Segments };
             });
-            Done(a);
+            Runs(a);
             Wrapped<W.GetSegmentResult, GetSegmentResult>(Segments, a.segments, w => w.getSegmentResult);
         }
 
@@ -428,7 +414,7 @@ namespace Actions.Tests
                 Assert.Equal(("S1", 60u, 2u, "page1"), (r.SegmentId, r.SecondsToLive, r.MaxBatchSize, r.ContinuationToken));
                 return new GetPlayersInSegmentResult { ProfilesInSegment = 5, ContinuationToken = "page2", PlayerProfiles = profiles };
             });
-            Done(a);
+            Runs(a);
             Assert.Equal((5, "page2"), (a.profilesInSegment.Value, a.continuationTokenResult.Value));
             Wrapped<W.PlayerProfile, PlayerProfile>(profiles, a.playerProfiles, w => w.playerProfile);
         }
@@ -444,7 +430,7 @@ namespace Actions.Tests
                 Assert.Equal(("T1", AuthTokenType.Email), (r.Token, r.TokenType));
                 return new GetPlayerIdFromAuthTokenResult { PlayFabId = "P1" };
             });
-            Done(a);
+            Runs(a);
             Assert.Equal("P1", a.playFabId.Value);
         }
 
@@ -462,7 +448,7 @@ namespace Actions.Tests
                 Assert.Same(constraints, r.ProfileConstraints);
                 return new GetPlayerProfileResult { PlayerProfile = profile };
             });
-            Done(a);
+            Runs(a);
             Assert.Same(profile, Assert.IsType<W.PlayerProfileModel>(a.playerProfileModel.Value).playerProfileModel);
         }
 
@@ -477,7 +463,7 @@ namespace Actions.Tests
                 Assert.Equal(("P1", "title.1"), (r.PlayFabId, r.Namespace));
                 return new GetPlayerTagsResult { PlayFabId = "P1", Tags = new List<string> { "vip", "beta" } };
             });
-            Done(a);
+            Runs(a);
             Assert.Equal("P1", a.thePlayfabID.Value);
             Assert.Equal(new[] { "vip", "beta" }, Assert.IsType<string[]>(a.tags.Values));
         }
@@ -495,7 +481,7 @@ namespace Actions.Tests
                 Assert.True(r.Email == null && r.PlayFabId == null && r.TitleDisplayName == null);
                 return new LookupUserAccountInfoResult { UserInfo = info };
             });
-            Done(a);
+            Runs(a);
             Assert.Same(info, Assert.IsType<W.UserAccountInfo>(a.userInfo.Value).userAccountInfo);
         }
 
@@ -516,7 +502,7 @@ namespace Actions.Tests
                     VirtualCurrencyRechargeTimes = new Dictionary<string, VirtualCurrencyRechargeTime> { { "EN", recharge } }
                 };
             });
-            Done(a);
+            Runs(a);
             Assert.Equal("P1", a.thePlayfabID.Value);
             Wrapped<W.ItemInstance, ItemInstance>(items, a.inventory, w => w.itemInstance);
             Assert.Equal(new[] { "GD", "SV" }, a.VirtualCurrency_Keys.Values);
@@ -539,7 +525,7 @@ namespace Actions.Tests
                 Assert.Equal(grants, r.ItemGrants);
                 return new GrantItemsToUsersResult { ItemGrantResults = granted };
             });
-            Done(a);
+            Runs(a);
             Wrapped<W.GrantedItemInstance, GrantedItemInstance>(granted, a.itemGrantResults, w => w.grantedItemInstance);
         }
 
@@ -555,7 +541,7 @@ namespace Actions.Tests
                 Assert.Equal(("P1", "O1", "mistake"), (r.PlayFabId, r.OrderId, r.Reason));
                 return new RefundPurchaseResult { PurchaseStatus = "Refunded" };
             });
-            Done(a);
+            Runs(a);
             Assert.Equal("Refunded", a.purchaseStatus.Value);
         }
 
@@ -572,7 +558,7 @@ namespace Actions.Tests
                 Assert.Equal(("P1", "O1", "chargeback", ResolutionOutcome.Revoke), (r.PlayFabId, r.OrderId, r.Reason, r.Outcome));
                 return new ResolvePurchaseDisputeResult { PurchaseStatus = "Revoked" };
             });
-            Done(a);
+            Runs(a);
             Assert.Equal("Revoked", a.purchaseStatus.Value);
         }
 
@@ -587,7 +573,7 @@ namespace Actions.Tests
                 Assert.Equal(("P1", "Ann"), (r.PlayFabId, r.DisplayName));
                 return new UpdateUserTitleDisplayNameResult { DisplayName = "Ann2" };
             });
-            Done(a);
+            Runs(a);
             Assert.Equal("Ann2", a.displayNameResponse.Value);
         }
 
@@ -604,7 +590,7 @@ namespace Actions.Tests
                 Assert.Equal(requests, r.Bans);
                 return new BanUsersResult { BanData = Bans };
             });
-            Done(a);
+            Runs(a);
             BansWrapped(a.banData);
         }
 
@@ -619,7 +605,7 @@ namespace Actions.Tests
                 Assert.Equal(updates, r.Bans);
                 return new UpdateBansResult { BanData = Bans };
             });
-            Done(a);
+            Runs(a);
             BansWrapped(a.banData);
         }
 
@@ -633,7 +619,7 @@ namespace Actions.Tests
                 Assert.Equal(new[] { "B1", "B2" }, r.BanIds);
                 return new RevokeBansResult { BanData = Bans };
             });
-            Done(a);
+            Runs(a);
             BansWrapped(a.banData);
         }
 
@@ -647,7 +633,7 @@ namespace Actions.Tests
                 Assert.Equal("P1", r.PlayFabId);
                 return new RevokeAllBansForUserResult { BanData = Bans };
             });
-            Done(a);
+            Runs(a);
             BansWrapped(a.banData);
         }
 
@@ -661,7 +647,7 @@ namespace Actions.Tests
                 Assert.Equal("P1", r.PlayFabId);
                 return new GetUserBansResult { BanData = Bans };
             });
-            Done(a);
+            Runs(a);
             BansWrapped(a.banData);
         }
 
@@ -696,7 +682,7 @@ namespace Actions.Tests
             a.keys.Values = new[] { "a", "b" };
             a.ifChangedFromDataVersion.Value = 3;
             AnswersUserData("GetUserData", new List<string> { "a", "b" });
-            Done(a);
+            Runs(a);
             WroteUserData(a.Data_Keys, a.Data_Values, a.dataVersion);
             Assert.Equal("PF-1", a.thePlayfabID.Value);
         }
@@ -708,7 +694,7 @@ namespace Actions.Tests
             a.playfabID.Value = "P1";
             a.ifChangedFromDataVersion.Value = 3;
             AnswersUserData("GetUserInternalData", new List<string>());
-            Done(a);
+            Runs(a);
             WroteUserData(a.Data_Keys, a.Data_Values, a.dataVersion);
             Assert.Equal("PF-1", a.thePlayfabID.Value);
         }
@@ -721,7 +707,7 @@ namespace Actions.Tests
             a.keys.Values = new[] { "a" };
             a.ifChangedFromDataVersion.Value = 3;
             AnswersUserData("GetUserReadOnlyData", new List<string> { "a" });
-            Done(a);
+            Runs(a);
             WroteUserData(a.Data_Keys, a.Data_Values, a.dataVersion);
             Assert.Equal("PF-1", a.thePlayfabID.Value);
         }
@@ -734,7 +720,7 @@ namespace Actions.Tests
             a.keys.Values = new[] { "a" };
             a.ifChangedFromDataVersion.Value = 3;
             AnswersUserData("GetUserPublisherReadOnlyData", new List<string> { "a" });
-            Done(a);
+            Runs(a);
             WroteUserData(a.Data_Keys, a.Data_Values, a.DataVersion);
             Assert.Equal("PF-1", a.thePlayfabID.Value);
         }
@@ -746,7 +732,7 @@ namespace Actions.Tests
             a.playfabID.Value = "P1";
             a.ifChangedFromDataVersion.Value = 3;
             AnswersUserData("GetUserPublisherData", null);
-            Done(a);
+            Runs(a);
             WroteUserData(a.Data_Keys, a.Data_Values, a.DataVersion);
         }
 
@@ -758,7 +744,7 @@ namespace Actions.Tests
             a.keys.Values = new[] { "b" };
             a.ifChangedFromDataVersion.Value = 3;
             AnswersUserData("GetUserPublisherInternalData", new List<string> { "b" });
-            Done(a);
+            Runs(a);
             WroteUserData(a.Data_Keys, a.Data_Values, a.DataVersion);
         }
 
@@ -797,7 +783,7 @@ namespace Actions.Tests
             Fill(a.playfabID, a.Data_Keys, a.Data_Values, a.KeysToRemove);
             a.Permission = UserDataPermission.Public;
             Writes("UpdateUserData", UserDataPermission.Public);
-            Done(a);
+            Runs(a);
             Assert.Equal(12, a.dataVersion.Value);
         }
 
@@ -808,7 +794,7 @@ namespace Actions.Tests
             Fill(a.playfabID, a.Data_Keys, a.Data_Values, a.KeysToRemove);
             a.permission = UserDataPermission.Public;
             Writes("UpdateUserReadOnlyData", UserDataPermission.Public);
-            Done(a);
+            Runs(a);
             Assert.Equal(12, a.dataVersion.Value);
         }
 
@@ -818,7 +804,7 @@ namespace Actions.Tests
             var a = ActionHost.Ready(new PVUEActionsAdminUpdateUserPublisherData());
             Fill(a.playfabID, a.Data_Keys, a.Data_Values, a.KeysToRemove);
             Writes("UpdateUserPublisherData", UserDataPermission.Private);
-            Done(a);
+            Runs(a);
             Assert.Equal(12, a.dataVersion.Value);
         }
 
@@ -829,7 +815,7 @@ namespace Actions.Tests
             Fill(a.playfabID, a.Data_Keys, a.Data_Values, a.KeysToRemove);
             a.permission = UserDataPermission.Public;
             Writes("UpdateUserPublisherReadOnlyData", UserDataPermission.Public);
-            Done(a);
+            Runs(a);
             Assert.Equal(12, a.dataVersion.Value);
         }
 
@@ -839,7 +825,7 @@ namespace Actions.Tests
             var a = ActionHost.Ready(new PVUEActionsAdminUpdateUserInternalData());
             Fill(a.playfabID, a.Data_Keys, a.Data_Values, a.KeysToRemove);
             Admin<UpdateUserInternalDataRequest>("UpdateUserInternalData", r => Sent(r.PlayFabId, r.Data, r.KeysToRemove));
-            Done(a);
+            Runs(a);
             Assert.Equal(12, a.dataVersion.Value);
         }
 
@@ -849,7 +835,7 @@ namespace Actions.Tests
             var a = ActionHost.Ready(new PVUEActionsAdminUpdateUserPublisherInternalData());
             Fill(a.playfabID, a.Data_Keys, a.Data_Values, a.KeysToRemove);
             Admin<UpdateUserInternalDataRequest>("UpdateUserPublisherInternalData", r => Sent(r.PlayFabId, r.Data, r.KeysToRemove));
-            Done(a);
+            Runs(a);
             Assert.Equal(12, a.dataVersion.Value);
         }
 

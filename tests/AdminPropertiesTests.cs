@@ -5,6 +5,7 @@ using HutongGames.PlayMaker.Actions;
 using PlayFab.AdminModels;
 using UnityEngine;
 using Xunit;
+using static Actions.Tests.Steps;
 using W = WeltaLin.AdminModels;
 
 namespace Actions.Tests
@@ -14,28 +15,7 @@ namespace Actions.Tests
     {
         static readonly DateTime Day = new DateTime(2026, 3, 4, 5, 6, 7);
 
-        static T Wrap<T>(Action<T> fill) where T : ScriptableObject
-        {
-            var wrapper = ScriptableObject.CreateInstance<T>();
-            fill(wrapper);
-            return wrapper;
-        }
-
-        /// <summary>A property action calls nothing and sends nothing: it finishes at once.</summary>
-        static void Done(FsmStateAction action)
-        {
-            Assert.Empty(action.Fsm.EventsSent);
-            Assert.True(action.Finished);
-        }
-
         static object[] Ints(params int[] values) { return Array.ConvertAll(values, v => (object)v); }
-
-        static T Enter<T>(T action) where T : FsmStateAction
-        {
-            action.OnEnter();
-            Done(action);
-            return action;
-        }
 
         // ---- Readers of one wrapped model, and the …FromIndex readers picking element `index` (1, after a decoy) ----
 
@@ -46,7 +26,7 @@ namespace Actions.Tests
         {
             var action = ActionHost.Ready(new PVUEActionsAdminGetContentInfoProperties());
             action.content.Value = Content("motd.txt");
-            Enter(action);
+            Runs(action);
             Assert.Equal("motd.txt", action.key.Value);
             Assert.Equal(2048, action.size.Value);
             Assert.Equal(Day.ToString(), action.lastModified.Value);
@@ -59,7 +39,7 @@ namespace Actions.Tests
             var action = ActionHost.Ready(new PVUEActionsAdminGetContentInfoPropertiesFromIndex());
             action.contents.Values = contents;
             action.index.Value = 1;
-            Enter(action);
+            Runs(action);
             Assert.Equal("level2.json", action.key.Value);
             Assert.Equal(2048, action.size.Value);
             Assert.Equal(Day.ToString(), action.lastModified.Value);
@@ -77,7 +57,7 @@ namespace Actions.Tests
             var action = ActionHost.Ready(new PVUEActionsAdminGetAdCampaignAttributionPropertiesFromIndex());
             action.adCampaignAttributions.Values = attributions;
             action.index.Value = 1;
-            Enter(action);
+            Runs(action);
             Assert.Equal("Adjust", action.platform.Value);
             Assert.Equal("spring", action.campaignID.Value);
             Assert.Equal(Day.ToString(), action.attributeAt.Value);
@@ -89,7 +69,7 @@ namespace Actions.Tests
         {
             var action = ActionHost.Ready(new PVUEActionsAdminGetApiConditionsProperties());
             action.apiCondition.Value = Wrap<W.ApiCondition>(w => w.apiCondition = new ApiCondition { HasSignatureOrEncryption = Conditionals.True });
-            Enter(action);
+            Runs(action);
             Assert.Equal(Conditionals.True, (Conditionals)action.hasSignatureOrEncryption.Value);
         }
 
@@ -100,7 +80,7 @@ namespace Actions.Tests
         {
             var action = ActionHost.Ready(new PVUEActionsAdminGetGameModeInfoProperties());
             action.gameMode.Values = new[] { GameMode("ctf"), GameMode("other") };
-            Enter(action);
+            Runs(action);
             Assert.Equal("ctf", action.theGameMode.Value);
             Assert.Equal(2, action.minPlayerCount.Value);
             Assert.Equal(8, action.maxPlayerCount.Value);
@@ -113,7 +93,7 @@ namespace Actions.Tests
             var action = ActionHost.Ready(new PVUEActionsAdminGetGameModeInfoPropertiesFromIndex());
             action.gameModes.Values = modes;
             action.index.Value = 1;
-            Enter(action);
+            Runs(action);
             Assert.Equal("deathmatch", action.gameMode.Value);
             Assert.Equal(2, action.minPlayerCount.Value);
             Assert.Equal(8, action.maxPlayerCount.Value);
@@ -127,7 +107,7 @@ namespace Actions.Tests
         {
             var action = ActionHost.Ready(new PVUEActionsAdminGetSegmentResultProperties());
             action.segment.Value = Segment("seg1");
-            Enter(action);
+            Runs(action);
             Assert.Equal("seg1", action.segmentID.Value);
             Assert.Equal("Whales", action.segmentName.Value);
             Assert.Equal("ab1", action.abTestParent.Value);
@@ -140,7 +120,7 @@ namespace Actions.Tests
             var action = ActionHost.Ready(new PVUEActionsAdminGetGetSegmentResultPropertiesFromIndex());
             action.segments.Values = segments;
             action.index.Value = 1;
-            Enter(action);
+            Runs(action);
             Assert.Equal("seg2", action.segmentID.Value);
             Assert.Equal("Whales", action.segmentName.Value);
             Assert.Equal("ab1", action.abTestParent.Value);
@@ -166,7 +146,7 @@ namespace Actions.Tests
             var condition = new ApiCondition();
             var action = ActionHost.Ready(new PVUEActionsAdminGetPermissionStatementProperties());
             action.statement.Value = Statement("pfrn:api--*", condition);
-            Enter(action);
+            Runs(action);
             AssertStatement("pfrn:api--*", condition, action.action, action.apiConditions, action.comment, action.effect, action.principal, action.resource);
         }
 
@@ -178,7 +158,7 @@ namespace Actions.Tests
             var action = ActionHost.Ready(new PVUEActionsAdminGetPermissionStatementPropertiesFromIndex());
             action.statements.Values = statements;
             action.index.Value = 1;
-            Enter(action);
+            Runs(action);
             AssertStatement("pfrn:api--/Client/ConfirmPurchase", condition, action.action, action.apiConditions, action.comment, action.effect, action.principal, action.resource);
             Assert.Same(statements[1], action.storeStatement.Value);
         }
@@ -191,7 +171,7 @@ namespace Actions.Tests
         {
             var action = ActionHost.Ready(new PVUEActionsAdminGetPlayerLinkedAccountProperties());
             action.playerLinkedAccount.Value = Linked("steam-1");
-            Enter(action);
+            Runs(action);
             Assert.Equal("Steam", action.platform.Value);
             Assert.Equal("steam-1", action.platformUserID.Value);
             Assert.Equal("ann", action.username.Value);
@@ -205,7 +185,7 @@ namespace Actions.Tests
             var action = ActionHost.Ready(new PVUEActionsAdminGetPlayerLinkedAccountPropertiesFromIndex());
             action.playerLinkedAccounts.Values = accounts;
             action.index.Value = 1;
-            Enter(action);
+            Runs(action);
             Assert.Equal("Steam", action.platform.Value);
             Assert.Equal("steam-2", action.platformUserID.Value);
             Assert.Equal("ann", action.username.Value);
@@ -237,7 +217,7 @@ namespace Actions.Tests
         {
             var action = ActionHost.Ready(new PVUEActionsAdminGetPlayerStatisticVersionProperties());
             action.playerStatistic.Value = StatisticVersion("kills");
-            Enter(action);
+            Runs(action);
             AssertStatisticVersion("kills", action.statisticName, action.version, action.scheduledActivationTime, action.activationTime,
                 action.scheduledDeactivationTime, action.deactivationTime, action.archiveStatus, action.archiveDownloadURL);
         }
@@ -249,7 +229,7 @@ namespace Actions.Tests
             var action = ActionHost.Ready(new PVUEActionsAdminGetPlayerStatisticVersionPropertiesFromIndex());
             action.playerStatistics.Values = versions;
             action.index.Value = 1;
-            Enter(action);
+            Runs(action);
             AssertStatisticVersion("wins", action.statisticName, action.version, action.scheduledActivationTime, action.activationTime,
                 action.scheduledDeactivationTime, action.deactivationTime, action.archiveStatus, action.archiveDownloadURL);
             Assert.Same(versions[1], action.storeStatistics.Value);
@@ -263,7 +243,7 @@ namespace Actions.Tests
         {
             var action = ActionHost.Ready(new PVUEActionsAdminGetPushNotificationRegistrationProperties());
             action.pushNotificationRegistration.Value = Registration("arn:1");
-            Enter(action);
+            Runs(action);
             Assert.Equal("GoogleCloudMessaging", action.platform.Value);
             Assert.Equal("arn:1", action.notificationEndPointARN.Value);
         }
@@ -275,7 +255,7 @@ namespace Actions.Tests
             var action = ActionHost.Ready(new PVUEActionsAdminGetPushNotificationRegistrationPropertiesFromIndex());
             action.pushNotificationRegistrations.Values = registrations;
             action.index.Value = 1;
-            Enter(action);
+            Runs(action);
             Assert.Equal("GoogleCloudMessaging", action.platform.Value);
             Assert.Equal("arn:2", action.notificationEndPointARN.Value);
             Assert.Same(registrations[1], action.storePushNotificationRegistration.Value);
@@ -296,7 +276,7 @@ namespace Actions.Tests
             var nodes = new List<ResultTableNode> { new ResultTableNode { ResultItem = "sword" }, new ResultTableNode { ResultItem = "loot2" } };
             var action = ActionHost.Ready(new PVUEActionsAdminGetRandomResultTableListingProperties());
             action.randomTables.Value = Listing("loot", nodes);
-            Enter(action);
+            Runs(action);
             Assert.Equal("v1", action.catalogVersion.Value);
             Assert.Equal("loot", action.tableID.Value);
             AssertNodes(nodes, action.nodes);
@@ -310,7 +290,7 @@ namespace Actions.Tests
             var action = ActionHost.Ready(new PVUEActionsAdminGetRandomResultTableListingPropertiesFromIndex());
             action.randomTables.Values = tables;
             action.index.Value = 1;
-            Enter(action);
+            Runs(action);
             Assert.Equal("v1", action.catalogVersion.Value);
             Assert.Equal("chest", action.tableID.Value);
             AssertNodes(nodes, action.nodes);
@@ -325,7 +305,7 @@ namespace Actions.Tests
         {
             var action = ActionHost.Ready(new PVUEActionsAdminGetResultTableNodeProperties());
             action.resultNodes.Value = Node("rare");
-            Enter(action);
+            Runs(action);
             Assert.Equal("TableId", action.resultItemType.Value);
             Assert.Equal("rare", action.resultItem.Value);
             Assert.Equal(3, action.weight.Value);
@@ -338,7 +318,7 @@ namespace Actions.Tests
             var action = ActionHost.Ready(new PVUEActionsAdminGetResultTableNodePropertiesFromIndex());
             action.resultNodes.Values = nodes;
             action.index.Value = 1;
-            Enter(action);
+            Runs(action);
             Assert.Equal("TableId", action.resultItemType.Value);
             Assert.Equal("epic", action.resultItem.Value);
             Assert.Equal(3, action.weight.Value);
@@ -352,7 +332,7 @@ namespace Actions.Tests
         {
             var action = ActionHost.Ready(new PVUEActionsAdminGetSharedSecretProperties());
             action.sharedSecrets.Value = Secret("s3cr3t");
-            Enter(action);
+            Runs(action);
             Assert.True(action.disabled);
             Assert.Equal("ci", action.friendlyName.Value);
             Assert.Equal("s3cr3t", action.secretKey.Value);
@@ -365,7 +345,7 @@ namespace Actions.Tests
             var action = ActionHost.Ready(new PVUEActionsAdminGetSharedSecretPropertiesFromIndex());
             action.sharedSecrets.Values = secrets;
             action.index.Value = 1;
-            Enter(action);
+            Runs(action);
             Assert.True(action.disabled);
             Assert.Equal("ci", action.friendlyName.Value);
             Assert.Equal("k2", action.secretKey.Value);
@@ -389,7 +369,7 @@ namespace Actions.Tests
         {
             var action = ActionHost.Ready(new PVUEActionsAdminGetVirtualCurrencyDataProperties());
             action.virtualCurrencyDatas.Value = CurrencyData("GC");
-            Enter(action);
+            Runs(action);
             AssertCurrency("GC", action.currencyCode, action.displayName, action.initialDeposit, action.rechargeRate, action.rechargeMax);
         }
 
@@ -400,7 +380,7 @@ namespace Actions.Tests
             var action = ActionHost.Ready(new PVUEActionsAdminGetVirtualCurrencyDataPropertiesFromIndex());
             action.virtualCurrencyDatas.Values = currencies;
             action.index.Value = 1;
-            Enter(action);
+            Runs(action);
             AssertCurrency("CC", action.currencyCode, action.displayName, action.initialDeposit, action.rechargeRate, action.rechargeMax);
             Assert.Same(currencies[1], action.storeVirtualCurrency.Value);
         }
@@ -420,7 +400,7 @@ namespace Actions.Tests
             var action = ActionHost.Ready(new PVUEActionsAdminGetUserAccountInfoProperties());
             action.userInfo.Value = Wrap<W.UserAccountInfo>(w => w.userAccountInfo = account);
             action.facebookInfoID.Value = "kept";
-            Enter(action);
+            Runs(action);
             Assert.Equal("PF1", action.playFabID.Value);
             Assert.Equal(Day.ToString(), action.created.Value);
             Assert.Equal("ann", action.userName.Value);
@@ -461,7 +441,7 @@ namespace Actions.Tests
                 Tags = new List<string> { "sharp" }, IsStackable = true, IsTradable = false, CanBecomeCharacter = true
             });
             action.index.Value = 1;
-            Enter(action);
+            Runs(action);
             Assert.Equal("sword", action.itemID.Value);
             Assert.Equal("weapon", action.itemClass.Value);
             Assert.Equal("v1", action.catalogVersion.Value);
@@ -478,7 +458,7 @@ namespace Actions.Tests
             var action = ActionHost.Ready(new PVUEActionsAdminGetDisplayedFromCatalogItemsIndex());
             action.catalog.Values = Catalog(new CatalogItem { DisplayName = "Sword", Description = "Sharp." });
             action.index.Value = 1;
-            Enter(action);
+            Runs(action);
             Assert.Equal("Sword", action.displayName.Value);
             Assert.Equal("Sharp.", action.description.Value);
         }
@@ -493,7 +473,7 @@ namespace Actions.Tests
                 RealCurrencyPrices = new Dictionary<string, uint> { { "RM", 199 } }
             });
             action.index.Value = 1;
-            Enter(action);
+            Runs(action);
             Assert.Equal(new object[] { "GC", "CC" }, action.VirtualCurrency_Currencies.Values);
             Assert.Equal(Ints(50, 2), action.VirtualCurrency_Amounts.Values);
             Assert.Equal(new object[] { "RM" }, action.RealCurrency_Currencies.Values);
@@ -510,7 +490,7 @@ namespace Actions.Tests
                 BundledVirtualCurrencies = new Dictionary<string, uint> { { "GC", 10 } }
             } });
             action.index.Value = 1;
-            Enter(action);
+            Runs(action);
             Assert.Equal(new object[] { "sword", "shield" }, action.bundleItems.Values);
             Assert.Equal(new object[] { "loot" }, action.bundleResultsTable.Values);
             Assert.Equal(new object[] { "GC" }, action.BundleVirtualCurrency_Keys.Values);
@@ -523,7 +503,7 @@ namespace Actions.Tests
             var action = ActionHost.Ready(new PVUEActionsAdminGetConsumableFromCatalogItems());
             action.catalog.Values = Catalog(new CatalogItem { Consumable = new CatalogItemConsumableInfo { UsageCount = 3, UsagePeriod = 3600, UsagePeriodGroup = "potions" } });
             action.index.Value = 1;
-            Enter(action);
+            Runs(action);
             Assert.Equal("Consumable", action.isConsumableOrDurable.Value);
             Assert.Equal(3, action.usageCount.Value);
             Assert.Equal(3600f, action.usagePeriod.Value);
@@ -540,7 +520,7 @@ namespace Actions.Tests
                 VirtualCurrencyContents = new Dictionary<string, uint> { { "GC", 25 } }
             } });
             action.index.Value = 1;
-            Enter(action);
+            Runs(action);
             Assert.Equal("key", action.keyItemId.Value);
             Assert.Equal(new object[] { "gem" }, action.itemContents.Values);
             Assert.Equal(new object[] { "chest" }, action.resultTableContents.Values);
@@ -572,7 +552,7 @@ namespace Actions.Tests
             action.bundle.Value = bundle;
             action.isTradable.Value = true;
             action.itemUrl.Value = "https://example.com/s.png";
-            Enter(action);
+            Runs(action);
             var item = Assert.IsType<W.CatalogItem>(action.catalogItem.Value).catalogItem;
             Assert.Equal(new[] { "sword", "weapon", "v1", "Sword", "Sharp.", "https://example.com/s.png" },
                 new[] { item.ItemId, item.ItemClass, item.CatalogVersion, item.DisplayName, item.Description, item.ItemImageUrl });
@@ -593,7 +573,7 @@ namespace Actions.Tests
             action.gameModeType.Value = "ctf";
             action.minPlayerCount.Value = 2;
             action.maxPlayerCount.Value = 8;
-            Enter(action);
+            Runs(action);
             var mode = Assert.IsType<W.GameModeInfo>(action.gameMode.Value).gameModeInfo;
             Assert.Equal("ctf", mode.Gamemode);
             Assert.Equal(2u, mode.MinPlayerCount);
@@ -608,7 +588,7 @@ namespace Actions.Tests
             action.bundleResultsTable.Values = new[] { "loot" };
             action.BundleVirtualCurrency_Keys.Values = new[] { "GC" };
             action.BundleVirtualCurrency_Values.Values = Ints(10);
-            Enter(action);
+            Runs(action);
             var bundle = Assert.IsType<W.CatalogItemBundleInfo>(action.bundle.Value).catalogItemBundleInfo;
             Assert.Equal(new[] { "sword", "shield" }, bundle.BundledItems);
             Assert.Equal(new[] { "loot" }, bundle.BundledResultTables);
@@ -622,7 +602,7 @@ namespace Actions.Tests
             action.usageCount.Value = 3;
             action.usagePeriod.Value = 3600f;
             action.usagePeriodGroup.Value = "potions";
-            Enter(action);
+            Runs(action);
             var consumable = Assert.IsType<W.CatalogItemConsumableInfo>(action.consumable.Value).catalogItemConsumableInfo;
             Assert.Equal(3u, consumable.UsageCount);
             Assert.Equal(3600u, consumable.UsagePeriod);
@@ -638,7 +618,7 @@ namespace Actions.Tests
             action.resultTableContents.Values = new[] { "chest" };
             action.VirtualCurrencyContents_Keys.Values = new[] { "GC", "CC" };
             action.VirtualCurrencyContents_Values.Values = Ints(25, 1);
-            Enter(action);
+            Runs(action);
             var container = Assert.IsType<W.CatalogItemContainerInfo>(action.container.Value).catalogItemContainerInfo;
             Assert.Equal("key", container.KeyItemId);
             Assert.Equal(new[] { "gem" }, container.ItemContents);
@@ -658,7 +638,7 @@ namespace Actions.Tests
                     Data_Keys = new FsmString[] { "k1", "k2" }, Data_Values = new FsmString[] { "v1", "v2" }, KeysToRemove = new FsmString[] { "old" }
                 }
             };
-            Enter(action);
+            Runs(action);
             var grant = Assert.Single(Assert.IsType<W.ItemGrant[]>(action.itemGrantResults.Values)).itemGrant;
             Assert.Equal(new[] { "PF1", "sword", "gift", "ch1" }, new[] { grant.PlayFabId, grant.ItemId, grant.Annotation, grant.CharacterId });
             Assert.Equal(new Dictionary<string, string> { { "k1", "v1" }, { "k2", "v2" } }, grant.Data);
@@ -672,7 +652,7 @@ namespace Actions.Tests
             var action = ActionHost.Ready(new PVUEActionsAdminSetRandomResultTableProperties());
             action.tableID.Value = "loot";
             action.resultNodes.Values = nodes;
-            Enter(action);
+            Runs(action);
             var table = Assert.IsType<W.RandomResultTable>(action.randomResultTable.Value).randomResultTable;
             Assert.Equal("loot", table.TableId);
             Assert.Equal(new[] { nodes[0].resultTableNode, nodes[1].resultTableNode }, table.Nodes);
@@ -685,7 +665,7 @@ namespace Actions.Tests
             action.resultItemType.Value = ResultTableNodeType.TableId;
             action.resultItem.Value = "rare";
             action.weight.Value = 3;
-            Enter(action);
+            Runs(action);
             var node = Assert.IsType<W.ResultTableNode>(action.resultTableNode.Value).resultTableNode;
             Assert.Equal(ResultTableNodeType.TableId, node.ResultItemType);
             Assert.Equal("rare", node.ResultItem);
@@ -697,7 +677,7 @@ namespace Actions.Tests
         {
             var action = ActionHost.Ready(new PVUEActionsAdminSetRevokeInventoryItemProperties());
             action.items = new[] { new RevokeInventoryItem { PlayFabId = "PF1", ItemInstanceId = "inst1", CharacterId = "ch1" } };
-            Enter(action);
+            Runs(action);
             var revoke = Assert.Single(Assert.IsType<W.RevokeInventoryItem[]>(action.itemResults.Values)).revokeInventoryItem;
             Assert.NotSame(action.items[0], revoke);
             Assert.Equal(new[] { "PF1", "inst1", "ch1" }, new[] { revoke.PlayFabId, revoke.ItemInstanceId, revoke.CharacterId });
@@ -712,7 +692,7 @@ namespace Actions.Tests
             action.VirtualCurrency_Values.Values = Ints(40);
             action.RealCurrency_Keys.Values = new[] { "RM" };
             action.RealCurrency_Values.Values = Ints(199);
-            Enter(action);
+            Runs(action);
             var item = Assert.IsType<W.StoreItem>(action.storeItem.Value).storeItem;
             Assert.Equal("sword", item.ItemId);
             Assert.Equal(new Dictionary<string, uint> { { "GC", 40 } }, item.VirtualCurrencyPrices);
@@ -727,7 +707,7 @@ namespace Actions.Tests
                 new PVUEActionsAdminSetVirtualCurrencyDataProperties.VirtualCurrencyDatas { currencyCode = "XX", displayName = "Old", initialDeposit = 0, rechargeRate = 0, rechargeMax = 0 },
                 new PVUEActionsAdminSetVirtualCurrencyDataProperties.VirtualCurrencyDatas { currencyCode = "GC", displayName = "Gold", initialDeposit = 100, rechargeRate = 5, rechargeMax = 500 }
             };
-            return Enter(action);
+            return Runs(action);
         }
 
         [Fact]
@@ -750,7 +730,7 @@ namespace Actions.Tests
             bundle.bundleResultsTable.Values = new[] { "loot" };
             bundle.BundleVirtualCurrency_Keys.Values = new[] { "GC" };
             bundle.BundleVirtualCurrency_Values.Values = Ints(10);
-            Enter(bundle);
+            Runs(bundle);
             var build = ActionHost.Ready(new PVUEActionsAdminSetCatalogItemProperties());
             build.itemID.Value = "kit";
             build.VirtualCurrency_Currencies.Values = new[] { "GC" };
@@ -758,19 +738,19 @@ namespace Actions.Tests
             build.RealCurrency_Currencies.Values = new[] { "RM" };
             build.RealCurrency_Amounts.Values = Ints(199);
             build.bundle.Value = bundle.bundle.Value;
-            Enter(build);
+            Runs(build);
             var catalog = new[] { (W.CatalogItem)build.catalogItem.Value };
 
             var bundles = ActionHost.Ready(new PVUEActionsAdminGetBundlesFromCatalogItemsIndex());
             bundles.catalogs.Values = catalog;
-            Enter(bundles);
+            Runs(bundles);
             Assert.Equal(new object[] { "sword" }, bundles.bundleItems.Values);
             Assert.Equal(new object[] { "loot" }, bundles.bundleResultsTable.Values);
             Assert.Equal(Ints(10), bundles.BundleVirtualCurrency_Values.Values);
 
             var prices = ActionHost.Ready(new PVUEActionsAdminGetPricesFromCatalogItemsIndex());
             prices.catalog.Values = catalog;
-            Enter(prices);
+            Runs(prices);
             Assert.Equal(new object[] { "GC" }, prices.VirtualCurrency_Currencies.Values);
             Assert.Equal(Ints(50), prices.VirtualCurrency_Amounts.Values);
             Assert.Equal(new object[] { "RM" }, prices.RealCurrency_Currencies.Values);
@@ -784,7 +764,7 @@ namespace Actions.Tests
             var action = ActionHost.Ready(new PVUEActionsAdminGetVirtualCurrencyDataPropertiesFromIndex());
             action.virtualCurrencyDatas.Values = currencies;
             action.index.Value = 1;
-            Enter(action);
+            Runs(action);
             AssertCurrency("GC", action.currencyCode, action.displayName, action.initialDeposit, action.rechargeRate, action.rechargeMax);
             Assert.Same(currencies[1], action.storeVirtualCurrency.Value);
         }
@@ -796,10 +776,10 @@ namespace Actions.Tests
             build.resultItemType.Value = ResultTableNodeType.ItemId;
             build.resultItem.Value = "sword";
             build.weight.Value = 7;
-            Enter(build);
+            Runs(build);
             var read = ActionHost.Ready(new PVUEActionsAdminGetResultTableNodeProperties());
             read.resultNodes.Value = build.resultTableNode.Value;
-            Enter(read);
+            Runs(read);
             Assert.Equal("ItemId", read.resultItemType.Value);
             Assert.Equal("sword", read.resultItem.Value);
             Assert.Equal(7, read.weight.Value);
@@ -812,7 +792,7 @@ namespace Actions.Tests
             var build = ActionHost.Ready(new PVUEActionsAdminSetCatalogItemProperties());
             build.itemID.Value = "kit";
             build.tags.Values = new[] { "starter" };
-            Enter(build);
+            Runs(build);
             var set = ActionHost.Ready(new PVUEActionsAdminSetCatalogItems());
             set.CatalogVersion.Value = "v1";
             set.Catalog.Values = new[] { (W.CatalogItem)build.catalogItem.Value };
@@ -831,7 +811,7 @@ namespace Actions.Tests
                 Assert.Equal(new[] { "starter" }, request.Catalog[0].Tags);
                 return new EmptyResponse();
             });
-            Enter(set);
+            Runs(set);
         }
 
         [Fact]

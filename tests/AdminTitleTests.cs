@@ -6,6 +6,7 @@ using PlayFab;
 using PlayFab.AdminModels;
 using UnityEngine;
 using Xunit;
+using static Actions.Tests.Steps;
 using W = WeltaLin.AdminModels;
 
 namespace Actions.Tests
@@ -17,20 +18,6 @@ namespace Actions.Tests
         static void Answer<TRequest>(string method, Action<TRequest> check, object result = null)
         {
             Service.Answers<TRequest>("/Admin/" + method, request => { check(request); return result ?? new EmptyResponse(); });
-        }
-
-        static void Runs(FsmStateAction action)
-        {
-            action.OnEnter();
-            Assert.Empty(action.Fsm.EventsSent);
-            Assert.True(action.Finished);
-        }
-
-        static T Wrap<T>(Action<T> fill) where T : ScriptableObject
-        {
-            T wrapper = ScriptableObject.CreateInstance<T>();
-            fill(wrapper);
-            return wrapper;
         }
 
         static GetServerBuildInfoResult Build()

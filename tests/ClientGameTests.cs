@@ -6,6 +6,7 @@ using PlayFab;
 using PlayFab.ClientModels;
 using UnityEngine;
 using Xunit;
+using static Actions.Tests.Steps;
 using W = WeltaLin.ClientModels;
 
 namespace Actions.Tests
@@ -27,13 +28,6 @@ namespace Actions.Tests
         static List<T> Two<T>() where T : new()
         {
             return new List<T> { new T(), new T() };
-        }
-
-        static TWrapper Wrap<TWrapper>(Action<TWrapper> fill) where TWrapper : ScriptableObject
-        {
-            TWrapper wrapper = ScriptableObject.CreateInstance<TWrapper>();
-            fill(wrapper);
-            return wrapper;
         }
 
         // The array holds one wrapper per model, in order.

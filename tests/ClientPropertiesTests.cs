@@ -8,6 +8,7 @@ using PlayFab;
 using PlayFab.ClientModels;
 using UnityEngine;
 using Xunit;
+using static Actions.Tests.Steps;
 using W = WeltaLin.ClientModels;
 
 namespace Actions.Tests
@@ -15,13 +16,6 @@ namespace Actions.Tests
     public class ClientPropertiesTests
     {
         static readonly DateTime Day = new DateTime(2026, 3, 4, 5, 6, 7);
-
-        static T Wrap<T>(Action<T> fill) where T : ScriptableObject
-        {
-            var wrapper = ScriptableObject.CreateInstance<T>();
-            fill(wrapper);
-            return wrapper;
-        }
 
         // The wrapper sits at index 1; the one at index 0 wraps nothing, so reading it throws.
         static T[] AtOne<T>(T picked) where T : ScriptableObject
@@ -33,15 +27,7 @@ namespace Actions.Tests
         {
             array.Values = AtOne(picked);
             index.Value = 1;
-            return Run(action);
-        }
-
-        static T Run<T>(T action) where T : FsmStateAction
-        {
-            action.OnEnter();
-            Assert.Empty(action.Fsm.EventsSent);
-            Assert.True(action.Finished);
-            return action;
+            return Runs(action);
         }
 
         static string[] Texts(params FsmString[] variables)
@@ -140,7 +126,7 @@ namespace Actions.Tests
         {
             var action = ActionHost.Ready(new PVUEActionsClientGetCartItemProperties());
             action.cartItem.Value = Cart();
-            AssertCart(Run(action));
+            AssertCart(Runs(action));
         }
 
         [Fact]
@@ -171,7 +157,7 @@ namespace Actions.Tests
         {
             var action = ActionHost.Ready(new PVUEActionsClientGetCharacterLeaderboardEntryProperties());
             action.leaderboard.Value = CharacterEntry();
-            AssertCharacterEntry(Run(action));
+            AssertCharacterEntry(Runs(action));
         }
 
         [Fact]
@@ -204,7 +190,7 @@ namespace Actions.Tests
         {
             var action = ActionHost.Ready(new PVUEActionsClientGetCharacterResultProperties());
             action.character.Value = Character();
-            Run(action);
+            Runs(action);
             Assert.Equal(new[] { "C1", "Hero", "mage" }, Texts(action.characterID, action.characterName, action.characterType));
         }
 
@@ -255,7 +241,7 @@ namespace Actions.Tests
             var action = ActionHost.Ready(new PVUEActionsClientGetFriendInfoProperties());
             action.friendInfos.Value = friend;
             ClearSteamEnums(action);
-            AssertFriend(Run(action), friend);
+            AssertFriend(Runs(action), friend);
         }
 
         [Fact]
@@ -291,7 +277,7 @@ namespace Actions.Tests
             var action = ActionHost.Ready(new PVUEActionsClientGetGameInfoProperties());
             action.game.Value = Game();
             action.region.Value = null;
-            AssertGame(Run(action));
+            AssertGame(Runs(action));
         }
 
         [Fact]
@@ -330,7 +316,7 @@ namespace Actions.Tests
         {
             var action = ActionHost.Ready(new PVUEActionsClientGetItemInstanceProperties());
             action.itemInstance.Value = Wrap<W.ItemInstance>(w => w.itemInstance = Item());
-            AssertItem(Run(action));
+            AssertItem(Runs(action));
         }
 
         [Fact]
@@ -354,7 +340,7 @@ namespace Actions.Tests
         {
             var action = ActionHost.Ready(new PVUEActionsClientGetLogStatementProperties());
             action.logStatement.Value = Statement();
-            Run(action);
+            Runs(action);
             Assert.Equal(new[] { "Error", "boom" }, Texts(action.level, action.message));
             Assert.Same(Attached, action.data.Value);
         }
@@ -386,7 +372,7 @@ namespace Actions.Tests
         {
             var action = ActionHost.Ready(new PVUEActionsClientGetPaymentOptionProperties());
             action.paymentOption.Value = Payment();
-            AssertPayment(Run(action));
+            AssertPayment(Runs(action));
         }
 
         [Fact]
@@ -441,7 +427,7 @@ namespace Actions.Tests
             var action = ActionHost.Ready(new PVUEActionsClientGetTradeInfoProperties());
             action.tradeInfo.Value = Trade();
             action.acceptedInventoryInstanceIds.Values = new object[] { "stale" };
-            AssertTrade(Run(action));
+            AssertTrade(Runs(action));
         }
 
         [Fact]
@@ -495,7 +481,7 @@ namespace Actions.Tests
         {
             var action = ActionHost.Ready(new PVUEActionsClientGetUserAccountInfoProperties());
             action.userInfo.Value = Wrap<W.UserAccountInfo>(w => w.userAccountInfo = Account());
-            Run(action);
+            Runs(action);
             Assert.Equal(new[] { "PF1", Day.ToString(), "ann", "tw1", "twitchy" }, Texts(action.playFabID, action.created, action.userName, action.twitchID, action.twitchUsername));
             AssertAccount(action);
         }
@@ -517,7 +503,7 @@ namespace Actions.Tests
             var action = ActionHost.Ready(new PVUEActionsClientGetUserDataRecordProperties());
             action.userData.Value = Wrap<W.UserDataRecord>(w => w.userDataRecord = Record("gold"));
             action.permission.Value = null;
-            AssertRecord(Run(action));
+            AssertRecord(Runs(action));
         }
 
         [Fact]
@@ -546,7 +532,7 @@ namespace Actions.Tests
         {
             var action = ActionHost.Ready(new PVUEActionsClientGetVirtualCurrencyRechargeTimeProperties());
             action.VirtualCurrencyRechargeTime.Value = Recharge();
-            AssertRecharge(Run(action));
+            AssertRecharge(Runs(action));
         }
 
         [Fact]
@@ -579,7 +565,7 @@ namespace Actions.Tests
                 CharacterList = new List<CharacterResult> { character }, CharacterInventories = new List<CharacterInventory> { inventory },
                 TitleData = new Dictionary<string, string> { { "motd", "hello" } }, PlayerStatistics = new List<StatisticValue> { statistic }, PlayerProfile = profile
             });
-            Run(action);
+            Runs(action);
             Assert.Equal(new[] { "PF1", Day.ToString(), "ann" }, Texts(action.accountInfoPlayFabID, action.accountInfoCreated, action.accountInfoUserName));
             AssertAccount(action);
             Assert.Same(item, Assert.IsType<W.ItemInstance>(Assert.Single(action.inventory.Values)).itemInstance);
@@ -636,7 +622,7 @@ namespace Actions.Tests
             var action = ActionHost.Ready(new PVUEActionsClientSetGenericServiceIdProperties());
             action.serviceName.Value = "forum";
             action.userId.Value = "u7";
-            Run(action);
+            Runs(action);
             var id = Assert.IsType<W.GenericServiceId>(action.genericId.Value).genericServiceId;
             Assert.Equal(new[] { "forum", "u7" }, new[] { id.ServiceName, id.UserId });
         }
@@ -653,7 +639,7 @@ namespace Actions.Tests
                 new PVUEActionsClientSetItemsPurchaseRequestProperties.UpgradeFromItems { upgradeFromItems = new FsmArray { Values = new[] { "dagger" } } },
                 new PVUEActionsClientSetItemsPurchaseRequestProperties.UpgradeFromItems { upgradeFromItems = new FsmArray { Values = new string[0] } }
             };
-            Run(action);
+            Runs(action);
             var requests = Array.ConvertAll(Assert.IsType<W.ItemPurchaseRequest[]>(action.items.Values), w => w.itemPurchaseRequest);
             Assert.Equal(new[] { "sword", "shield", "a", "b" }, new[] { requests[0].ItemId, requests[1].ItemId, requests[0].Annotation, requests[1].Annotation });
             Assert.Equal(new uint[] { 1, 2 }, new[] { requests[0].Quantity, requests[1].Quantity });
@@ -670,7 +656,7 @@ namespace Actions.Tests
             {
                 flags[i].SetValue(action, i % 2 == 0);
             }
-            Run(action);
+            Runs(action);
             var constraints = Assert.IsType<W.PlayerProfileViewConstraints>(action.profileContraints.Value).playerProfileViewConstraints;
             Assert.Equal(15, flags.Length);
             foreach (var flag in flags)
@@ -687,7 +673,7 @@ namespace Actions.Tests
             action.statisticNames = new FsmString[] { "kills", "wins" };
             action.values = new FsmInt[] { 5, 6 };
             action.versions = new FsmInt[] { 2, 0 };
-            Run(action);
+            Runs(action);
             var updates = Array.ConvertAll(Assert.IsType<W.StatisticUpdate[]>(action.statistics.Values), w => w.statisticUpdate);
             Assert.Equal(new[] { "kills", "wins" }, new[] { updates[0].StatisticName, updates[1].StatisticName });
             Assert.Equal(new[] { 5, 6 }, new[] { updates[0].Value, updates[1].Value });

@@ -7,6 +7,7 @@ using PlayFab;
 using PlayFab.ServerModels;
 using UnityEngine;
 using Xunit;
+using static Actions.Tests.Steps;
 using W = WeltaLin.ServerModels;
 
 namespace Actions.Tests
@@ -29,12 +30,6 @@ namespace Actions.Tests
         static void Empty<TRequest>(string path, Action<TRequest> check)
         {
             Service.Answers<TRequest>(path, r => { check(r); return new EmptyResult(); });
-        }
-
-        static void Done(FsmStateAction action)
-        {
-            Assert.True(action.Finished);
-            Assert.Empty(action.Fsm.EventsSent);
         }
 
         /// <summary>Readies an action of the given type, as the editor leaves it.</summary>
@@ -64,7 +59,7 @@ namespace Actions.Tests
             Assert.Equal(new[] { "hp", "xp" }, Field<FsmArray>(a, "Data_Keys").Values);
             Assert.Equal(new[] { data["hp"], data["xp"] }, Unwrap<W.UserDataRecord, UserDataRecord>(Field<FsmArray>(a, "Data_Values"), w => w.userDataRecord));
             Assert.Equal(9, Field<FsmInt>(a, "dataVersion").Value);
-            Done(a);
+            Finishes(a);
         }
 
         [Theory]
@@ -135,7 +130,7 @@ namespace Actions.Tests
         static void AssertWriteDone(FsmStateAction a)
         {
             Assert.Equal(4, Field<FsmInt>(a, "dataVersion").Value);
-            Done(a);
+            Finishes(a);
         }
 
         [Theory]
@@ -202,7 +197,7 @@ namespace Actions.Tests
                 Assert.Equal(new Dictionary<string, int> { ["mp"] = 7, ["hp"] = 5 }, r.CharacterStatistics);
             });
             a.OnEnter();
-            Done(a);
+            Finishes(a);
         }
 
         [Fact]
@@ -224,7 +219,7 @@ namespace Actions.Tests
             });
             a.OnEnter();
             Assert.Equal("E1", a.eventID.Value);
-            Done(a);
+            Finishes(a);
         }
 
         // ---- statistics ----
@@ -244,7 +239,7 @@ namespace Actions.Tests
             a.OnEnter();
             Assert.Equal(new[] { "hp", "mp" }, a.CharacterStatistics_Keys.Values);
             Assert.Equal(new object[] { 5, 7 }, a.CharacterStatistics_Value.Values);
-            Done(a);
+            Finishes(a);
         }
 
         [Fact]
@@ -261,7 +256,7 @@ namespace Actions.Tests
                 return new UpdatePlayerStatisticsResult();
             });
             a.OnEnter();
-            Done(a);
+            Finishes(a);
         }
 
         static List<StatisticValue> AnswersStatistics(Action<GetPlayerStatisticsRequest> check)
@@ -290,7 +285,7 @@ namespace Actions.Tests
             a.OnEnter();
             Assert.Equal("PF1", a.playfabIDResponse.Value);
             Assert.Equal(values, Unwrap<W.StatisticValue, StatisticValue>(a.statistics, w => w.statisticValue));
-            Done(a);
+            Finishes(a);
         }
 
         [Fact]
@@ -307,7 +302,7 @@ namespace Actions.Tests
             });
             a.OnEnter();
             Assert.Equal(2, a.statistics.Length);
-            Done(a);
+            Finishes(a);
         }
 
         [Fact]
@@ -323,7 +318,7 @@ namespace Actions.Tests
             });
             a.OnEnter();
             Assert.Equal(versions, Unwrap<W.PlayerStatisticVersion, PlayerStatisticVersion>(a.statisticVersions, w => w.playerStatisticVersion));
-            Done(a);
+            Finishes(a);
         }
 
         // ---- leaderboards ----
@@ -353,7 +348,7 @@ namespace Actions.Tests
             });
             a.OnEnter();
             AssertEntries(entries, a.leaderBoard);
-            Done(a);
+            Finishes(a);
         }
 
         [Fact]
@@ -375,7 +370,7 @@ namespace Actions.Tests
             });
             a.OnEnter();
             AssertEntries(entries, a.leaderBoard);
-            Done(a);
+            Finishes(a);
         }
 
         [Fact]
@@ -393,7 +388,7 @@ namespace Actions.Tests
             });
             a.OnEnter();
             AssertEntries(entries, a.leaderBoard);
-            Done(a);
+            Finishes(a);
         }
 
         // ---- friends ----
@@ -410,7 +405,7 @@ namespace Actions.Tests
             Empty<AddFriendRequest>("/Server/AddFriend", r => Assert.Equal(("PF1", "PF2", "bob", "bob@example.com", "Bob"),
                 (r.PlayFabId, r.FriendPlayFabId, r.FriendUsername, r.FriendEmail, r.FriendTitleDisplayName)));
             a.OnEnter();
-            Done(a);
+            Finishes(a);
         }
 
         [Fact]
@@ -421,7 +416,7 @@ namespace Actions.Tests
             a.friendPlayfabID.Value = "PF2";
             Empty<RemoveFriendRequest>("/Server/RemoveFriend", r => Assert.Equal(("PF1", "PF2"), (r.PlayFabId, r.FriendPlayFabId)));
             a.OnEnter();
-            Done(a);
+            Finishes(a);
         }
 
         [Fact]
@@ -437,7 +432,7 @@ namespace Actions.Tests
                 Assert.Equal(new[] { "guild", "rival" }, r.Tags);
             });
             a.OnEnter();
-            Done(a);
+            Finishes(a);
         }
 
         [Fact]
@@ -460,7 +455,7 @@ namespace Actions.Tests
             });
             a.OnEnter();
             Assert.Equal(friends, Unwrap<W.FriendInfo, FriendInfo>(a.friends, w => w.friendInfo));
-            Done(a);
+            Finishes(a);
         }
 
         [Fact]
@@ -477,7 +472,7 @@ namespace Actions.Tests
             });
             a.OnEnter();
             Assert.Equal(granted, Unwrap<W.AwardSteamAchievementItem, AwardSteamAchievementItem>(a.achievementResults, w => w.awardSteamAchievementItem));
-            Done(a);
+            Finishes(a);
         }
 
         // ---- player ids, profile and account ----
@@ -495,7 +490,7 @@ namespace Actions.Tests
             });
             a.OnEnter();
             Assert.Equal(pairs, Unwrap<W.FacebookPlayFabIdPair, FacebookPlayFabIdPair>(a.data, w => w.facebookPlayFabIdPair));
-            Done(a);
+            Finishes(a);
         }
 
         [Fact]
@@ -511,7 +506,7 @@ namespace Actions.Tests
             });
             a.OnEnter();
             Assert.Equal(pairs, a.data.Values);
-            Done(a);
+            Finishes(a);
         }
 
         [Fact]
@@ -531,7 +526,7 @@ namespace Actions.Tests
             });
             a.OnEnter();
             Assert.Same(profile, Assert.IsType<W.PlayerProfileModel>(a.playerProfileModel.Value).playerProfileModel);
-            Done(a);
+            Finishes(a);
         }
 
         [Fact]
@@ -552,7 +547,7 @@ namespace Actions.Tests
             a.OnEnter();
             Assert.Equal("PF1", a.playfabIDResult.Value);
             Assert.Same(payload, Assert.IsType<W.GetPlayerCombinedInfoResultPayload>(a.infoResultPayload.Value).getPlayerCombinedInfoResultPayload);
-            Done(a);
+            Finishes(a);
         }
 
         [Fact]
@@ -568,7 +563,7 @@ namespace Actions.Tests
             });
             a.OnEnter();
             Assert.Same(info, Assert.IsType<W.UserAccountInfo>(a.userInfo.Value).userAccountInfo);
-            Done(a);
+            Finishes(a);
         }
 
         [Fact]
@@ -601,7 +596,7 @@ namespace Actions.Tests
             Assert.Equal(("g1", "bob@gmail.example", "nl", "m"), (a.googleInfoID.Value, a.googleInfoEmail.Value, a.googleInfoLocale.Value, a.googleInfoGender.Value));
             Assert.Equal("x1", a.XBOXInfoID.Value);
             Assert.Equal("kept", a.facebookInfoID.Value);
-            Done(a);
+            Finishes(a);
         }
 
         [Fact]
@@ -618,7 +613,7 @@ namespace Actions.Tests
             });
             a.OnEnter();
             Assert.Equal(4, a.submissionsRemaining.Value);
-            Done(a);
+            Finishes(a);
         }
 
         [Fact]
@@ -629,7 +624,7 @@ namespace Actions.Tests
             a.playfabId.Value = "PF1";
             Empty<SetPlayerSecretRequest>("/Server/SetPlayerSecret", r => Assert.Equal(("s3cret", "PF1"), (r.PlayerSecret, r.PlayFabId)));
             a.OnEnter();
-            Done(a);
+            Finishes(a);
         }
 
         [Fact]
@@ -640,7 +635,7 @@ namespace Actions.Tests
             a.playfabId.Value = "PF1";
             Empty<UpdateAvatarUrlRequest>("/Server/UpdateAvatarUrl", r => Assert.Equal(("https://example.com/a.png", "PF1"), (r.ImageUrl, r.PlayFabId)));
             a.OnEnter();
-            Done(a);
+            Finishes(a);
         }
 
         // ---- tags and segments ----
@@ -653,7 +648,7 @@ namespace Actions.Tests
             a.tagName.Value = "vip";
             Empty<AddPlayerTagRequest>("/Server/AddPlayerTag", r => Assert.Equal(("PF1", "vip"), (r.PlayFabId, r.TagName)));
             a.OnEnter();
-            Done(a);
+            Finishes(a);
         }
 
         [Fact]
@@ -664,7 +659,7 @@ namespace Actions.Tests
             a.tagName.Value = "vip";
             Empty<RemovePlayerTagRequest>("/Server/RemovePlayerTag", r => Assert.Equal(("PF1", "vip"), (r.PlayFabId, r.TagName)));
             a.OnEnter();
-            Done(a);
+            Finishes(a);
         }
 
         [Fact]
@@ -681,7 +676,7 @@ namespace Actions.Tests
             a.OnEnter();
             Assert.Equal("PF1", a.thePlayfabID.Value);
             Assert.Equal(new[] { "vip", "beta" }, a.tags.Values);
-            Done(a);
+            Finishes(a);
         }
 
         static List<GetSegmentResult> Segments()
@@ -697,7 +692,7 @@ namespace Actions.Tests
             Service.Answers<GetAllSegmentsRequest>("/Server/GetAllSegments", r => new GetAllSegmentsResult { Segments = segments });
             a.OnEnter();
             Assert.Equal(segments, Unwrap<W.GetSegmentResult, GetSegmentResult>(a.segments, w => w.getSegmentResult));
-            Done(a);
+            Finishes(a);
         }
 
         [Fact]
@@ -713,7 +708,7 @@ namespace Actions.Tests
             });
             a.OnEnter();
             Assert.Equal(segments, Unwrap<W.GetSegmentResult, GetSegmentResult>(a.segments, w => w.getSegmentResult));
-            Done(a);
+            Finishes(a);
         }
 
         [Fact]
@@ -734,7 +729,7 @@ namespace Actions.Tests
             Assert.Equal(120, a.profilesInSegment.Value);
             Assert.Equal("page-2", a.continuationTokenResult.Value);
             Assert.Equal(profiles, Unwrap<W.PlayerProfile, PlayerProfile>(a.playerProfiles, w => w.playerProfile));
-            Done(a);
+            Finishes(a);
         }
 
         // ---- bans ----
@@ -758,7 +753,7 @@ namespace Actions.Tests
             });
             a.OnEnter();
             Assert.Equal(bans, Unwrap<W.BanInfo, BanInfo>(a.banData, w => w.banInfo));
-            Done(a);
+            Finishes(a);
         }
 
         [Fact]
@@ -775,7 +770,7 @@ namespace Actions.Tests
             });
             a.OnEnter();
             Assert.Equal(bans, Unwrap<W.BanInfo, BanInfo>(a.banData, w => w.banInfo));
-            Done(a);
+            Finishes(a);
         }
 
         [Fact]
@@ -791,7 +786,7 @@ namespace Actions.Tests
             });
             a.OnEnter();
             Assert.Equal(bans, Unwrap<W.BanInfo, BanInfo>(a.banData, w => w.banInfo));
-            Done(a);
+            Finishes(a);
         }
 
         // ---- a failed call ----

@@ -5,18 +5,13 @@ using HutongGames.PlayMaker.Actions;
 using PlayFab.ServerModels;
 using UnityEngine;
 using Xunit;
+using static Actions.Tests.Steps;
 using W = WeltaLin.ServerModels;
 
 namespace Actions.Tests
 {
     public class ServerPropertiesTests
     {
-        static T Wrap<T>(Action<T> fill) where T : ScriptableObject
-        {
-            T wrapper = ScriptableObject.CreateInstance<T>();
-            fill(wrapper);
-            return wrapper;
-        }
 
         // Two wrapped models, as an API action leaves them in an array; the FromIndex tests pick index 1.
         static T[] Pair<T>(Func<int, T> make)
