@@ -29,7 +29,7 @@ namespace Actions.Tests
         /// <summary>Answers a call whose result the action does not read, after checking its request.</summary>
         static void Empty<TRequest>(string path, Action<TRequest> check)
         {
-            Service.Answers<TRequest>(path, r => { check(r); return new EmptyResult(); });
+            Service.Answers<TRequest>(path, r => { check(r); return new EmptyResponse(); });
         }
 
         /// <summary>Readies an action of the given type, as the editor leaves it.</summary>

@@ -1,5 +1,5 @@
-// Stand-in for ClientModels.ConfirmPurchaseResult of the PlayFab SDK, which is not available here: only the members
-// that src/ uses.
+// Stand-in for ClientModels.ConfirmPurchaseResult of the PlayFab SDK, which is not available here:
+// only the members that src/ uses.
 using System;
 using System.Collections.Generic;
 

@@ -1,8 +1,5 @@
-// Stand-in for ClientModels.GetCharacterLeaderboardRequest of the PlayFab SDK, which is not available here: only the members
-// that src/ uses.
-using System;
-using System.Collections.Generic;
-
+// Stand-in for ClientModels.GetCharacterLeaderboardRequest of the PlayFab SDK, which is not available here:
+// only the members that src/ uses.
 namespace PlayFab.ClientModels
 {
     public class GetCharacterLeaderboardRequest

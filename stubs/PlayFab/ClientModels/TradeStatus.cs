@@ -1,5 +1,5 @@
-// Stand-in for ClientModels.TradeStatus of the PlayFab SDK, which is not available here: only the values
-// that src/ and the tests use.
+// Stand-in for ClientModels.TradeStatus of the PlayFab SDK, which is not available here:
+// only the values that src/ and the tests use.
 namespace PlayFab.ClientModels
 {
     public enum TradeStatus

@@ -1,7 +1,6 @@
-// Stand-in for ServerModels.AdCampaignAttribution of the PlayFab SDK, which is not available here: only the members
-// that src/ uses.
+// Stand-in for ServerModels.AdCampaignAttribution of the PlayFab SDK, which is not available here:
+// only the members that src/ uses.
 using System;
-using System.Collections.Generic;
 
 namespace PlayFab.ServerModels
 {

@@ -1,5 +1,5 @@
-// Stand-in for ServerModels.Currency of the PlayFab SDK, which is not available here: only the values
-// that src/ and the tests use.
+// Stand-in for ServerModels.Currency of the PlayFab SDK, which is not available here:
+// only the values that src/ and the tests use.
 namespace PlayFab.ServerModels
 {
     public enum Currency

@@ -1,8 +1,5 @@
-// Stand-in for ServerModels.GetPlayersSegmentsRequest of the PlayFab SDK, which is not available here: only the members
-// that src/ uses.
-using System;
-using System.Collections.Generic;
-
+// Stand-in for ServerModels.GetPlayersSegmentsRequest of the PlayFab SDK, which is not available here:
+// only the members that src/ uses.
 namespace PlayFab.ServerModels
 {
     public class GetPlayersSegmentsRequest

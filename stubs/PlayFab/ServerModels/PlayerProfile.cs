@@ -1,5 +1,5 @@
-// Stand-in for ServerModels.PlayerProfile of the PlayFab SDK, which is not available here: only the members
-// that src/ uses.
+// Stand-in for ServerModels.PlayerProfile of the PlayFab SDK, which is not available here:
+// only the members that src/ uses.
 using System;
 using System.Collections.Generic;
 

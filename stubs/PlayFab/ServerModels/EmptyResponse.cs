@@ -1,0 +1,8 @@
+// Stand-in for ServerModels.EmptyResponse of the PlayFab SDK, which is not available here:
+// only the members that src/ uses.
+namespace PlayFab.ServerModels
+{
+    public class EmptyResponse
+    {
+    }
+}
