@@ -37,8 +37,7 @@ namespace HutongGames.PlayMaker.Actions
         public FsmEvent errorEvent;
 
         /// <summary>
-        /// Unwraps one shared secret. The index field is never read, and storeSharedSecret is never
-        /// written by this action.
+        /// Unwraps one shared secret and stores its wrapper. The index field is never read.
         /// </summary>
         public override void OnEnter()
         {
@@ -51,6 +50,7 @@ namespace HutongGames.PlayMaker.Actions
             // The secret key is copied as plain text into a state-machine variable and can be seen
             // wherever that variable is shown.
             secretKey.Value = sharedSecret.SecretKey;
+            storeSharedSecret.Value = getSharedSecret;
             Finish();
         }
 	}

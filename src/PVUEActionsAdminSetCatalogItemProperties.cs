@@ -108,6 +108,7 @@ namespace HutongGames.PlayMaker.Actions {
 			createCatalogItem.CatalogVersion = catalogVersion.Value;
 			createCatalogItem.DisplayName = displayName.Value;
 			createCatalogItem.Description = description.Value;
+			createCatalogItem.CustomData = customData.Value;
 			// Prices are set only when both arrays are non-empty. If either is empty,
 			// VirtualCurrencyPrices stays unset.
 			if (VirtualCurrency_Currencies.Values.Length > 0 && VirtualCurrency_Amounts.Values.Length > 0) {

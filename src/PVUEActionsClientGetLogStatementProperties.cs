@@ -76,9 +76,8 @@ namespace HutongGames.PlayMaker.Actions
             // Copied as sent, with no check that it is one of the three listed levels.
             level.Value = playfabLogStatement.Level;
             message.Value = playfabLogStatement.Message;
-            // The cast needs Data to be a UnityEngine.Object, or null; any other runtime type
-            // throws InvalidCastException.
-            data.Value = ( Object ) playfabLogStatement.Data;
+            // Data holds a value only where it is a UnityEngine.Object; any other payload gives null.
+            data.Value = playfabLogStatement.Data as Object;
 
             // End action
             Finish();

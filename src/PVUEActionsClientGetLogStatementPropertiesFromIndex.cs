@@ -64,9 +64,8 @@ namespace HutongGames.PlayMaker.Actions
 
             level.Value = storedStatement.Level;
             message.Value = storedStatement.Message;
-            // This is a cast, not a conversion: it only succeeds when Data already holds a
-            // UnityEngine.Object (or is null); any other payload throws an invalid cast exception.
-            data.Value = (UnityEngine.Object)storedStatement.Data;
+            // Data holds a value only where it is a UnityEngine.Object; any other payload gives null.
+            data.Value = storedStatement.Data as UnityEngine.Object;
 
             // Stores the wrapper itself, not the inner record, so later actions share this same
             // instance.

@@ -45,9 +45,9 @@ namespace HutongGames.PlayMaker.Actions
             // past the end throws.
             for (int i = 0; i < ((object[])Body_Keys.Values).Length; i++)
             {
-                // A value that is not a JsonObject becomes null through the as-cast, and a
-                // repeated or null key makes Add throw.
-                body.Add(((object[])Body_Keys.Values)[i] as string, ((object[])Body_Values.Values)[i] as JsonObject);
+                // Each value is unwrapped from its WeltaLin.JsonObject; a value that is not one
+                // becomes null through the as-cast, and a repeated or null key makes Add throw.
+                body.Add(((object[])Body_Keys.Values)[i] as string, (((object[])Body_Values.Values)[i] as WeltaLin.JsonObject)?.jsonObject);
             }
 
             var request = new WriteClientPlayerEventRequest()

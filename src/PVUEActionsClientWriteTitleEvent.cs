@@ -44,9 +44,9 @@ namespace HutongGames.PlayMaker.Actions
             // The number of keys sets the loop count; fewer values than keys throws on the index.
             for (int i = 0; i < ((object[])Body_Keys.Values).Length; i++)
             {
-                // Values of another type turn into null, and a duplicate or null key throws from
-                // Add.
-                body.Add(((object[])Body_Keys.Values)[i] as string, ((object[])Body_Values.Values)[i] as JsonObject);
+                // Each value is unwrapped from its WeltaLin.JsonObject; values of another type turn
+                // into null, and a duplicate or null key throws from Add.
+                body.Add(((object[])Body_Keys.Values)[i] as string, (((object[])Body_Values.Values)[i] as WeltaLin.JsonObject)?.jsonObject);
             }
 
             var request = new WriteTitleEventRequest()

@@ -111,6 +111,7 @@ namespace HutongGames.PlayMaker.Actions
                 {
                     VCAmount_Values.Values[i] = tempVCAmount[i];
                 }
+                purchaseCurrency.Value = result.PurchaseCurrency;
                 // Convert.ToInt32 throws OverflowException for values above 2,147,483,647, so an
                 // out-of-range price fails inside the success callback. When that happens, Finish
                 // is not reached.

@@ -328,14 +328,16 @@ namespace Actions.Tests
         static W.SharedSecret Secret(string key) => Wrap<W.SharedSecret>(w => w.sharedSecret = new SharedSecret { Disabled = true, FriendlyName = "ci", SecretKey = key });
 
         [Fact]
-        public void GetSharedSecretPropertiesReadsTheSecret()
+        public void GetSharedSecretPropertiesReadsAndStoresTheSecret()
         {
+            var secret = Secret("s3cr3t");
             var action = ActionHost.Ready(new PVUEActionsAdminGetSharedSecretProperties());
-            action.sharedSecrets.Value = Secret("s3cr3t");
+            action.sharedSecrets.Value = secret;
             Runs(action);
             Assert.True(action.disabled);
             Assert.Equal("ci", action.friendlyName.Value);
             Assert.Equal("s3cr3t", action.secretKey.Value);
+            Assert.Same(secret, action.storeSharedSecret.Value);
         }
 
         [Fact]
@@ -547,6 +549,7 @@ namespace Actions.Tests
             action.RealCurrency_Currencies.Values = new[] { "RM" };
             action.RealCurrency_Amounts.Values = Ints(199);
             action.tags.Values = new[] { "sharp" };
+            action.customData.Value = "{\"edge\":3}";
             action.consumable.Value = consumable;
             action.container.Value = container;
             action.bundle.Value = bundle;
@@ -554,8 +557,8 @@ namespace Actions.Tests
             action.itemUrl.Value = "https://example.com/s.png";
             Runs(action);
             var item = Assert.IsType<W.CatalogItem>(action.catalogItem.Value).catalogItem;
-            Assert.Equal(new[] { "sword", "weapon", "v1", "Sword", "Sharp.", "https://example.com/s.png" },
-                new[] { item.ItemId, item.ItemClass, item.CatalogVersion, item.DisplayName, item.Description, item.ItemImageUrl });
+            Assert.Equal(new[] { "sword", "weapon", "v1", "Sword", "Sharp.", "{\"edge\":3}", "https://example.com/s.png" },
+                new[] { item.ItemId, item.ItemClass, item.CatalogVersion, item.DisplayName, item.Description, item.CustomData, item.ItemImageUrl });
             Assert.Equal(new Dictionary<string, uint> { { "GC", 50 }, { "CC", 2 } }, item.VirtualCurrencyPrices);
             Assert.Equal(new Dictionary<string, uint> { { "RM", 199 } }, item.RealCurrencyPrices);
             Assert.Equal(new[] { "sharp" }, item.Tags);

@@ -646,13 +646,13 @@ namespace Actions.Tests
         }
 
         [Fact]
-        public void WritePlayerEventSendsTheBodyAndNoTimestampWhenEmpty()
+        public void WritePlayerEventSendsTheUnwrappedBodyAndNoTimestampWhenEmpty()
         {
             var action = ActionHost.Ready(new PVUEActionsClientWritePlayerEvent());
             action.eventName.Value = "level_up";
             var json = new PlayFab.Json.JsonObject { { "level", 3 } };
             action.Body_Keys.Values = new[] { "info" };
-            action.Body_Values.Values = new object[] { json };
+            action.Body_Values.Values = new UnityEngine.Object[] { Wrap<WeltaLin.JsonObject>(w => w.jsonObject = json) };
             var request = Call<WriteClientPlayerEventRequest>(action, "WritePlayerEvent", new WriteEventResponse { EventId = "E2" });
             Assert.Equal("level_up", request.EventName);
             Assert.Null(request.Timestamp);
@@ -661,15 +661,18 @@ namespace Actions.Tests
         }
 
         [Fact]
-        public void WriteTitleEventSendsTheNameAndTimestamp()
+        public void WriteTitleEventSendsTheNameTimestampAndUnwrappedBody()
         {
             var action = ActionHost.Ready(new PVUEActionsClientWriteTitleEvent());
             action.eventName.Value = "season_start";
             action.timeStamp.Value = "2026-05-06T07:08:09";
+            var json = new PlayFab.Json.JsonObject { { "season", 4 } };
+            action.Body_Keys.Values = new[] { "info" };
+            action.Body_Values.Values = new UnityEngine.Object[] { Wrap<WeltaLin.JsonObject>(w => w.jsonObject = json) };
             var request = Call<WriteTitleEventRequest>(action, "WriteTitleEvent", new WriteEventResponse { EventId = "E3" });
             Assert.Equal("season_start", request.EventName);
             Assert.Equal(new DateTime(2026, 5, 6, 7, 8, 9), request.Timestamp);
-            Assert.Empty(request.Body);
+            Assert.Same(json, Assert.Single(request.Body).Value);
             Assert.Equal("E3", action.eventID.Value);
         }
 
@@ -1012,7 +1015,7 @@ namespace Actions.Tests
             action.providerTransactionID.Value = "X1";
             var result = new PayForPurchaseResult
             {
-                OrderId = "O2", Status = TransactionStatus.Succeeded, VCAmount = new Dictionary<string, int> { { "GC", 100 } }, PurchasePrice = 499,
+                OrderId = "O2", Status = TransactionStatus.Succeeded, VCAmount = new Dictionary<string, int> { { "GC", 100 } }, PurchaseCurrency = "USD", PurchasePrice = 499,
                 CreditApplied = 1, ProviderData = "data", PurchaseConfirmationPageURL = "https://pay/ok", VirtualCurrency = Coins()
             };
             var request = Call<PayForPurchaseRequest>(action, "PayForPurchase", result);
@@ -1021,6 +1024,7 @@ namespace Actions.Tests
             Assert.Equal("Succeeded", action.status.Value);
             Assert.Equal(new[] { "GC" }, action.VCAmount_Keys.Values);
             Assert.Equal(new object[] { 100 }, action.VCAmount_Values.Values);
+            Assert.Equal("USD", action.purchaseCurrency.Value);
             Assert.Equal(499, action.purchasePrice.Value);
             Assert.Equal(1, action.creditApplied.Value);
             Assert.Equal("data", action.providerData.Value);

@@ -328,11 +328,9 @@ namespace Actions.Tests
             Assert.Same(item, action.storeItemInstance.Value);
         }
 
-        static readonly Texture Attached = new Texture();
-
         static W.LogStatement Statement()
         {
-            return Wrap<W.LogStatement>(w => w.logStatement = new LogStatement { Level = "Error", Message = "boom", Data = Attached });
+            return Wrap<W.LogStatement>(w => w.logStatement = new LogStatement { Level = "Error", Message = "boom", Data = "{\"hp\":0}" });
         }
 
         [Fact]
@@ -342,7 +340,7 @@ namespace Actions.Tests
             action.logStatement.Value = Statement();
             Runs(action);
             Assert.Equal(new[] { "Error", "boom" }, Texts(action.level, action.message));
-            Assert.Same(Attached, action.data.Value);
+            Assert.Null(action.data.Value);
         }
 
         [Fact]
@@ -352,7 +350,7 @@ namespace Actions.Tests
             var action = ActionHost.Ready(new PVUEActionsClientGetLogStatementPropertiesFromIndex());
             RunAtOne(action, action.logStatements, action.index, statement);
             Assert.Equal(new[] { "Error", "boom" }, Texts(action.level, action.message));
-            Assert.Same(Attached, action.data.Value);
+            Assert.Null(action.data.Value);
             Assert.Same(statement, action.storeLogStatement.Value);
         }
 

@@ -11,6 +11,7 @@ namespace PlayFab.AdminModels
         public string CatalogVersion;
         public CatalogItemConsumableInfo Consumable;
         public CatalogItemContainerInfo Container;
+        public string CustomData;
         public string Description;
         public string DisplayName;
         public bool IsStackable;

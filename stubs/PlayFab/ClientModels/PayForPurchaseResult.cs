@@ -10,6 +10,7 @@ namespace PlayFab.ClientModels
         public string OrderId;
         public string ProviderData;
         public string PurchaseConfirmationPageURL;
+        public string PurchaseCurrency;
         public uint PurchasePrice;
         public TransactionStatus Status;
         public Dictionary<string, int> VCAmount;
