@@ -54,12 +54,12 @@ namespace HutongGames.PlayMaker.Actions
             // held before.
             if(result.Bundle != null)
             {
-                List<string> BundledItems = result.Bundle.BundledItems;
-                List<string> BundledResultTables = result.Bundle.BundledResultTables;
+                List<string> BundledItems = result.Bundle.BundledItems ?? new List<string>();
+                List<string> BundledResultTables = result.Bundle.BundledResultTables ?? new List<string>();
                 // Keys and Values are copied from the same dictionary, so entry i in each list
                 // refers to the same currency.
-                List<string> BundledVirtualCurrencies_Keys = new List<string>(result.Bundle.BundledVirtualCurrencies.Keys);
-                List<uint> BundledVirtualCurrencies_Values = new List<uint>(result.Bundle.BundledVirtualCurrencies.Values);
+                List<string> BundledVirtualCurrencies_Keys = result.Bundle.BundledVirtualCurrencies != null ? new List<string>(result.Bundle.BundledVirtualCurrencies.Keys) : new List<string>();
+                List<uint> BundledVirtualCurrencies_Values = result.Bundle.BundledVirtualCurrencies != null ? new List<uint>(result.Bundle.BundledVirtualCurrencies.Values) : new List<uint>();
 
                 bundleItems.Values = BundledItems.ToArray();
                 bundleResultsTable.Values = BundledResultTables.ToArray();
