@@ -52,8 +52,8 @@ namespace HutongGames.PlayMaker.Actions
             var request = new GetCloudScriptRevisionRequest
             {
                 // Request Properties
-                Revision = revision.Value,
-                Version = version.Value
+                Revision = revision.IsNone ? (int?)null : revision.Value,
+                Version = version.IsNone ? (int?)null : version.Value
             };
 
             PlayFabAdminAPI.GetCloudScriptRevision(request,

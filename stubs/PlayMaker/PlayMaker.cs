@@ -87,6 +87,9 @@ namespace HutongGames.PlayMaker
     public class FsmInt
     {
         public int Value;
+        // No variable is ever named here, so a field that is set to use one holds none: it is None.
+        public bool UseVariable;
+        public bool IsNone { get { return UseVariable; } }
         public static implicit operator FsmInt(int value) { return new FsmInt { Value = value }; }
     }
 
