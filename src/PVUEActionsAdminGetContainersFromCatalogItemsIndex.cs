@@ -91,18 +91,18 @@ namespace HutongGames.PlayMaker.Actions
 				}
 				else
 				{
-					// When there are no currency contents, both currency arrays keep their
-					// previous values instead of being emptied.
+					// When there are no currency contents, both currency arrays are emptied.
+					VirtualCurrencyContents_Keys.Values = new object[0];
+					VirtualCurrencyContents_Values.Values = new object[0];
 					if(log)
 					{
 						Debug.Log("PVUEError - The Item index " + index.Value + " in the Catalog's Container does not have Virtual Currency Contents!");
 					}
 				}
 				
-				// ToArray is called here without a null check, so the container's ItemContents and
-				// ResultTableContents lists must be non-null.
-				itemContents.Values = getItemContents.ToArray();
-				resultTableContents.Values = getResultTableContents.ToArray();
+				// A null ItemContents or ResultTableContents list yields an empty array.
+				itemContents.Values = getItemContents != null ? getItemContents.ToArray() : new string[0];
+				resultTableContents.Values = getResultTableContents != null ? getResultTableContents.ToArray() : new string[0];
 				
 			}
 			else
