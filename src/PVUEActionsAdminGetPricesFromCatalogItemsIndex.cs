@@ -64,8 +64,9 @@ namespace HutongGames.PlayMaker.Actions
 
             // The real-currency prices go through the same pairing and overflow rules as the
             // virtual ones.
-            keyList = new List<string>(catalogItem.RealCurrencyPrices.Keys);
-            valueList = new List<uint>(catalogItem.RealCurrencyPrices.Values);
+            Dictionary<string, uint> realPrices = catalogItem.RealCurrencyPrices ?? new Dictionary<string, uint>();
+            keyList = new List<string>(realPrices.Keys);
+            valueList = new List<uint>(realPrices.Values);
             RealCurrency_Currencies.Values = new object[keyList.Count];
             RealCurrency_Amounts.Values = new object[valueList.Count];
             for (int i = 0; i < valueList.Count; i++)
