@@ -23,7 +23,7 @@ namespace HutongGames.PlayMaker.Actions {
 
 		[ActionSection("Response Properties")]
 		[Tooltip("Flag to indicate if this key is disabled. (Read Only)")]
-		public bool disabled;
+		public FsmBool disabled;
 		
 		[Tooltip("Friendly name for this key. (Read Only)")]
 		public FsmString friendlyName;
@@ -54,9 +54,8 @@ namespace HutongGames.PlayMaker.Actions {
 			// here and the next line throws.
 			WeltaLin.AdminModels.SharedSecret tmp_SharedSecretClass = sharedSecrets.Values [index.Value] as WeltaLin.AdminModels.SharedSecret;
 			PlayFab.AdminModels.SharedSecret tmp_SharedSecretClassInfo = tmp_SharedSecretClass.sharedSecret;
-			// The disabled flag is a plain bool, not an FsmBool, so it is written to the action
-			// field itself and never reaches an FSM variable.
-			disabled = tmp_SharedSecretClassInfo.Disabled;
+			// The disabled flag is an FsmBool, so it is written to the FSM variable bound to it.
+			disabled.Value = tmp_SharedSecretClassInfo.Disabled;
 			friendlyName.Value = tmp_SharedSecretClassInfo.FriendlyName;
 			secretKey.Value = tmp_SharedSecretClassInfo.SecretKey;
 			// Stores the wrapper object itself, not the inner PlayFab secret, so later actions get

@@ -348,7 +348,7 @@ namespace Actions.Tests
             action.sharedSecrets.Values = secrets;
             action.index.Value = 1;
             Runs(action);
-            Assert.True(action.disabled);
+            Assert.True(action.disabled.Value);
             Assert.Equal("ci", action.friendlyName.Value);
             Assert.Equal("k2", action.secretKey.Value);
             Assert.Same(secrets[1], action.storeSharedSecret.Value);
