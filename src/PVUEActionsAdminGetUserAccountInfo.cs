@@ -135,6 +135,13 @@ namespace HutongGames.PlayMaker.Actions
                     Fsm.Event(errorEvent);
                 });
             }
+            else
+            {
+                Debug.Log("PVUELog - There was an error Getting User Account Info (Admin)! No lookup identifier was set!");
+                this.error.Value = "No lookup identifier was set.";
+                Fsm.Event(errorEvent);
+                Finish();
+            }
         }
     }
 }
