@@ -102,7 +102,7 @@ namespace HutongGames.PlayMaker.Actions
                 ActiveRegions[i] = PlayFab.AdminModels.Region.USCentral;
                 ActiveRegions[i] = ActiveRegionsArray[i].region;
             }
-            var request = new ModifyServerBuildRequest { BuildId = buildID.Value, MaxGamesPerHost = maxGamesPerHost.Value,  MinFreeGameSlots = minFreeGameSlots.Value, Timestamp = Convert.ToDateTime(timeStamp.Value), CommandLineTemplate = commandLineTemplate.Value, ExecutablePath = executablePath.Value, ActiveRegions = new List<PlayFab.AdminModels.Region>(ActiveRegions), Comment = comment.Value };
+            var request = new ModifyServerBuildRequest { BuildId = buildID.Value, MaxGamesPerHost = maxGamesPerHost.Value,  MinFreeGameSlots = minFreeGameSlots.Value, Timestamp = string.IsNullOrEmpty(timeStamp.Value) ? (DateTime?)null : Convert.ToDateTime(timeStamp.Value), CommandLineTemplate = commandLineTemplate.Value, ExecutablePath = executablePath.Value, ActiveRegions = new List<PlayFab.AdminModels.Region>(ActiveRegions), Comment = comment.Value };
             PlayFab.PlayFabAdminAPI.ModifyServerBuild(request,
             result =>
             {

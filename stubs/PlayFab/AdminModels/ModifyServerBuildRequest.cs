@@ -14,6 +14,6 @@ namespace PlayFab.AdminModels
         public string ExecutablePath;
         public int MaxGamesPerHost;
         public int MinFreeGameSlots;
-        public DateTime Timestamp;
+        public DateTime? Timestamp;
     }
 }
