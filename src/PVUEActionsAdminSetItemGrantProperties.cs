@@ -68,6 +68,7 @@ namespace HutongGames.PlayMaker.Actions
         /// <summary>
         /// Inspector row for one grant. Data_Keys and Data_Values pair up by index.
         /// </summary>
+        [System.Serializable]
         public class ItemGrants
         {
             [RequiredField]
