@@ -62,8 +62,8 @@ namespace HutongGames.PlayMaker.Actions
 		}		
 				
 		/// <summary>
-		/// Only the first non-empty identifier is sent. If all four are empty, no request is made
-		/// and neither Finish nor errorEvent runs.
+		/// Only the first non-empty identifier is sent. If all four are empty, the request is sent
+		/// without an identifier and returns the authenticated user's info.
 		/// </summary>
 		public override void OnEnter()
 		{   
@@ -161,6 +161,29 @@ namespace HutongGames.PlayMaker.Actions
 					TitleDisplayName = titleDisplayName.Value,
 				};
 				// Last fallback. It runs only when the three earlier identifiers are all empty.
+				PlayFabClientAPI.GetAccountInfo(
+					request,
+					result => {
+					//P-VUE Data Stream
+					userInfoWrapper.userAccountInfo = result.AccountInfo;
+					userInfo.Value = userInfoWrapper;
+					if(log) { UnityEngine.Debug.Log("PVUELog - Getting User Account Info was successful (Client)!"); }
+						Finish();
+					},
+
+					errorCall => 
+					{   //error string debug
+						UnityEngine.Debug.Log("PVUELog - There was an error Getting User Account Info (Client)! The error is: '" + errorCall.Error +"'!");
+						error.Value = errorCall.Error.ToString();
+						//pass error string to FsmEvent end
+						Fsm.Event(errorEvent); 
+					}
+				);
+			}
+			else
+			{
+				// No lookup identifier set, so the request defaults to the authenticated user.
+				var request = new PlayFab.ClientModels.GetAccountInfoRequest();
 				PlayFabClientAPI.GetAccountInfo(
 					request,
 					result => {
