@@ -62,11 +62,11 @@ namespace HutongGames.PlayMaker.Actions
 				// When Bundle is null, the outputs keep their earlier values and the action still
 				// finishes.
 				List<string> items = catalogItem.Bundle.BundledItems;
-				List<string> table = catalogItem.Bundle.BundledResultTables;
-				List<string> currencyKeys = new List<string>(catalogItem.Bundle.BundledVirtualCurrencies.Keys);
+				List<string> table = catalogItem.Bundle.BundledResultTables ?? new List<string>();
+				List<string> currencyKeys = catalogItem.Bundle.BundledVirtualCurrencies != null ? new List<string>(catalogItem.Bundle.BundledVirtualCurrencies.Keys) : new List<string>();
 				// Keys and values come from one dictionary, so index i of each currency array
 				// refers to the same currency.
-				List<uint> currencyValues = new List<uint>(catalogItem.Bundle.BundledVirtualCurrencies.Values);
+				List<uint> currencyValues = catalogItem.Bundle.BundledVirtualCurrencies != null ? new List<uint>(catalogItem.Bundle.BundledVirtualCurrencies.Values) : new List<uint>();
 
 				// Set the different variables
 				bundleItems.Values = items.ToArray();
