@@ -91,8 +91,8 @@ namespace HutongGames.PlayMaker.Actions
 
             // Same key and value pairing as the virtual prices, applied to the real-currency
             // prices.
-            collectionKeys = new List<string>(req.RealCurrencyPrices.Keys);
-            collectionValues = new List<uint>(req.RealCurrencyPrices.Values);
+            collectionKeys = req.RealCurrencyPrices != null ? new List<string>(req.RealCurrencyPrices.Keys) : new List<string>();
+            collectionValues = req.RealCurrencyPrices != null ? new List<uint>(req.RealCurrencyPrices.Values) : new List<uint>();
 
             RealCurrencyPrices_Keys.Values = collectionKeys.ToArray();
             RealCurrencyPrices_Values.Values = new System.Object[collectionValues.Count];
@@ -103,8 +103,8 @@ namespace HutongGames.PlayMaker.Actions
 
             // VCAmount holds the currency granted on purchase, not a price, and is written to the
             // VCAmounts arrays.
-            collectionKeys = new List<string>(req.VCAmount.Keys);
-            collectionValues = new List<uint>(req.VCAmount.Values);
+            collectionKeys = req.VCAmount != null ? new List<string>(req.VCAmount.Keys) : new List<string>();
+            collectionValues = req.VCAmount != null ? new List<uint>(req.VCAmount.Values) : new List<uint>();
 
             VCAmounts_Keys.Values = collectionKeys.ToArray();
             VCAmounts_Values.Values = new System.Object[collectionValues.Count];
