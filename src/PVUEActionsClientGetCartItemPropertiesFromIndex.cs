@@ -107,8 +107,8 @@ namespace HutongGames.PlayMaker.Actions
             }
 
             // VCAmount is the currency granted by buying the item, stored in the VCAmounts arrays.
-            collectionKeys = new List<string>(req.VCAmount.Keys);
-            collectionValues = new List<uint>(req.VCAmount.Values);
+            collectionKeys = req.VCAmount != null ? new List<string>(req.VCAmount.Keys) : new List<string>();
+            collectionValues = req.VCAmount != null ? new List<uint>(req.VCAmount.Values) : new List<uint>();
 
             VCAmounts_Keys.Values = collectionKeys.ToArray();
             VCAmounts_Values.Values = new System.Object[collectionValues.Count];
