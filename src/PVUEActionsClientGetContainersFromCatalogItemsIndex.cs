@@ -78,10 +78,9 @@ namespace HutongGames.PlayMaker.Actions
                 }
                 else if (log) Debug.Log("PVUEError - The Item index " + index.Value + " in the Catalog's Container does not have Virtual Currency Contents (Client)!");
 
-                // ItemContents and ResultTableContents are used without a null check, unlike the
-                // currency contents.
-                itemContents.Values = itemContentsTable.ToArray();
-                resultTableContents.Values = resultTableContentsTable.ToArray();
+                // ItemContents and ResultTableContents are written as empty arrays when absent.
+                itemContents.Values = itemContentsTable != null ? itemContentsTable.ToArray() : new string[0];
+                resultTableContents.Values = resultTableContentsTable != null ? resultTableContentsTable.ToArray() : new string[0];
             }
             else if (log) Debug.Log("PVUEError - The Item index " + index.Value + " in the Catalog is not a container (Client)!");
 
