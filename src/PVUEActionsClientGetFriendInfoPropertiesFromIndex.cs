@@ -143,10 +143,15 @@ namespace HutongGames.PlayMaker.Actions
             // Assign the Facebook Information
             if ( friendInfo.FacebookInfo != null )
             {
-                // Only written when Facebook data exists; otherwise the value from an earlier
-                // index stays, which matters when this action loops over the list.
+                // Cleared below when Facebook data is absent, so no value from an earlier
+                // index stays when this action loops over the list.
                 FacebookInfo_facebookId.Value = friendInfo.FacebookInfo.FacebookId;
                 FacebookInfo_fullName.Value = friendInfo.FacebookInfo.FullName;
+            }
+            else
+            {
+                FacebookInfo_facebookId.Value = string.Empty;
+                FacebookInfo_fullName.Value = string.Empty;
             }
 
             // Assign the Friend PlayFabID
@@ -155,8 +160,12 @@ namespace HutongGames.PlayMaker.Actions
             // Assign the Game Center Information
             if ( friendInfo.GameCenterInfo != null )
             {
-                // Keeps the previous friend's value when Game Center data is absent.
+                // Cleared below when Game Center data is absent.
                 GameCenterInfo_GameCenterId.Value = friendInfo.GameCenterInfo.GameCenterId;
+            }
+            else
+            {
+                GameCenterInfo_GameCenterId.Value = string.Empty;
             }
 
             // Assign the Player Profile
@@ -183,9 +192,14 @@ namespace HutongGames.PlayMaker.Actions
                 Currency steamCurrency = ( Currency ) System.Enum.Parse( friendInfo.SteamInfo.SteamCurrency.GetType(), friendInfo.SteamInfo.SteamCurrency.ToString() );
                 SteamInfo_SteamCurrency.Value = steamCurrency as System.Enum;
 
-                // When SteamInfo is null, all four Steam outputs keep values from the previous
-                // friend.
+                // When SteamInfo is null, the Steam string outputs are cleared; the two enum
+                // outputs keep values from the previous friend.
                 SteamInfo_SteamId.Value = friendInfo.SteamInfo.SteamId;
+            }
+            else
+            {
+                SteamInfo_SteamCountry.Value = string.Empty;
+                SteamInfo_SteamId.Value = string.Empty;
             }
 
             // Assign the Tags
