@@ -77,7 +77,7 @@ namespace HutongGames.PlayMaker.Actions
 			PlayFab.ClientModels.GetFriendLeaderboardAroundPlayerRequest req = new PlayFab.ClientModels.GetFriendLeaderboardAroundPlayerRequest
 			{
 				StatisticName = statisticName.Value,
-				MaxResultsCount = maxResultsCount.Value,
+				MaxResultsCount = (maxResultsCount.IsNone || maxResultsCount.Value == 0) ? (int?)null : maxResultsCount.Value,
 				PlayFabId = playfabID.Value,
 				IncludeSteamFriends = includeSteamFriends,
 				IncludeFacebookFriends = includeFacebookFriends

@@ -6,7 +6,7 @@ namespace PlayFab.ClientModels
     {
         public bool IncludeFacebookFriends;
         public bool IncludeSteamFriends;
-        public int MaxResultsCount;
+        public int? MaxResultsCount;
         public string PlayFabId;
         public string StatisticName;
     }
