@@ -38,6 +38,11 @@ namespace HutongGames.PlayMaker.Actions
     [Tooltip("Fire this event when a Login error is received.")]
     public FsmEvent errorEvent;
 
+    public override void Reset() {
+      includeSteamFriends = true;
+      includeFacebookFriends = true;
+    }
+
     public override void OnEnter()  {
       GetFriendsListRequest request = new GetFriendsListRequest () {
         IncludeSteamFriends = includeSteamFriends.Value,

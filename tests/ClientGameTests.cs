@@ -191,7 +191,7 @@ namespace Actions.Tests
             var friends = Two<FriendInfo>();
             var request = Call<GetFriendsListRequest>(action, "GetFriendsList", new GetFriendsListResult { Friends = friends });
             Assert.True(request.IncludeSteamFriends);
-            Assert.False(request.IncludeFacebookFriends);
+            Assert.True(request.IncludeFacebookFriends);
             Wraps<W.FriendInfo, FriendInfo>(friends, action.friends, w => w.friendInfo);
         }
 
