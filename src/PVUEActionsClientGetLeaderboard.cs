@@ -59,6 +59,12 @@ namespace HutongGames.PlayMaker.Actions
 		#endregion
 		#endregion
 		#endregion
+		#region Reset
+		public override void Reset()
+		{
+			maxResultsCount = 10;
+		}
+		#endregion
 		#region OnEnter
 		/// <summary>
 		/// Sends the request; the state stays running until a callback fires.
