@@ -68,6 +68,12 @@ namespace HutongGames.PlayMaker.Actions
 		#endregion
 		#endregion
 		#endregion
+		#region Reset
+		public override void Reset()
+		{
+			maxResultsCount = 10;
+		}
+		#endregion
 		#region OnEnter
 		/// <summary>
 		/// Unwraps the optional profile constraints and builds the request; the state stays running
@@ -79,14 +85,14 @@ namespace HutongGames.PlayMaker.Actions
 			WeltaLin.ClientModels.PlayerProfileViewConstraints constraints = profileContraints.Value as WeltaLin.ClientModels.PlayerProfileViewConstraints;
 			// Sends null when no object is assigned or it has another type, rather than throwing.
 			PlayFab.ClientModels.PlayerProfileViewConstraints temp = constraints != null ? constraints.playerProfileViewConstraints : null;
-			// Version and the max count send their current int values even when left unset.
+			// The max count starts at its default of 10, and a version left as None is sent as null.
 			PlayFab.ClientModels.GetLeaderboardAroundPlayerRequest req = new PlayFab.ClientModels.GetLeaderboardAroundPlayerRequest
 			{
 				PlayFabId = playfabID.Value,
 				StatisticName = statisticName.Value,
 				MaxResultsCount = maxResultsCount.Value,
 				ProfileConstraints = temp,
-				Version = version.Value
+				Version = version.IsNone ? (int?)null : version.Value
 			};
 			//=========================================================================
 			//Request

@@ -8,6 +8,6 @@ namespace PlayFab.ClientModels
         public string PlayFabId;
         public PlayerProfileViewConstraints ProfileConstraints;
         public string StatisticName;
-        public int Version;
+        public int? Version;
     }
 }
