@@ -250,10 +250,10 @@ namespace HutongGames.PlayMaker.Actions
                 List<string> theVirtualCurrencyKeys = new List<string>(theResults.UserVirtualCurrency.Keys);
                 List<int> theVirtualCurrencyValues = new List<int>(theResults.UserVirtualCurrency.Values);
 
-                // Recharge times are read whenever currency is present; if the currency dictionary
-                // is set but the recharge dictionary is null, this throws.
-                List<string> theVirtualCurrencyRechargeKeys = new List<string>(theResults.UserVirtualCurrencyRechargeTimes.Keys);
-                List<PlayFab.ClientModels.VirtualCurrencyRechargeTime> theVirtualCurrencyRechargeValues = new List<PlayFab.ClientModels.VirtualCurrencyRechargeTime>(theResults.UserVirtualCurrencyRechargeTimes.Values);
+                // Recharge times are read only when the recharge dictionary is present; otherwise
+                // the recharge variables keep their earlier values.
+                List<string> theVirtualCurrencyRechargeKeys = theResults.UserVirtualCurrencyRechargeTimes != null ? new List<string>(theResults.UserVirtualCurrencyRechargeTimes.Keys) : null;
+                List<PlayFab.ClientModels.VirtualCurrencyRechargeTime> theVirtualCurrencyRechargeValues = theResults.UserVirtualCurrencyRechargeTimes != null ? new List<PlayFab.ClientModels.VirtualCurrencyRechargeTime>(theResults.UserVirtualCurrencyRechargeTimes.Values) : null;
 
                 VirtualCurrency_Keys.Values = theVirtualCurrencyKeys.ToArray();
 
@@ -266,17 +266,20 @@ namespace HutongGames.PlayMaker.Actions
                     VirtualCurrency_Values.Values[i] = System.Convert.ToInt32(theVirtualCurrencyValues[i]);
                 }
 
-                VirtualCurrencyRecharge_Keys.Values = theVirtualCurrencyRechargeKeys.ToArray();
-
-                // Recharge keys and wrapped values come from one dictionary, so positions pair up
-                // just as the currency arrays do.
-                VirtualCurrencyRechargeTime[] storeValues = new VirtualCurrencyRechargeTime[theResults.UserVirtualCurrencyRechargeTimes.Count];
-                for (int i = 0; i < theResults.UserVirtualCurrencyRechargeTimes.Count; i++)
+                if (theResults.UserVirtualCurrencyRechargeTimes != null)
                 {
-                    storeValues[i] = ScriptableObject.CreateInstance<VirtualCurrencyRechargeTime>();
-                    storeValues[i].virtualCurrencyRechargeTime = theVirtualCurrencyRechargeValues[i];
+                    VirtualCurrencyRecharge_Keys.Values = theVirtualCurrencyRechargeKeys.ToArray();
+
+                    // Recharge keys and wrapped values come from one dictionary, so positions pair up
+                    // just as the currency arrays do.
+                    VirtualCurrencyRechargeTime[] storeValues = new VirtualCurrencyRechargeTime[theResults.UserVirtualCurrencyRechargeTimes.Count];
+                    for (int i = 0; i < theResults.UserVirtualCurrencyRechargeTimes.Count; i++)
+                    {
+                        storeValues[i] = ScriptableObject.CreateInstance<VirtualCurrencyRechargeTime>();
+                        storeValues[i].virtualCurrencyRechargeTime = theVirtualCurrencyRechargeValues[i];
+                    }
+                    VirtualCurrencyRecharge_Values.Values = storeValues;
                 }
-                VirtualCurrencyRecharge_Values.Values = storeValues;
             }
 
             //User Data
@@ -415,9 +418,8 @@ namespace HutongGames.PlayMaker.Actions
                 titleInfoCreated.Value = theInfoResult.AccountInfo.TitleInfo.Created.ToString(); //Timestamp
                 titleInfoFirstLogin.Value = theInfoResult.AccountInfo.TitleInfo.FirstLogin.ToString(); //Timestamp
                 titleInfoLastLogin.Value = theInfoResult.AccountInfo.TitleInfo.LastLogin.ToString(); //Timestamp
-                // Reading .Value on the nullable flag throws when the backend leaves isBanned
-                // unset.
-                titleInfoIsBanned.Value = theInfoResult.AccountInfo.TitleInfo.isBanned.Value;
+                // An unset isBanned flag is read as not banned.
+                titleInfoIsBanned.Value = theInfoResult.AccountInfo.TitleInfo.isBanned.GetValueOrDefault();
 
                 if (theInfoResult.AccountInfo.PrivateInfo != null)
                 {
