@@ -43,10 +43,10 @@ namespace HutongGames.PlayMaker.Actions
 		#region On Stuff
 		public override void OnEnter()
 		{
-			// Although the tooltip calls the constraints optional, a missing or wrongly typed
-			// object makes this cast null and the next line throw.
+			// The constraints are optional; a missing or wrongly typed object makes this cast
+			// null, and no constraints are then sent.
 			WeltaLin.ClientModels.PlayerProfileViewConstraints profileParam = profileContraints.Value as WeltaLin.ClientModels.PlayerProfileViewConstraints;
-			PlayFab.ClientModels.PlayerProfileViewConstraints playfabCBIP = profileParam.playerProfileViewConstraints;
+			PlayFab.ClientModels.PlayerProfileViewConstraints playfabCBIP = profileParam != null ? profileParam.playerProfileViewConstraints : null;
 			GetPlayerProfileRequest request = new GetPlayerProfileRequest ()
 			{
 				PlayFabId = playfabID.Value,
