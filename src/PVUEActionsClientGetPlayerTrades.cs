@@ -11,8 +11,10 @@ namespace HutongGames.PlayMaker.Actions {
     public class PVUEActionsClientGetPlayerTrades : FsmStateAction {
         #region â âPVUE VARIABLE DECLARATIONç
         [ActionSection("Request Properties")]
-        [Tooltip("Returns only trades with the given status. If null, returns all trades.")]
+        [Tooltip("Returns only trades with the given status. If Use Status Filter is off, returns all trades.")]
         public PlayFab.ClientModels.TradeStatus statusFilter;
+        [Tooltip("When off, the status filter is not sent and all trades are returned.")]
+        public bool useStatusFilter = true;
 
         [ActionSection("Response Properties")]
         [Tooltip("The trades for this player which are currently available to be accepted. (Read Only)"), UIHint(UIHint.Variable), ArrayEditor(typeof(WeltaLin.ClientModels.TradeInfo))]
@@ -35,7 +37,7 @@ namespace HutongGames.PlayMaker.Actions {
         /// </summary>
         public override void OnEnter() {
             PlayFab.ClientModels.GetPlayerTradesRequest request = new PlayFab.ClientModels.GetPlayerTradesRequest {
-                StatusFilter = statusFilter,
+                StatusFilter = useStatusFilter ? statusFilter : (PlayFab.ClientModels.TradeStatus?)null,
             };
 
             PlayFabClientAPI.GetPlayerTrades(request, result => {

@@ -4,6 +4,6 @@ namespace PlayFab.ClientModels
 {
     public class GetPlayerTradesRequest
     {
-        public TradeStatus StatusFilter;
+        public TradeStatus? StatusFilter;
     }
 }
