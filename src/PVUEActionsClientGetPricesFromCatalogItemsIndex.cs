@@ -42,8 +42,8 @@ namespace HutongGames.PlayMaker.Actions {
 
             // Keys and Values of one dictionary enumerate in the same order, which keeps each
             // currency paired with its amount.
-            List<string> virtualCurrencies = new List<string>(tmp.VirtualCurrencyPrices.Keys);
-            List<uint> virtualAmounts = new List<uint>(tmp.VirtualCurrencyPrices.Values);
+            List<string> virtualCurrencies = tmp.VirtualCurrencyPrices != null ? new List<string>(tmp.VirtualCurrencyPrices.Keys) : new List<string>();
+            List<uint> virtualAmounts = tmp.VirtualCurrencyPrices != null ? new List<uint>(tmp.VirtualCurrencyPrices.Values) : new List<uint>();
 
             // The arrays are rebuilt on every run, so an item with fewer prices never keeps
             // entries left over from an earlier item.
