@@ -50,9 +50,8 @@ namespace HutongGames.PlayMaker.Actions {
             itemClass.Value = tmp.ItemClass;
             catalogVersion.Value = tmp.CatalogVersion;
             itemUrl.Value = tmp.ItemImageUrl;
-            // Tags is used without a null check, so an item with no tag list throws here and the
-            // flags below are never set.
-            tags.Values = tmp.Tags.ToArray();
+            // An item with no tag list gets an empty tag array.
+            tags.Values = tmp.Tags != null ? tmp.Tags.ToArray() : new string[0];
             isStackable.Value = tmp.IsStackable;
             isTradable.Value = tmp.IsTradable;
             canBecomeCharacter.Value = tmp.CanBecomeCharacter;
