@@ -81,11 +81,10 @@ namespace HutongGames.PlayMaker.Actions
 			tradeID.Value = ccTradeInfo.TradeId;
 			offeringPlayerID.Value = ccTradeInfo.OfferingPlayerId;
 
-			// The offered and requested id lists are converted without a null check, so the record
-			// must carry all three lists, even if empty.
-			offeredInventoryInstanceIds.Values = ccTradeInfo.OfferedInventoryInstanceIds.ToArray();
-			offeredCatalogItemIds.Values = ccTradeInfo.OfferedCatalogItemIds.ToArray();
-			requestedCatalogItemIds.Values = ccTradeInfo.RequestedCatalogItemIds.ToArray ();
+			// A missing offered or requested id list becomes an empty array.
+			offeredInventoryInstanceIds.Values = ccTradeInfo.OfferedInventoryInstanceIds != null ? ccTradeInfo.OfferedInventoryInstanceIds.ToArray() : new object[0];
+			offeredCatalogItemIds.Values = ccTradeInfo.OfferedCatalogItemIds != null ? ccTradeInfo.OfferedCatalogItemIds.ToArray() : new object[0];
+			requestedCatalogItemIds.Values = ccTradeInfo.RequestedCatalogItemIds != null ? ccTradeInfo.RequestedCatalogItemIds.ToArray () : new object[0];
 			// A missing allowed-player list becomes an empty array, so an empty result means
 			// anyone may complete the trade, not that nobody may.
 			allowedPlayerIds.Values = ccTradeInfo.AllowedPlayerIds != null ? ccTradeInfo.AllowedPlayerIds.ToArray () : new object[0];
