@@ -119,8 +119,8 @@ namespace HutongGames.PlayMaker.Actions
 			titleInfoCreated.Value = ccUserInfo.TitleInfo.Created.ToString ();
 			titleInfoFirstLogin.Value = ccUserInfo.TitleInfo.FirstLogin.ToString ();
 			titleInfoLastLogin.Value = ccUserInfo.TitleInfo.LastLogin.ToString ();
-			// isBanned is read with .Value, which throws when the flag has no value.
-			titleInfoIsBanned.Value = ccUserInfo.TitleInfo.isBanned.Value;
+			// isBanned falls back to false when the flag has no value.
+			titleInfoIsBanned.Value = ccUserInfo.TitleInfo.isBanned.GetValueOrDefault ();
 
 			// When a linked block is missing, its variables are not cleared and keep whatever they
 			// held from an earlier run.
