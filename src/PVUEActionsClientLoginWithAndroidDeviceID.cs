@@ -76,9 +76,9 @@ namespace HutongGames.PlayMaker.Actions
             PlayFab.PlayFabSettings.TitleId = titleID.Value;
 
             // The "as" cast gives null when the variable is empty or holds another type, and the
-            // next line then throws before any request is sent.
+            // request is then sent without info request parameters.
             var myValue = infoRequestParameters.Value as WeltaLin.ClientModels.GetPlayerCombinedInfoRequestParams;
-            PlayFab.ClientModels.GetPlayerCombinedInfoRequestParams myInfoValue = myValue.getPlayerCombinedInfoRequestParams;
+            PlayFab.ClientModels.GetPlayerCombinedInfoRequestParams myInfoValue = myValue != null ? myValue.getPlayerCombinedInfoRequestParams : null;
 
             var request = new PlayFab.ClientModels.LoginWithAndroidDeviceIDRequest
             {
