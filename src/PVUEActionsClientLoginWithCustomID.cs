@@ -78,10 +78,10 @@ namespace HutongGames.PlayMaker.Actions
                 customID.Value = SystemInfo.deviceUniqueIdentifier;
             }
 
-            // The info request parameters variable must hold the expected wrapper object. If it is
-            // null or another type, the next line throws.
+            // The info request parameters variable may hold the expected wrapper object. If it is
+            // null or another type, no info request parameters are sent.
             var myValue = infoRequestParameters.Value as WeltaLin.ClientModels.GetPlayerCombinedInfoRequestParams;
-            PlayFab.ClientModels.GetPlayerCombinedInfoRequestParams myInfoValue = myValue.getPlayerCombinedInfoRequestParams;
+            PlayFab.ClientModels.GetPlayerCombinedInfoRequestParams myInfoValue = myValue?.getPlayerCombinedInfoRequestParams;
 
             var request = new PlayFab.ClientModels.LoginWithCustomIDRequest
             {
