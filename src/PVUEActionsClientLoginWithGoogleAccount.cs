@@ -63,10 +63,10 @@ namespace HutongGames.PlayMaker.Actions
             // The global title ID is set before the request.
             PlayFab.PlayFabSettings.TitleId = titleID.Value;
 
-            // The cast gives null for an empty or wrongly typed variable, and the next line would
-            // then throw before the request is sent.
+            // The cast gives null for an empty or wrongly typed variable, and the request
+            // is then sent without info request parameters.
             var myValue = infoRequestParameters.Value as WeltaLin.ClientModels.GetPlayerCombinedInfoRequestParams;
-            PlayFab.ClientModels.GetPlayerCombinedInfoRequestParams myInfoValue = myValue.getPlayerCombinedInfoRequestParams;
+            PlayFab.ClientModels.GetPlayerCombinedInfoRequestParams myInfoValue = myValue != null ? myValue.getPlayerCombinedInfoRequestParams : null;
 
             var request = new PlayFab.ClientModels.LoginWithGoogleAccountRequest
             {
