@@ -61,9 +61,9 @@ namespace HutongGames.PlayMaker.Actions
     /// </summary>
     public override void OnEnter() {
       List<PlayFab.ClientModels.ItemPurchaseRequest> itemPuchaseRequests = new List<PlayFab.ClientModels.ItemPurchaseRequest>();
-      // The item ID count drives the loop. quantities, annotations and upgradeFromItems are read
+      // The item ID count drives the loop. quantities and upgradeFromItems are read
       // at the same index, so each must have at least as many entries as itemIDs, or an
-      // IndexOutOfRangeException is thrown.
+      // IndexOutOfRangeException is thrown. annotations is optional and read only where present.
       for (int i = 0; i < itemIDs.Length; i++) {
         // The cast succeeds only if the FsmArray's values are held as a string[].
         List<string> tempUpgradeFromItems = new List<string> ((string [])upgradeFromItems [i].upgradeFromItems.Values);
@@ -73,7 +73,7 @@ namespace HutongGames.PlayMaker.Actions
         // Convert.ToUInt32 throws OverflowException for a negative quantity. For example, -1 fails
         // and 3 becomes 3u.
         itemPuchaseRequests [i].Quantity = System.Convert.ToUInt32 (quantities [i].Value);
-        itemPuchaseRequests [i].Annotation = annotations [i].Value;
+        itemPuchaseRequests [i].Annotation = (annotations != null && i < annotations.Length) ? annotations [i].Value : null;
         itemPuchaseRequests [i].UpgradeFromItems = tempUpgradeFromItems;
       }
 
