@@ -47,14 +47,14 @@ namespace HutongGames.PlayMaker.Actions
 
     public override void OnEnter() {
       List<PlayFab.ClientModels.StatisticUpdate> updateStatisticValueRequest = new List<PlayFab.ClientModels.StatisticUpdate> ();
-      // values and versions are indexed alongside statisticNames. Both must be at least as long,
-      // or an IndexOutOfRangeException is thrown.
+      // values is indexed alongside statisticNames and must be at least as long, or an
+      // IndexOutOfRangeException is thrown. A missing versions entry leaves the version null.
       for (int i = 0; i < statisticNames.Length; i++) {
         updateStatisticValueRequest.Add(new PlayFab.ClientModels.StatisticUpdate());
         updateStatisticValueRequest [i].StatisticName = statisticNames [i].Value;
         // A negative version makes Convert.ToUInt32 throw OverflowException. A version of 0 is
         // sent as 0, not as null.
-        updateStatisticValueRequest [i].Version = System.Convert.ToUInt32 (versions [i].Value);
+        updateStatisticValueRequest [i].Version = (versions != null && i < versions.Length) ? (uint?)System.Convert.ToUInt32 (versions [i].Value) : null;
         updateStatisticValueRequest [i].Value = values [i].Value;
       }
 
