@@ -45,9 +45,8 @@ namespace HutongGames.PlayMaker.Actions
 
             var body = new Dictionary<string, object>();
 
-            // The as-cast yields null unless the value array really is a JsonObject array from
-            // that namespace, and reading Length would then throw.
-            WeltaLin.JsonObject[] jsonControl = ((object[])Body_Values.Values) as WeltaLin.JsonObject[];
+            // Each stored value is cast on its own into a JsonObject from that namespace.
+            WeltaLin.JsonObject[] jsonControl = Array.ConvertAll<object, WeltaLin.JsonObject>((object[])Body_Values.Values, v => v as WeltaLin.JsonObject);
             PlayFab.Json.JsonObject[] json = new PlayFab.Json.JsonObject[jsonControl.Length];
             // Each value is unwrapped into the SDK JSON type, one for one with the editor array.
             for (int i = 0; i < json.Length; i++)
