@@ -16,7 +16,7 @@ namespace HutongGames.PlayMaker.Actions
 		public FsmString sessionTicket;
 
 		[ActionSection("Response Properties")]
-		[UIHint(UIHint.Variable), Tooltip("Flags for which pieces of info to return for the user."), ObjectType(typeof(WeltaLin.ClientModels.UserAccountInfo))]
+		[UIHint(UIHint.Variable), Tooltip("Flags for which pieces of info to return for the user."), ObjectType(typeof(WeltaLin.ServerModels.UserAccountInfo))]
 		public FsmObject userInfo;
 
 		[ActionSection("Miscellaneous Properties")]
