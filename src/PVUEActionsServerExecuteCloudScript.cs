@@ -14,7 +14,7 @@ namespace HutongGames.PlayMaker.Actions
 		[RequiredField][Tooltip("The name of the CloudScript function to execute.")]
 		public FsmString functionName;
 		[Tooltip("Unique PlayFab assigned ID of the user on whom the operation will be performed.")]
-		public FsmString playfabID; //not required for this API call
+		public FsmString playfabID; //the player on whom the script is executed
 		[Tooltip("Object that is passed in to the function as the first argument.")]
 		public FsmObject functionParameter;
 		[Tooltip("Option for which revision of the CloudScript to execute. 'Latest' executes the most recently created revision, 'Live' executes the current live, published revision, and 'Specific' executes the specified revision. The default value is 'Specific', if the SpeificRevision parameter is specified, otherwise it is 'Live'.")]
@@ -73,6 +73,7 @@ namespace HutongGames.PlayMaker.Actions
 				
 				ExecuteCloudScriptServerRequest pReq = new ExecuteCloudScriptServerRequest
 				{
+					PlayFabId = playfabID.Value,
 					FunctionName = functionName.Value,
 					FunctionParameter = functionParameter.Value,
 					RevisionSelection = revisionSelection,
@@ -145,6 +146,7 @@ namespace HutongGames.PlayMaker.Actions
 				
 				ExecuteCloudScriptServerRequest pReq = new ExecuteCloudScriptServerRequest
 				{
+					PlayFabId = playfabID.Value,
 					FunctionName = functionName.Value,
 					RevisionSelection = revisionSelection,
 					SpecificRevision = specificRevision.Value,

@@ -4,6 +4,7 @@ namespace PlayFab.ServerModels
 {
     public class ExecuteCloudScriptServerRequest
     {
+        public string PlayFabId;
         public string FunctionName;
         public object FunctionParameter;
         public bool GeneratePlayStreamEvent;
