@@ -24,7 +24,7 @@ namespace HutongGames.PlayMaker.Actions
         [ActionSection("Response Properties")]
         [UIHint(UIHint.Variable)]
         [Tooltip("The profile of the player. This profile is not guaranteed to be up-to-date. For a new player, this profile will not exist. (Read Only)")]
-        [ObjectType(typeof(PlayFab.ServerModels.PlayerProfileModel))]
+        [ObjectType(typeof(WeltaLin.ServerModels.PlayerProfileModel))]
         public FsmObject playerProfileModel;
 
         // Misc Properties
