@@ -112,12 +112,12 @@ namespace HutongGames.PlayMaker.Actions
             bannedUntil.Value = tempPPM.BannedUntil.ToString();
 
             // BaseResult 2
-            var tempSEIKeys = new List<String>(tempPPM.Statistics.Keys);
+            var tempSEIKeys = tempPPM.Statistics != null ? new List<String>(tempPPM.Statistics.Keys) : new List<String>();
             Statistics_Keys.Values = tempSEIKeys.ToArray();
-            var tempSEIValues = new List<Int32>(tempPPM.Statistics.Values);
+            var tempSEIValues = tempPPM.Statistics != null ? new List<Int32>(tempPPM.Statistics.Values) : new List<Int32>();
             // Values are boxed one by one into an object array, because FsmArray.Values is
             // object[]. ToArray would produce an Int32[], which cannot be assigned to it.
-            Statistics_Values.Values = new object[tempPPM.Statistics.Values.Count];
+            Statistics_Values.Values = new object[tempSEIValues.Count];
             for (int i = 0; i < Statistics_Values.Values.Length; i++)
             {
                 Statistics_Values.Values[i] = tempSEIValues[i];
@@ -127,15 +127,15 @@ namespace HutongGames.PlayMaker.Actions
             totalValueToDateInUSD.Value = Convert.ToInt32(tempPPM.TotalValueToDateInUSD);
             var tempVTDKeys = new List<String>(tempPPM.ValuesToDate.Keys);
             ValuesToDate_Keys.Values = tempVTDKeys.ToArray();
-            // These values are uint even though the array is declared as Int, so the stored boxes
-            // are UInt32 rather than Int32.
+            // These values are uint and are converted to int to match the array's declared Int
+            // type, so the stored boxes are Int32.
             var tempVTDValues = new List<uint>(tempPPM.ValuesToDate.Values);
             ValuesToDate_Values.Values = new object[tempPPM.ValuesToDate.Values.Count];
             for (int i = 0; i < ValuesToDate_Values.Values.Length; i++)
             {
-                ValuesToDate_Values.Values[i] = tempVTDValues[i];
+                ValuesToDate_Values.Values[i] = (int)tempVTDValues[i];
             }
-            tags.Values = tempPPM.Tags.ToArray();
+            tags.Values = tempPPM.Tags != null ? tempPPM.Tags.ToArray() : new string[0];
             var tempVCBKeys = new List<String>(tempPPM.VirtualCurrencyBalances.Keys);
             VirtualCurrencyBalances_Keys.Values = tempVCBKeys.ToArray();
             var tempVCBValues = new List<int>(tempPPM.VirtualCurrencyBalances.Values);
@@ -145,23 +145,23 @@ namespace HutongGames.PlayMaker.Actions
                 VirtualCurrencyBalances_Values.Values[i] = tempVCBValues[i];
             }
             // Each entry gets a new ScriptableObject wrapper, so every run allocates one per item.
-            // A null list throws on Count.
-            AdCampaignAttribution[] tempAC = new AdCampaignAttribution[tempPPM.AdCampaignAttributions.Count];
-            for (int i = 0; i < tempPPM.AdCampaignAttributions.Count; i++)
+            // A null list yields an empty array.
+            AdCampaignAttribution[] tempAC = new AdCampaignAttribution[tempPPM.AdCampaignAttributions != null ? tempPPM.AdCampaignAttributions.Count : 0];
+            for (int i = 0; i < tempAC.Length; i++)
             {
                 tempAC[i] = ScriptableObject.CreateInstance<AdCampaignAttribution>();
                 tempAC[i].adCampaignAttribution = tempPPM.AdCampaignAttributions[i];
             }
             adCampaignAttributions.Values = tempAC;
-            PushNotificationRegistration[] tempPNR = new PushNotificationRegistration[tempPPM.PushNotificationRegistrations.Count];
-            for (int i = 0; i < tempPPM.PushNotificationRegistrations.Count; i++)
+            PushNotificationRegistration[] tempPNR = new PushNotificationRegistration[tempPPM.PushNotificationRegistrations != null ? tempPPM.PushNotificationRegistrations.Count : 0];
+            for (int i = 0; i < tempPNR.Length; i++)
             {
                 tempPNR[i] = ScriptableObject.CreateInstance<PushNotificationRegistration>();
                 tempPNR[i].pushNotificationRegistration = tempPPM.PushNotificationRegistrations[i];
             }
             pushNotificationRegistrations.Values = tempPNR;
-            PlayerLinkedAccount[] tempLA = new PlayerLinkedAccount[tempPPM.LinkedAccounts.Count];
-            for (int i = 0; i < tempPPM.LinkedAccounts.Count; i++)
+            PlayerLinkedAccount[] tempLA = new PlayerLinkedAccount[tempPPM.LinkedAccounts != null ? tempPPM.LinkedAccounts.Count : 0];
+            for (int i = 0; i < tempLA.Length; i++)
             {
                 tempLA[i] = ScriptableObject.CreateInstance<PlayerLinkedAccount>();
                 tempLA[i].playerLinkedAccount = tempPPM.LinkedAccounts[i];
@@ -175,7 +175,7 @@ namespace HutongGames.PlayMaker.Actions
             }
             playerStatistics.Values = tempPS;
 
-            // Reached only if every list and dictionary above was non-null.
+            // Reached only if the remaining dictionaries and the statistics list above were non-null.
             if (log)
             {
                 Debug.Log("PVUELog - Getting Player Profile Properties was successful! (Server)");
