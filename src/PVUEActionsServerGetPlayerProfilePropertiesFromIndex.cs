@@ -134,13 +134,12 @@ namespace HutongGames.PlayMaker.Actions
             totalValueToDateInUSD.Value = Convert.ToInt32(tempPPM.TotalValueToDateInUSD);
             var tempVTDKeys = new List<String>(tempPPM.ValuesToDate.Keys);
             ValuesToDate_Keys.Values = tempVTDKeys.ToArray();
-            // The elements are boxed as UInt32, not Int32, even though the array is declared as
-            // Int.
+            // The elements are converted to Int32 to match the array's declared Int type.
             var tempVTDValues = new List<uint>(tempPPM.ValuesToDate.Values);
             ValuesToDate_Values.Values = new object[tempPPM.ValuesToDate.Values.Count];
             for (int i = 0; i < ValuesToDate_Values.Values.Length; i++)
             {
-                ValuesToDate_Values.Values[i] = tempVTDValues[i];
+                ValuesToDate_Values.Values[i] = Convert.ToInt32(tempVTDValues[i]);
             }
             tags.Values = tempPPM.Tags.ToArray();
             var tempVCBKeys = new List<String>(tempPPM.VirtualCurrencyBalances.Keys);
