@@ -119,7 +119,7 @@ namespace HutongGames.PlayMaker.Actions
             };
 
             // Only the account sections present in the result are written. The variables for a
-            // missing section keep whatever value they held before, possibly from an earlier user.
+            // missing section are cleared.
             PlayFab.PlayFabServerAPI.GetUserAccountInfo(request,
             // Successful Callback
             (PlayFab.ServerModels.GetUserAccountInfoResult result) =>
@@ -140,14 +140,15 @@ namespace HutongGames.PlayMaker.Actions
                 titleInfoCreated.Value = result.UserInfo.TitleInfo.Created.ToString();
                 titleInfoFirstLogin.Value = result.UserInfo.TitleInfo.FirstLogin.ToString();
                 titleInfoLastLogin.Value = result.UserInfo.TitleInfo.LastLogin.ToString();
-                // The explicit cast from a nullable bool throws if isBanned has no value.
-                titleInfoIsBanned.Value = (bool)result.UserInfo.TitleInfo.isBanned;
+                // When isBanned has no value, it is read as false.
+                titleInfoIsBanned.Value = result.UserInfo.TitleInfo.isBanned ?? false;
 
                 // PrivateInfo
                 if (result.UserInfo.PrivateInfo != null)
                 {
                     privateInfoEmail.Value = result.UserInfo.PrivateInfo.Email;
                 }
+                else { privateInfoEmail.Value = null; }
 
                 // FacebookInfo
                 if (result.UserInfo.FacebookInfo != null)
@@ -155,6 +156,7 @@ namespace HutongGames.PlayMaker.Actions
                     facebookInfoID.Value = result.UserInfo.FacebookInfo.FacebookId;
                     facebookInfoName.Value = result.UserInfo.FacebookInfo.FullName;
                 }
+                else { facebookInfoID.Value = null; facebookInfoName.Value = null; }
 
                 // SteamInfo
                 if (result.UserInfo.SteamInfo != null)
@@ -166,24 +168,28 @@ namespace HutongGames.PlayMaker.Actions
                     steamInfoCurrency.Value = result.UserInfo.SteamInfo.SteamCurrency.ToString();
                     steamInfoActivation.Value = result.UserInfo.SteamInfo.SteamActivationStatus.ToString();
                 }
+                else { steamInfoID.Value = null; steamInfoCountry.Value = null; steamInfoCurrency.Value = null; steamInfoActivation.Value = null; }
 
                 // GameCenterInfo
                 if (result.UserInfo.GameCenterInfo != null)
                 {
                     gameCenterInfoID.Value = result.UserInfo.GameCenterInfo.GameCenterId;
                 }
+                else { gameCenterInfoID.Value = null; }
 
                 // iOSDeviceInfo
                 if (result.UserInfo.IosDeviceInfo != null)
                 {
                     iOSInfoDeviceID.Value = result.UserInfo.IosDeviceInfo.IosDeviceId;
                 }
+                else { iOSInfoDeviceID.Value = null; }
 
                 // AndroidDeviceInfo
                 if (result.UserInfo.AndroidDeviceInfo != null)
                 {
                     androidInfoDeviceID.Value = result.UserInfo.AndroidDeviceInfo.AndroidDeviceId;
                 }
+                else { androidInfoDeviceID.Value = null; }
 
                 // KongregateInfo
                 if (result.UserInfo.KongregateInfo != null)
@@ -191,6 +197,7 @@ namespace HutongGames.PlayMaker.Actions
                     kongregateInfoID.Value = result.UserInfo.KongregateInfo.KongregateId;
                     kongregateInfoName.Value = result.UserInfo.KongregateInfo.KongregateName;
                 }
+                else { kongregateInfoID.Value = null; kongregateInfoName.Value = null; }
 
                 // PSNInfo
                 if (result.UserInfo.PsnInfo != null)
@@ -198,6 +205,7 @@ namespace HutongGames.PlayMaker.Actions
                     PSNInfoAccountID.Value = result.UserInfo.PsnInfo.PsnAccountId;
                     PSNInfoOnlineID.Value = result.UserInfo.PsnInfo.PsnOnlineId;
                 }
+                else { PSNInfoAccountID.Value = null; PSNInfoOnlineID.Value = null; }
 
                 // GoogleInfo
                 if (result.UserInfo.GoogleInfo != null)
@@ -209,18 +217,21 @@ namespace HutongGames.PlayMaker.Actions
                     googleInfoGender.Value = result.UserInfo.GoogleInfo.GoogleGender;
                     googleInfoLocale.Value = result.UserInfo.GoogleInfo.GoogleLocale;
                 }
+                else { googleInfoID.Value = null; googleInfoEmail.Value = null; googleInfoGender.Value = null; googleInfoLocale.Value = null; }
 
                 // XboxInfo
                 if (result.UserInfo.XboxInfo != null)
                 {
                     XBOXInfoID.Value = result.UserInfo.XboxInfo.XboxUserId;
                 }
+                else { XBOXInfoID.Value = null; }
 
                 // CustomIdInfo
                 if (result.UserInfo.CustomIdInfo != null)
                 {
                     customIDInfoID.Value = result.UserInfo.CustomIdInfo.CustomId;
                 }
+                else { customIDInfoID.Value = null; }
 
                 if (log) { UnityEngine.Debug.Log("PVUELog - Getting User Account Info was successful!"); }
                 // Finish is reached only if every assignment above succeeds.

@@ -595,7 +595,7 @@ namespace Actions.Tests
             Assert.Equal(("st1", "NL", "EUR", "ActivatedSteam"), (a.steamInfoID.Value, a.steamInfoCountry.Value, a.steamInfoCurrency.Value, a.steamInfoActivation.Value));
             Assert.Equal(("g1", "bob@gmail.example", "nl", "m"), (a.googleInfoID.Value, a.googleInfoEmail.Value, a.googleInfoLocale.Value, a.googleInfoGender.Value));
             Assert.Equal("x1", a.XBOXInfoID.Value);
-            Assert.Equal("kept", a.facebookInfoID.Value);
+            Assert.Null(a.facebookInfoID.Value);
             Finishes(a);
         }
 
