@@ -179,9 +179,8 @@ namespace HutongGames.PlayMaker.Actions
 			titleInfoCreated.Value = p.TitleInfo.Created.ToString();
 			titleInfoFirstLogin.Value = p.TitleInfo.FirstLogin.ToString();
 			titleInfoLastLogin.Value = p.TitleInfo.LastLogin.ToString();
-			// Reading .Value of a nullable bool with no value throws InvalidOperationException,
-			// which stops the action before any linked-account field is copied.
-			titleInfoIsBanned.Value = p.TitleInfo.isBanned.Value;
+			// A nullable bool with no value is read as false.
+			titleInfoIsBanned.Value = p.TitleInfo.isBanned.GetValueOrDefault();
 
 			//Private Statistic
 			if (p.PrivateInfo != null)
