@@ -115,12 +115,17 @@ namespace HutongGames.PlayMaker.Actions
             titleInfoCreated.Value = userAccountInfo.TitleInfo.Created.ToString();
             titleInfoFirstLogin.Value = userAccountInfo.TitleInfo.FirstLogin.ToString();
             titleInfoLastLogin.Value = userAccountInfo.TitleInfo.LastLogin.ToString();
-            // isBanned is nullable; reading .Value throws when the server left it unset.
-            titleInfoIsBanned.Value = userAccountInfo.TitleInfo.isBanned.Value;
+            // isBanned is nullable; an unset value is reported as false.
+            titleInfoIsBanned.Value = userAccountInfo.TitleInfo.isBanned.GetValueOrDefault();
 
-            // Each linked-account block only writes when that section is present, so outputs for
-            // absent sections keep whatever they held before; reusing this action across several
-            // accounts can leave stale values from an earlier one.
+            // The linked-account outputs are cleared first, and each block below only writes when
+            // that section is present, so absent sections are reported as empty.
+            privateInfoEmail.Value = facebookInfoID.Value = facebookInfoName.Value = string.Empty;
+            steamInfoID.Value = steamInfoCountry.Value = steamInfoCurrency.Value = steamInfoActivation.Value = string.Empty;
+            gameCenterInfoID.Value = iOSInfoDeviceID.Value = androidInfoDeviceID.Value = string.Empty;
+            kongregateInfoID.Value = kongregateInfoName.Value = PSNInfoAccountID.Value = PSNInfoOnlineID.Value = string.Empty;
+            googleInfoID.Value = googleInfoEmail.Value = googleInfoLocale.Value = googleInfoGender.Value = string.Empty;
+            XBOXInfoID.Value = customIDInfoID.Value = string.Empty;
             if (userAccountInfo.PrivateInfo != null)
             {
                 privateInfoEmail.Value = userAccountInfo.PrivateInfo.Email;
