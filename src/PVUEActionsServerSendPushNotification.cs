@@ -53,10 +53,10 @@ namespace HutongGames.PlayMaker.Actions
 				ModelAdvancedPushPlatformMsg advancedPlatform = advancedPlatformDelivery.Values [i] as ModelAdvancedPushPlatformMsg;
 				platformDelivery.Add (advancedPlatform.advancedPushPlatformMsg);
 			}
-			// package must hold a ModelPushNotificationPackage. It is unwrapped to the SDK package
-			// that goes into the request.
+			// package may be left unset; when it holds a ModelPushNotificationPackage it is unwrapped
+			// to the SDK package that goes into the request.
 			ModelPushNotificationPackage tempPackage = package.Value as ModelPushNotificationPackage;
-			PlayFab.ServerModels.PushNotificationPackage pushPackage = tempPackage.pushNotificationPackage;
+			PlayFab.ServerModels.PushNotificationPackage pushPackage = tempPackage != null ? tempPackage.pushNotificationPackage : null;
 			// Each targetPlatforms element must be a ModelPushNotificationPlatform. An empty array
 			// still sends a non-null, empty list.
 			List<PushNotificationPlatform> tempPlatforms = new List<PushNotificationPlatform> ();
