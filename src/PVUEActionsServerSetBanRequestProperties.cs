@@ -48,9 +48,9 @@ namespace HutongGames.PlayMaker.Actions
                 banRequests[i].banRequest.IPAddress = bans[i].IPAddress.Value;
                 banRequests[i].banRequest.MACAddress = bans[i].MACAddress.Value;
                 banRequests[i].banRequest.Reason = bans[i].reason.Value;
-                // Convert.ToUInt32 throws OverflowException for a negative duration, and an unset
-                // FsmInt reads as 0, so a blank field gives a zero duration rather than null.
-                banRequests[i].banRequest.DurationInHours = (uint?)Convert.ToUInt32(bans[i].durationInHours.Value);
+                // Convert.ToUInt32 throws OverflowException for a negative duration, and a blank
+                // (None) field gives a null duration for a permanent ban.
+                banRequests[i].banRequest.DurationInHours = bans[i].durationInHours.IsNone ? (uint?)null : (uint?)Convert.ToUInt32(bans[i].durationInHours.Value);
             }
 
             banResults.Values = banRequests;
