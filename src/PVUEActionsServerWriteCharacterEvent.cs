@@ -48,9 +48,9 @@ namespace HutongGames.PlayMaker.Actions
 		{
 			Dictionary<string, object> tempDic = new Dictionary<string, object> ();
 
-			// Body_Values must be stored as a WeltaLin JsonObject[]. Each entry is unwrapped
+			// Each Body_Values entry must be a WeltaLin JsonObject. Each entry is unwrapped
 			// to the PlayFab.Json.JsonObject it carries.
-			JsonObject[] tempArray = Body_Values.Values as JsonObject[];
+			JsonObject[] tempArray = System.Array.ConvertAll (Body_Values.Values, v => v as JsonObject);
 			PlayFab.Json.JsonObject[] jsonArray = new PlayFab.Json.JsonObject[tempArray.Length];
 
 			for (int i = 0; i < jsonArray.Length; i++)
@@ -68,14 +68,14 @@ namespace HutongGames.PlayMaker.Actions
 				tempDic.Add (Body_Keys.Values [i] as string, jsonArray [i]);
 			}
 
-			// Convert.ToDateTime parses timeStamp with the current culture. Null gives
-			// DateTime.MinValue, and empty or unparseable text throws FormatException before
+			// Convert.ToDateTime parses timeStamp with the current culture. Null or empty
+			// gives the current UTC time, and unparseable text throws FormatException before
 			// anything is sent.
 			WriteServerCharacterEventRequest request = new WriteServerCharacterEventRequest { 
 				PlayFabId = playfabID.Value,
 				CharacterId = characterID.Value,
 				EventName = eventName.Value,
-				Timestamp = System.Convert.ToDateTime(timeStamp.Value),
+				Timestamp = string.IsNullOrEmpty (timeStamp.Value) ? System.DateTime.UtcNow : System.Convert.ToDateTime(timeStamp.Value),
 				Body = tempDic
 			};
 			PlayFabServerAPI.WriteCharacterEvent (request, result =>
