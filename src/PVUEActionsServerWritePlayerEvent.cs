@@ -49,13 +49,13 @@ namespace HutongGames.PlayMaker.Actions
 				tempDic.Add (Body_Keys.Values [i] as string, Body_Values.Values [i]);
 			}
 
-			// Convert.ToDateTime parses timeStamp with the current culture. Null gives
-			// DateTime.MinValue, and empty or unparseable text throws FormatException before the
+			// Convert.ToDateTime parses timeStamp with the current culture. Null or empty uses
+			// the current UTC time, and unparseable text throws FormatException before the
 			// request is sent.
 			WriteServerPlayerEventRequest request = new WriteServerPlayerEventRequest  { 
 				PlayFabId = playfabID.Value,
 				EventName = eventName.Value,
-				Timestamp = System.Convert.ToDateTime(timeStamp.Value),
+				Timestamp = string.IsNullOrEmpty(timeStamp.Value) ? System.DateTime.UtcNow : System.Convert.ToDateTime(timeStamp.Value),
 				Body = tempDic
 			};
 			PlayFabServerAPI.WritePlayerEvent (request, result =>
