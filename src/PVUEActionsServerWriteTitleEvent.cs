@@ -49,9 +49,9 @@ namespace HutongGames.PlayMaker.Actions
 				tempDic.Add (Body_Keys.Values [i] as string, Body_Values.Values [i]);
 			}
 
-			// timeStamp is parsed with the current culture. Null gives DateTime.MinValue, and
-			// empty or unparseable text throws FormatException before the request is sent.
-			WriteTitleEventRequest request = new WriteTitleEventRequest { EventName = eventName.Value, Timestamp = System.Convert.ToDateTime(timeStamp.Value), Body = tempDic };
+			// timeStamp is parsed with the current culture. Null or empty gives the current UTC time, and
+			// unparseable text throws FormatException before the request is sent.
+			WriteTitleEventRequest request = new WriteTitleEventRequest { EventName = eventName.Value, Timestamp = string.IsNullOrEmpty(timeStamp.Value) ? System.DateTime.UtcNow : System.Convert.ToDateTime(timeStamp.Value), Body = tempDic };
 			PlayFabServerAPI.WriteTitleEvent (request, result =>
 			{
 				// Set before Finish so the following state sees the event ID.
