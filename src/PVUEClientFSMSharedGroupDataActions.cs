@@ -189,8 +189,8 @@ namespace HutongGames.PlayMaker.Actions
 						dataValues[x].sharedGroupDataRecord = dataValuesList[x];
 					}
 					Data_Values.Values = dataValues;
-					// Members is read without a null check, even when getMembers is false.
-					members.Values = result.Members.ToArray();
+					// Members is null when getMembers is false, so an empty list is stored then.
+					members.Values = result.Members != null ? result.Members.ToArray() : new string[0];
 
 					if (log)
 					{
