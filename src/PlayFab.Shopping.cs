@@ -358,9 +358,8 @@ namespace HutongGames.PlayMaker.Actions
                 itemList[i].Annotation = tempItm.Annotation;
                 
                 System.Collections.Generic.List<string> tempList = new System.Collections.Generic.List<string>();
-                // UpgradeFromItems is read without a null check, so every item must carry a list,
-                // even an empty one. A null list throws here and stops the request.
-                for (int j = 0; j < tempItm.UpgradeFromItems.Count; j++)
+                // A null UpgradeFromItems list is treated as empty, so the copied list is empty.
+                for (int j = 0; tempItm.UpgradeFromItems != null && j < tempItm.UpgradeFromItems.Count; j++)
                 {
                     tempList.Add(tempItm.UpgradeFromItems[j]);
                 }
