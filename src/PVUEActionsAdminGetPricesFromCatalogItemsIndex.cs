@@ -47,9 +47,10 @@ namespace HutongGames.PlayMaker.Actions
             PlayFab.AdminModels.CatalogItem catalogItem = getCatalog.catalogItem;
 
             // Keys and Values of one Dictionary enumerate in the same order, which keeps the two
-            // lists paired. A null dictionary throws here.
-            List<string> keyList = new List<string>(catalogItem.VirtualCurrencyPrices.Keys);
-            List<uint> valueList = new List<uint>(catalogItem.VirtualCurrencyPrices.Values);
+            // lists paired. A null dictionary counts as empty.
+            Dictionary<string, uint> virtualPrices = catalogItem.VirtualCurrencyPrices ?? new Dictionary<string, uint>();
+            List<string> keyList = new List<string>(virtualPrices.Keys);
+            List<uint> valueList = new List<uint>(virtualPrices.Values);
             VirtualCurrency_Currencies.Values = new object[keyList.Count];
             // The arrays are rebuilt on each entry, so old prices never linger. An item with no
             // prices gives empty arrays.

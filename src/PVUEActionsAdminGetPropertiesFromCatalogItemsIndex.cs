@@ -48,9 +48,9 @@ namespace HutongGames.PlayMaker.Actions
             itemClass.Value = catalogItem.ItemClass;
             catalogVersion.Value = catalogItem.CatalogVersion;
             itemUrl.Value = catalogItem.ItemImageUrl;
-            // A null Tags list throws here. An empty list gives an empty array. ToArray makes a
+            // A null Tags list gives an empty array, as an empty list does. ToArray makes a
             // snapshot, so later changes to the item's list are not reflected.
-            tags.Values = catalogItem.Tags.ToArray();
+            tags.Values = catalogItem.Tags != null ? catalogItem.Tags.ToArray() : new string[0];
             // Assigning a nullable bool to FsmBool.Value needs a conversion. Whether a missing
             // value reads as false depends on how these fields are declared in the model.
             isStackable.Value = catalogItem.IsStackable;

@@ -61,7 +61,7 @@ namespace HutongGames.PlayMaker.Actions
 			{
 				// When Bundle is null, the outputs keep their earlier values and the action still
 				// finishes.
-				List<string> items = catalogItem.Bundle.BundledItems;
+				List<string> items = catalogItem.Bundle.BundledItems ?? new List<string>();
 				List<string> table = catalogItem.Bundle.BundledResultTables ?? new List<string>();
 				List<string> currencyKeys = catalogItem.Bundle.BundledVirtualCurrencies != null ? new List<string>(catalogItem.Bundle.BundledVirtualCurrencies.Keys) : new List<string>();
 				// Keys and values come from one dictionary, so index i of each currency array

@@ -75,8 +75,8 @@ namespace HutongGames.PlayMaker.Actions
 
             // Keys and values are copied from the same dictionary with no change in between, so
             // index i of the key array pairs with index i of the value array.
-            List<string> collectionKeys = new List<string> (req.VirtualCurrencyPrices.Keys);
-            List<uint> collectionValues = new List<uint>(req.VirtualCurrencyPrices.Values);
+            List<string> collectionKeys = req.VirtualCurrencyPrices != null ? new List<string> (req.VirtualCurrencyPrices.Keys) : new List<string>();
+            List<uint> collectionValues = req.VirtualCurrencyPrices != null ? new List<uint>(req.VirtualCurrencyPrices.Values) : new List<uint>();
 
             VirtualCurrencyPrices_Keys.Values = collectionKeys.ToArray();
             // PlayMaker arrays hold boxed objects, so each uint price is converted to int before

@@ -82,8 +82,8 @@ namespace HutongGames.PlayMaker.Actions
 
             // Key and value lists come from one dictionary in one pass, so equal indexes in the
             // two output arrays form one pair.
-            List<string> collectionKeys = new List<string>(req.VirtualCurrencyPrices.Keys);
-            List<uint> collectionValues = new List<uint>(req.VirtualCurrencyPrices.Values);
+            List<string> collectionKeys = req.VirtualCurrencyPrices != null ? new List<string>(req.VirtualCurrencyPrices.Keys) : new List<string>();
+            List<uint> collectionValues = req.VirtualCurrencyPrices != null ? new List<uint>(req.VirtualCurrencyPrices.Values) : new List<uint>();
 
             VirtualCurrencyPrices_Keys.Values = collectionKeys.ToArray();
             // Each uint is converted to a boxed int because PlayMaker Int arrays store int
@@ -96,8 +96,8 @@ namespace HutongGames.PlayMaker.Actions
                 VirtualCurrencyPrices_Values.Values[i] = System.Convert.ToInt32(collectionValues[i]);
             }
 
-            collectionKeys = new List<string>(req.RealCurrencyPrices.Keys);
-            collectionValues = new List<uint>(req.RealCurrencyPrices.Values);
+            collectionKeys = req.RealCurrencyPrices != null ? new List<string>(req.RealCurrencyPrices.Keys) : new List<string>();
+            collectionValues = req.RealCurrencyPrices != null ? new List<uint>(req.RealCurrencyPrices.Values) : new List<uint>();
 
             RealCurrencyPrices_Keys.Values = collectionKeys.ToArray();
             RealCurrencyPrices_Values.Values = new System.Object[collectionValues.Count];

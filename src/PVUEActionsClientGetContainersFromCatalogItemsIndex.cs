@@ -59,7 +59,7 @@ namespace HutongGames.PlayMaker.Actions
                 List<string> resultTableContentsTable = req.Container.ResultTableContents;
 
                 // Virtual currency contents are optional; when absent, the two currency arrays
-                // keep their previous values while the other outputs are still updated.
+                // are emptied while the other outputs are still updated.
                 if (req.Container.VirtualCurrencyContents != null)
                 {
                     List<string> collectionKeys = new List<string>(req.Container.VirtualCurrencyContents.Keys);
@@ -76,7 +76,12 @@ namespace HutongGames.PlayMaker.Actions
                         VirtualCurrencyContents_Values.Values[i] = System.Convert.ToInt32(collectionValues[i]);
                     }
                 }
-                else if (log) Debug.Log("PVUEError - The Item index " + index.Value + " in the Catalog's Container does not have Virtual Currency Contents (Client)!");
+                else
+                {
+                    VirtualCurrencyContents_Keys.Values = new object[0];
+                    VirtualCurrencyContents_Values.Values = new object[0];
+                    if (log) Debug.Log("PVUEError - The Item index " + index.Value + " in the Catalog's Container does not have Virtual Currency Contents (Client)!");
+                }
 
                 // ItemContents and ResultTableContents are written as empty arrays when absent.
                 itemContents.Values = itemContentsTable != null ? itemContentsTable.ToArray() : new string[0];

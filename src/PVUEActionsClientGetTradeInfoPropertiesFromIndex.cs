@@ -88,9 +88,9 @@ namespace HutongGames.PlayMaker.Actions
 			tradeID.Value = ccTradeInfo.TradeId;
 			offeringPlayerID.Value = ccTradeInfo.OfferingPlayerId;
 
-			offeredInventoryInstanceIds.Values = ccTradeInfo.OfferedInventoryInstanceIds.ToArray();
-			offeredCatalogItemIds.Values = ccTradeInfo.OfferedCatalogItemIds.ToArray();
-			requestedCatalogItemIds.Values = ccTradeInfo.RequestedCatalogItemIds.ToArray ();
+			offeredInventoryInstanceIds.Values = ccTradeInfo.OfferedInventoryInstanceIds != null ? ccTradeInfo.OfferedInventoryInstanceIds.ToArray() : new object[0];
+			offeredCatalogItemIds.Values = ccTradeInfo.OfferedCatalogItemIds != null ? ccTradeInfo.OfferedCatalogItemIds.ToArray() : new object[0];
+			requestedCatalogItemIds.Values = ccTradeInfo.RequestedCatalogItemIds != null ? ccTradeInfo.RequestedCatalogItemIds.ToArray () : new object[0];
 			// A missing list is written as an empty array, so an empty result cannot be told apart
 			// from an empty list.
 			allowedPlayerIds.Values = ccTradeInfo.AllowedPlayerIds != null ? ccTradeInfo.AllowedPlayerIds.ToArray () : new object[0];

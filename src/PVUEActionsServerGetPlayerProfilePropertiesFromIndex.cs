@@ -120,12 +120,12 @@ namespace HutongGames.PlayMaker.Actions
             bannedUntil.Value = tempPPM.BannedUntil.ToString();
 
             // BaseResult 2
-            var tempSEIKeys = new List<String>(tempPPM.Statistics.Keys);
+            var tempSEIKeys = tempPPM.Statistics != null ? new List<String>(tempPPM.Statistics.Keys) : new List<String>();
             Statistics_Keys.Values = tempSEIKeys.ToArray();
-            var tempSEIValues = new List<Int32>(tempPPM.Statistics.Values);
+            var tempSEIValues = tempPPM.Statistics != null ? new List<Int32>(tempPPM.Statistics.Values) : new List<Int32>();
             // Values are boxed into object[] because FsmArray.Values has that element type, and a
             // typed Int32[] cannot stand in for it.
-            Statistics_Values.Values = new object[tempPPM.Statistics.Values.Count];
+            Statistics_Values.Values = new object[tempSEIValues.Count];
             for (int i = 0; i < Statistics_Values.Values.Length; i++)
             {
                 Statistics_Values.Values[i] = tempSEIValues[i];
@@ -141,7 +141,7 @@ namespace HutongGames.PlayMaker.Actions
             {
                 ValuesToDate_Values.Values[i] = Convert.ToInt32(tempVTDValues[i]);
             }
-            tags.Values = tempPPM.Tags.ToArray();
+            tags.Values = tempPPM.Tags != null ? tempPPM.Tags.ToArray() : new string[0];
             var tempVCBKeys = new List<String>(tempPPM.VirtualCurrencyBalances.Keys);
             VirtualCurrencyBalances_Keys.Values = tempVCBKeys.ToArray();
             var tempVCBValues = new List<int>(tempPPM.VirtualCurrencyBalances.Values);
@@ -150,24 +150,24 @@ namespace HutongGames.PlayMaker.Actions
             {
                 VirtualCurrencyBalances_Values.Values[i] = tempVCBValues[i];
             }
-            // A new wrapper is allocated for every item on each entry. A null list throws at
-            // Count.
-            AdCampaignAttribution[] tempAC = new AdCampaignAttribution[tempPPM.AdCampaignAttributions.Count];
-            for (int i = 0; i < tempPPM.AdCampaignAttributions.Count; i++)
+            // A new wrapper is allocated for every item on each entry. A null list yields an
+            // empty array.
+            AdCampaignAttribution[] tempAC = new AdCampaignAttribution[tempPPM.AdCampaignAttributions != null ? tempPPM.AdCampaignAttributions.Count : 0];
+            for (int i = 0; i < tempAC.Length; i++)
             {
                 tempAC[i] = ScriptableObject.CreateInstance<AdCampaignAttribution>();
                 tempAC[i].adCampaignAttribution = tempPPM.AdCampaignAttributions[i];
             }
             adCampaignAttributions.Values = tempAC;
-            PushNotificationRegistration[] tempPNR = new PushNotificationRegistration[tempPPM.PushNotificationRegistrations.Count];
-            for (int i = 0; i < tempPPM.PushNotificationRegistrations.Count; i++)
+            PushNotificationRegistration[] tempPNR = new PushNotificationRegistration[tempPPM.PushNotificationRegistrations != null ? tempPPM.PushNotificationRegistrations.Count : 0];
+            for (int i = 0; i < tempPNR.Length; i++)
             {
                 tempPNR[i] = ScriptableObject.CreateInstance<PushNotificationRegistration>();
                 tempPNR[i].pushNotificationRegistration = tempPPM.PushNotificationRegistrations[i];
             }
             pushNotificationRegistrations.Values = tempPNR;
-            PlayerLinkedAccount[] tempLA = new PlayerLinkedAccount[tempPPM.LinkedAccounts.Count];
-            for (int i = 0; i < tempPPM.LinkedAccounts.Count; i++)
+            PlayerLinkedAccount[] tempLA = new PlayerLinkedAccount[tempPPM.LinkedAccounts != null ? tempPPM.LinkedAccounts.Count : 0];
+            for (int i = 0; i < tempLA.Length; i++)
             {
                 tempLA[i] = ScriptableObject.CreateInstance<PlayerLinkedAccount>();
                 tempLA[i].playerLinkedAccount = tempPPM.LinkedAccounts[i];
