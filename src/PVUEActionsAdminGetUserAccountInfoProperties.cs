@@ -141,9 +141,8 @@ namespace HutongGames.PlayMaker.Actions {
 			titleInfoCreated.Value = tmp_UserAccountInfoClassInfo.TitleInfo.Created.ToString();
 			titleInfoFirstLogin.Value = tmp_UserAccountInfoClassInfo.TitleInfo.FirstLogin.ToString();
 			titleInfoLastLogin.Value = tmp_UserAccountInfoClassInfo.TitleInfo.LastLogin.ToString();
-			// isBanned is nullable. Reading Value throws when it has no value, so a missing ban
-			// flag stops the action here.
-			titleInfoIsBanned.Value = tmp_UserAccountInfoClassInfo.TitleInfo.isBanned.Value;
+			// isBanned is nullable. A missing ban flag is read as not banned.
+			titleInfoIsBanned.Value = tmp_UserAccountInfoClassInfo.TitleInfo.isBanned.GetValueOrDefault();
 			// The linked-account sections below are optional. When one is null its output
 			// variables keep whatever they held before, so stale values from an earlier account
 			// can remain.
