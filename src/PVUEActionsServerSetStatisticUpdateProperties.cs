@@ -53,9 +53,9 @@ namespace HutongGames.PlayMaker.Actions
             {
                 statisticsUpdate[i] = new global::PlayFab.ServerModels.StatisticUpdate();
                 statisticsUpdate[i].StatisticName = statisticNames[i].Value;
-                // Convert.ToUInt32 throws for negative numbers, and the result is never null, so a
-                // first write is sent with version 0.
-                statisticsUpdate[i].Version = (uint?)Convert.ToUInt32(versions[i].Value);
+                // Convert.ToUInt32 throws for negative numbers. A missing versions entry leaves the
+                // version null, as for a first write.
+                statisticsUpdate[i].Version = (versions != null && i < versions.Length) ? (uint?)Convert.ToUInt32(versions[i].Value) : null;
                 statisticsUpdate[i].Value = values[i].Value;
 
                 statisticUpdateRequest[i] = ScriptableObject.CreateInstance<StatisticUpdate>();
