@@ -17,7 +17,7 @@ namespace HutongGames.PlayMaker.Actions
         public FsmObject profileContraints;
         
         [ActionSection("Response Properties")]
-        [UIHint(UIHint.Variable), Tooltip("The profile of the player. This profile is not guaranteed to be up-to-date. For a new player, this profile will not exist. (Read Only)"), ObjectType(typeof(PlayFab.AdminModels.PlayerProfileModel))]
+        [UIHint(UIHint.Variable), Tooltip("The profile of the player. This profile is not guaranteed to be up-to-date. For a new player, this profile will not exist. (Read Only)"), ObjectType(typeof(WeltaLin.AdminModels.PlayerProfileModel))]
         public FsmObject playerProfileModel;
 
         [ActionSection("Miscellaneous Properties")]

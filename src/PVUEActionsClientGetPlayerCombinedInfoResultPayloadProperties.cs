@@ -191,7 +191,7 @@ namespace HutongGames.PlayMaker.Actions
         public FsmArray playerStatistics;
 
         [UIHint(UIHint.Variable)]
-        [ObjectType(typeof(PlayFab.ClientModels.PlayerProfileModel))]
+        [ObjectType(typeof(WeltaLin.ClientModels.PlayerProfileModel))]
         [Tooltip("The profile of the player. This profile is not guaranteed to be up-to-date. For a new player, this profile will not exist. (Read Only)")]
         public FsmObject playerProfileModel;
         //==================================================

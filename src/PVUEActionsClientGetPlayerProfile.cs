@@ -28,7 +28,7 @@ namespace HutongGames.PlayMaker.Actions
 		[ActionSection("Response Properties")]
 		[UIHint(UIHint.Variable)]
 		[Tooltip("The profile of the player. This profile is not guaranteed to be up-to-date. For a new player, this profile will not exist. (Read Only)")]
-		[ObjectType(typeof(PlayFab.ClientModels.PlayerProfileModel))]
+		[ObjectType(typeof(WeltaLin.ClientModels.PlayerProfileModel))]
 		public FsmObject playerProfileModel;
 
 		[ActionSection("Miscellaneous Properties")]
