@@ -18,7 +18,7 @@ namespace HutongGames.PlayMaker.Actions
 
         [ActionSection("Response Properties")]
         [Tooltip("Flag to indicate if this key is disabled. (Read Only)")]
-        public bool disabled;
+        public FsmBool disabled;
         [Tooltip("Friendly name for this key. (Read Only)")]
         public FsmString friendlyName;
         [Tooltip("The player shared secret to use when calling Client/GetTitlePublicKey. (Read Only)")]
@@ -43,9 +43,8 @@ namespace HutongGames.PlayMaker.Actions
         {
             SharedSecret getSharedSecret = sharedSecrets.Value as SharedSecret;
             PlayFab.AdminModels.SharedSecret sharedSecret = getSharedSecret.sharedSecret;
-            // Disabled is a plain bool field, not an FsmBool, so the value is written only to the
-            // action instance and no state-machine variable can receive it.
-            disabled = sharedSecret.Disabled;
+            // Disabled is an FsmBool, so the value reaches the state-machine variable bound to it.
+            disabled.Value = sharedSecret.Disabled;
             friendlyName.Value = sharedSecret.FriendlyName;
             // The secret key is copied as plain text into a state-machine variable and can be seen
             // wherever that variable is shown.

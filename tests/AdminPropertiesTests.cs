@@ -334,7 +334,7 @@ namespace Actions.Tests
             var action = ActionHost.Ready(new PVUEActionsAdminGetSharedSecretProperties());
             action.sharedSecrets.Value = secret;
             Runs(action);
-            Assert.True(action.disabled);
+            Assert.True(action.disabled.Value);
             Assert.Equal("ci", action.friendlyName.Value);
             Assert.Equal("s3cr3t", action.secretKey.Value);
             Assert.Same(secret, action.storeSharedSecret.Value);
