@@ -143,6 +143,7 @@ namespace HutongGames.PlayMaker.Actions
         /// Plain holder for a picked date and time; hour is meant as a twelve-hour value read
         /// together with timeOfDay.
         /// </summary>
+        [System.Serializable]
         public class DateTimePick
         {
             public enum TimeOfDay

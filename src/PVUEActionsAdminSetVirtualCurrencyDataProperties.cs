@@ -53,6 +53,7 @@ namespace HutongGames.PlayMaker.Actions
         /// <summary>
         /// Inspector row for one currency. Every field is read for each row.
         /// </summary>
+        [System.Serializable]
         public class VirtualCurrencyDatas
         {
             [Tooltip("Unique two-character identifier for this currency type (e.g.: 'CC', 'GC').")]

@@ -57,6 +57,7 @@ namespace HutongGames.PlayMaker.Actions
             Finish();
         }
 
+        [System.Serializable]
         public class BanRequests
         {
 

@@ -72,6 +72,7 @@ namespace HutongGames.PlayMaker.Actions
             Finish();
         }
 
+        [System.Serializable]
         public class ItemGrants
         {
             [RequiredField]

@@ -61,6 +61,7 @@ namespace HutongGames.PlayMaker.Actions
             Finish();
         }
 
+        [System.Serializable]
         public class UpdateBanRequests
         {
             [RequiredField]
