@@ -480,6 +480,9 @@ namespace Actions.Tests
             Assert.Equal(Ints(50, 2), action.VirtualCurrency_Amounts.Values);
             Assert.Equal(new object[] { "RM" }, action.RealCurrency_Currencies.Values);
             Assert.Equal(Ints(199), action.RealCurrency_Amounts.Values);
+            action.catalog.Values = Catalog(new CatalogItem { VirtualCurrencyPrices = new Dictionary<string, uint> { { "GC", 50 } } });
+            Runs(action);
+            Assert.Empty(action.RealCurrency_Currencies.Values);
         }
 
         [Fact]

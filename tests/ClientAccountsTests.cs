@@ -378,18 +378,19 @@ namespace Actions.Tests
         [InlineData(1)]
         [InlineData(2)]
         [InlineData(3)]
+        [InlineData(4)]
         public void GetAccountInfoSendsTheFirstIdentifierSet(int first)
         {
             var action = Ready(new PVUEActionsClientGetAccountInfo());
             var inputs = new[] { action.playfabID, action.userName, action.email, action.titleDisplayName };
-            var expected = new string[4];
+            var expected = new string[5];
             for (int i = first; i < 4; i++)
             {
                 inputs[i].Value = "id" + i;
             }
-            expected[first] = "id" + first;
+            expected[first] = first < 4 ? "id" + first : null;
             var info = new UserAccountInfo();
-            Call<GetAccountInfoRequest>(action, "/Client/GetAccountInfo", r => Assert.Equal(expected, new[] { r.PlayFabId, r.Username, r.Email, r.TitleDisplayName }),
+            Call<GetAccountInfoRequest>(action, "/Client/GetAccountInfo", r => Assert.Equal(expected[..4], new[] { r.PlayFabId, r.Username, r.Email, r.TitleDisplayName }),
                 new GetAccountInfoResult { AccountInfo = info });
             Assert.Same(info, Assert.IsType<W.UserAccountInfo>(action.userInfo.Value).userAccountInfo);
         }
@@ -645,18 +646,20 @@ namespace Actions.Tests
 
         // Login and register
 
-        [Fact]
-        public void LoginWithAndroidDeviceIDTakesTheDeviceIdFromSystemInfo()
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void LoginWithAndroidDeviceIDTakesTheDeviceIdFromSystemInfo(bool withParameters)
         {
             var action = Ready(new PVUEActionsClientLoginWithAndroidDeviceID());
-            var parameters = Params();
+            var parameters = withParameters ? Params() : null;
             action.androidDevice.Value = "pixel";
             action.oS.Value = "android 15";
             action.createAccount = true;
             action.encryptedRequest.Value = "encrypted";
             action.playerSecret.Value = "player-secret";
             action.infoRequestParameters.Value = parameters;
-            Login<LoginWithAndroidDeviceIDRequest>(action, "/Client/LoginWithAndroidDeviceID", true, r =>
+            Login<LoginWithAndroidDeviceIDRequest>(action, "/Client/LoginWithAndroidDeviceID", withParameters, r =>
             {
                 Assert.Equal("T9", r.TitleId);
                 Assert.Equal(SystemInfo.deviceUniqueIdentifier, r.AndroidDeviceId);
@@ -665,7 +668,7 @@ namespace Actions.Tests
                 Assert.True(r.CreateAccount);
                 Assert.Equal("encrypted", r.EncryptedRequest);
                 Assert.Equal("player-secret", r.PlayerSecret);
-                Assert.Same(parameters.getPlayerCombinedInfoRequestParams, r.InfoRequestParameters);
+                Assert.Same(parameters?.getPlayerCombinedInfoRequestParams, r.InfoRequestParameters);
             });
         }
 
@@ -737,20 +740,22 @@ namespace Actions.Tests
             });
         }
 
-        [Fact]
-        public void LoginWithGoogleAccount()
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void LoginWithGoogleAccount(bool withParameters)
         {
             var action = Ready(new PVUEActionsClientLoginWithGoogleAccount());
-            var parameters = Params();
+            var parameters = withParameters ? Params() : null;
             action.serverAuthCode.Value = "auth-code";
             action.createAccount.Value = true;
             action.infoRequestParameters.Value = parameters;
-            Login<LoginWithGoogleAccountRequest>(action, "/Client/LoginWithGoogleAccount", true, r =>
+            Login<LoginWithGoogleAccountRequest>(action, "/Client/LoginWithGoogleAccount", withParameters, r =>
             {
                 Assert.Equal("T9", r.TitleId);
                 Assert.Equal("auth-code", r.ServerAuthCode);
                 Assert.True(r.CreateAccount);
-                Assert.Same(parameters.getPlayerCombinedInfoRequestParams, r.InfoRequestParameters);
+                Assert.Same(parameters?.getPlayerCombinedInfoRequestParams, r.InfoRequestParameters);
             });
         }
 

@@ -607,22 +607,24 @@ namespace Actions.Tests
             Assert.Equal(new[] { "P3" }, request.PlayFabIds);
         }
 
-        [Fact]
-        public void GetSharedGroupDataWrapsTheRecordsAndReadsTheMembers()
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void GetSharedGroupDataWrapsTheRecordsAndReadsTheMembers(bool getMembers)
         {
             var action = ActionHost.Ready(new PVUEActionsClientGetSharedGroupData());
             action.shareGroupID.Value = "G5";
             action.keys.Values = new[] { "board" };
-            action.getMembers.Value = true;
+            action.getMembers.Value = getMembers;
             var records = Two<SharedGroupDataRecord>();
             var data = new Dictionary<string, SharedGroupDataRecord> { { "board", records[0] }, { "turn", records[1] } };
-            var request = Call<GetSharedGroupDataRequest>(action, "GetSharedGroupData", new GetSharedGroupDataResult { Data = data, Members = new List<string> { "P1", "P2" } });
+            var request = Call<GetSharedGroupDataRequest>(action, "GetSharedGroupData", new GetSharedGroupDataResult { Data = data, Members = getMembers ? new List<string> { "P1", "P2" } : null });
             Assert.Equal("G5", request.SharedGroupId);
             Assert.Equal(new[] { "board" }, request.Keys);
-            Assert.True(request.GetMembers);
+            Assert.Equal(getMembers, request.GetMembers);
             Assert.Equal(new[] { "board", "turn" }, action.Data_Keys.Values);
             Wraps<W.SharedGroupDataRecord, SharedGroupDataRecord>(records, action.Data_Values, w => w.sharedGroupDataRecord);
-            Assert.Equal(new[] { "P1", "P2" }, action.members.Values);
+            Assert.Equal(getMembers ? new[] { "P1", "P2" } : new string[0], action.members.Values);
         }
 
         // Events
@@ -636,7 +638,7 @@ namespace Actions.Tests
             action.timeStamp.Value = "2026-01-02T03:04:05";
             var json = new PlayFab.Json.JsonObject { { "hp", 0 } };
             action.Body_Keys.Values = new[] { "boss" };
-            action.Body_Values.Values = new[] { Wrap<WeltaLin.JsonObject>(w => w.jsonObject = json) };
+            action.Body_Values.Values = new UnityEngine.Object[] { Wrap<WeltaLin.JsonObject>(w => w.jsonObject = json) };
             var request = Call<WriteClientCharacterEventRequest>(action, "WriteCharacterEvent", new WriteEventResponse { EventId = "E1" });
             Assert.Equal("C8", request.CharacterId);
             Assert.Equal("boss_killed", request.EventName);
@@ -999,6 +1001,8 @@ namespace Actions.Tests
             var sent = Assert.Single(request.Items);
             Assert.Equal(("sword", 2u, "gift"), (sent.ItemId, sent.Quantity, sent.Annotation));
             Assert.Equal(new[] { "dagger" }, sent.UpgradeFromItems);
+            item.UpgradeFromItems = null;
+            Assert.Empty(Assert.Single(Call<StartPurchaseRequest>(action, "StartPurchase", new StartPurchaseResult { OrderId = "O1", Contents = contents, PaymentOptions = options, VirtualCurrencyBalances = Coins() }).Items).UpgradeFromItems);
             Assert.Equal("O1", action.orderID.Value);
             Wraps<W.CartItem, CartItem>(contents, action.contents, w => w.cartItem);
             Wraps<W.PaymentOption, PaymentOption>(options, action.paymentOptions, w => w.paymentOption);

@@ -482,6 +482,8 @@ namespace Actions.Tests
             Runs(action);
             Assert.Equal(new[] { "PF1", Day.ToString(), "ann", "tw1", "twitchy" }, Texts(action.playFabID, action.created, action.userName, action.twitchID, action.twitchUsername));
             AssertAccount(action);
+            ((W.UserAccountInfo)action.userInfo.Value).userAccountInfo.TitleInfo.isBanned = null;
+            Assert.False(Runs(action).titleInfoIsBanned.Value);
         }
 
         static UserDataRecord Record(string value)

@@ -171,6 +171,10 @@ namespace Actions.Tests
             Assert.Equal(new object[] { "tag1" }, action.tags.Values);
             Assert.True(action.isTradable.Value);
             Assert.True(action.Finished);
+            catalog[0].catalogItem.Tags = null;
+            action.index.Value = 0;
+            action.OnEnter();
+            Assert.Empty(action.tags.Values);
         }
     }
 }

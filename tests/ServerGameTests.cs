@@ -296,7 +296,7 @@ namespace Actions.Tests
             var bodies = Wrappers<WeltaLin.JsonObject>(2, w => w.jsonObject = new PlayFab.Json.JsonObject { { "hp", 5 } });
             var a = ActionHost.Ready(new PVUEActionsServerWriteCharacterEvent());
             a.playfabID.Value = "P1"; a.characterID.Value = "C1"; a.eventName.Value = "level_up"; a.timeStamp.Value = "2026-01-02 03:04:05";
-            a.Body_Keys.Values = new[] { "before", "after" }; a.Body_Values.Values = bodies;
+            a.Body_Keys.Values = new[] { "before", "after" }; a.Body_Values.Values = new UnityEngine.Object[] { bodies[0], bodies[1] };
             Call(a, "WriteCharacterEvent", (WriteServerCharacterEventRequest r) =>
             {
                 Assert.Equal(("P1", "C1", "level_up"), (r.PlayFabId, r.CharacterId, r.EventName));
@@ -795,11 +795,11 @@ namespace Actions.Tests
         {
             var parameter = ScriptableObject.CreateInstance<WeltaLin.JsonObject>();
             var a = ActionHost.Ready(new PVUEActionsServerExecuteCloudScript());
-            a.functionName.Value = "grant"; a.functionParameter.Value = parameter; a.revisionSelection = CloudScriptRevisionOption.Live;
+            a.playfabID.Value = "P1"; a.functionName.Value = "grant"; a.functionParameter.Value = parameter; a.revisionSelection = CloudScriptRevisionOption.Live;
             a.specificRevision.Value = 4; a.generatePlayStream = true;
             Call(a, "ExecuteCloudScript", (ExecuteCloudScriptServerRequest r) =>
             {
-                Assert.Equal(("grant", CloudScriptRevisionOption.Live, 0, true), (r.FunctionName, r.RevisionSelection, r.SpecificRevision, r.GeneratePlayStreamEvent));
+                Assert.Equal(("P1", "grant", CloudScriptRevisionOption.Live, 0, true), (r.PlayFabId, r.FunctionName, r.RevisionSelection, r.SpecificRevision, r.GeneratePlayStreamEvent));
                 Assert.Same(parameter, r.FunctionParameter);
                 return new ExecuteCloudScriptResult
                 {

@@ -170,20 +170,20 @@ namespace Actions.Tests
         {
             return Wrap<W.PlayerProfile>(w => w.playerProfile = new PlayerProfile
             {
-                PlayerId = "P" + i, DisplayName = "Name" + i, TotalValueToDateInUSD = 250, Tags = new List<string>(),
+                PlayerId = "P" + i, DisplayName = "Name" + i, TotalValueToDateInUSD = 250,
                 Statistics = new Dictionary<string, int> { { "kills", 7 + i } },
                 ValuesToDate = new Dictionary<string, uint> { { "USD", 250 } },
                 VirtualCurrencyBalances = new Dictionary<string, int> { { "GO", 30 } },
-                AdCampaignAttributions = new List<AdCampaignAttribution>(),
                 PushNotificationRegistrations = new List<PushNotificationRegistration>(),
                 LinkedAccounts = new List<PlayerLinkedAccount> { new PlayerLinkedAccount() },
                 PlayerStatistics = new List<PlayerStatistic> { new PlayerStatistic { Name = "kills" } }
             });
         }
 
-        static void AssertProfile(PlayerProfile model, FsmArray statisticsValues, FsmArray currencyKeys, FsmArray linked, FsmArray playerStatistics)
+        static void AssertProfile(PlayerProfile model, FsmArray statisticsValues, FsmArray valuesToDate, FsmArray currencyKeys, FsmArray linked, FsmArray playerStatistics)
         {
             Assert.Equal(new object[] { model.Statistics["kills"] }, statisticsValues.Values);
+            Assert.Equal(new object[] { 250 }, valuesToDate.Values);
             Assert.Equal(new object[] { "GO" }, currencyKeys.Values);
             Assert.Same(model.LinkedAccounts[0], Assert.IsType<W.PlayerLinkedAccount[]>(linked.Values)[0].playerLinkedAccount);
             Assert.Same(model.PlayerStatistics[0], Assert.IsType<W.PlayerStatistic[]>(playerStatistics.Values)[0].playerStatistic);
@@ -198,7 +198,7 @@ namespace Actions.Tests
             action.OnEnter();
             Assert.Equal("P0", action.playerID.Value);
             Assert.Equal(250, action.totalValueToDateInUSD.Value);
-            AssertProfile(profile.playerProfile, action.Statistics_Values, action.VirtualCurrencyBalances_Keys, action.linkedAccounts, action.playerStatistics);
+            AssertProfile(profile.playerProfile, action.Statistics_Values, action.ValuesToDate_Values, action.VirtualCurrencyBalances_Keys, action.linkedAccounts, action.playerStatistics);
             Assert.True(action.Finished);
         }
 
@@ -211,7 +211,7 @@ namespace Actions.Tests
             action.index.Value = 1;
             action.OnEnter();
             Assert.Equal("Name1", action.displayName.Value);
-            AssertProfile(pair[1].playerProfile, action.Statistics_Values, action.VirtualCurrencyBalances_Keys, action.linkedAccounts, action.playerStatistics);
+            AssertProfile(pair[1].playerProfile, action.Statistics_Values, action.ValuesToDate_Values, action.VirtualCurrencyBalances_Keys, action.linkedAccounts, action.playerStatistics);
             Assert.Same(pair[1], action.storePlayerProfile.Value);
             Assert.True(action.Finished);
         }
