@@ -57,15 +57,15 @@ namespace HutongGames.PlayMaker.Actions
 		{
 			// The array must hold StoreItem wrapper objects, because the cast uses as and the
 			// length is read straight after.
-			WeltaLin.AdminModels.StoreItem[] jdaiSroteItem = store.Values as WeltaLin.AdminModels.StoreItem[];
-			//make StoreItem type array with length same as jdaiSroteItem
-			PlayFab.AdminModels.StoreItem[] storeItem = new PlayFab.AdminModels.StoreItem[jdaiSroteItem.Length];
+			WeltaLin.AdminModels.StoreItem[] jdaiStoreItem = store.Values as WeltaLin.AdminModels.StoreItem[];
+			//make StoreItem type array with length same as jdaiStoreItem
+			PlayFab.AdminModels.StoreItem[] storeItem = new PlayFab.AdminModels.StoreItem[jdaiStoreItem.Length];
 			
-			//assign jdaiSroteItem array value to storeItem array for setting up as StoreItem type array
+			//assign jdaiStoreItem array value to storeItem array for setting up as StoreItem type array
 			for (int i = 0; i < storeItem.Length; i++)
 			{
 				storeItem[i] = new PlayFab.AdminModels.StoreItem();
-				storeItem[i] = jdaiSroteItem[i].storeItem;
+				storeItem[i] = jdaiStoreItem[i].storeItem;
 			}
 			
 			// The list copies the converted array in order, so item order in the editor array is

@@ -57,15 +57,15 @@ namespace HutongGames.PlayMaker.Actions
 		/// </summary>
 		public override void OnEnter()
 		{
-			WeltaLin.AdminModels.StoreItem[] jdaiSroteItem = store.Values as WeltaLin.AdminModels.StoreItem[];
-			//make StoreItem type array with length same as jdaiSroteItem
-			PlayFab.AdminModels.StoreItem[] storeItem = new PlayFab.AdminModels.StoreItem[jdaiSroteItem.Length];
+			WeltaLin.AdminModels.StoreItem[] jdaiStoreItem = store.Values as WeltaLin.AdminModels.StoreItem[];
+			//make StoreItem type array with length same as jdaiStoreItem
+			PlayFab.AdminModels.StoreItem[] storeItem = new PlayFab.AdminModels.StoreItem[jdaiStoreItem.Length];
 			
-			//assign jdaiSroteItem array value to storeItem array for setting up as StoreItem type array
+			//assign jdaiStoreItem array value to storeItem array for setting up as StoreItem type array
 			for (int i = 0; i < storeItem.Length; i++)
 			{
 				storeItem[i] = new PlayFab.AdminModels.StoreItem();
-				storeItem[i] = jdaiSroteItem[i].storeItem;
+				storeItem[i] = jdaiStoreItem[i].storeItem;
 			}
 			
 			// A null CatalogVersion is passed through and means the default catalog version.
