@@ -76,10 +76,10 @@ namespace HutongGames.PlayMaker.Actions
 				// one output array pairs with position x in the other.
 				if(item.Container.VirtualCurrencyContents != null)
 				{
-					List<string> getConentKeys = new List<string>(item.Container.VirtualCurrencyContents.Keys);
+					List<string> getContentKeys = new List<string>(item.Container.VirtualCurrencyContents.Keys);
 					List<uint> getContentValues = new List<uint>(item.Container.VirtualCurrencyContents.Values);
 
-					VirtualCurrencyContents_Keys.Values = getConentKeys.ToArray();
+					VirtualCurrencyContents_Keys.Values = getContentKeys.ToArray();
 					
 					VirtualCurrencyContents_Values.Values = new object[getContentValues.Count];
 					for(int x = 0; x < getContentValues.Count; x++)
