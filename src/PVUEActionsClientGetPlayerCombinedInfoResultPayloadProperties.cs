@@ -250,11 +250,6 @@ namespace HutongGames.PlayMaker.Actions
                 List<string> theVirtualCurrencyKeys = new List<string>(theResults.UserVirtualCurrency.Keys);
                 List<int> theVirtualCurrencyValues = new List<int>(theResults.UserVirtualCurrency.Values);
 
-                // Recharge times are read only when the recharge dictionary is present; otherwise
-                // the recharge variables keep their earlier values.
-                List<string> theVirtualCurrencyRechargeKeys = theResults.UserVirtualCurrencyRechargeTimes != null ? new List<string>(theResults.UserVirtualCurrencyRechargeTimes.Keys) : null;
-                List<PlayFab.ClientModels.VirtualCurrencyRechargeTime> theVirtualCurrencyRechargeValues = theResults.UserVirtualCurrencyRechargeTimes != null ? new List<PlayFab.ClientModels.VirtualCurrencyRechargeTime>(theResults.UserVirtualCurrencyRechargeTimes.Values) : null;
-
                 VirtualCurrency_Keys.Values = theVirtualCurrencyKeys.ToArray();
 
                 // Keys and values are filled from the same dictionary, so index i of the key array
@@ -266,8 +261,12 @@ namespace HutongGames.PlayMaker.Actions
                     VirtualCurrency_Values.Values[i] = System.Convert.ToInt32(theVirtualCurrencyValues[i]);
                 }
 
+                // Recharge times are read only when the recharge dictionary is present; otherwise
+                // the recharge variables keep their earlier values.
                 if (theResults.UserVirtualCurrencyRechargeTimes != null)
                 {
+                    List<string> theVirtualCurrencyRechargeKeys = new List<string>(theResults.UserVirtualCurrencyRechargeTimes.Keys);
+                    List<PlayFab.ClientModels.VirtualCurrencyRechargeTime> theVirtualCurrencyRechargeValues = new List<PlayFab.ClientModels.VirtualCurrencyRechargeTime>(theResults.UserVirtualCurrencyRechargeTimes.Values);
                     VirtualCurrencyRecharge_Keys.Values = theVirtualCurrencyRechargeKeys.ToArray();
 
                     // Recharge keys and wrapped values come from one dictionary, so positions pair up
