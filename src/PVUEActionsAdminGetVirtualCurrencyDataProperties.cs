@@ -54,11 +54,11 @@ namespace HutongGames.PlayMaker.Actions {
 			PlayFab.AdminModels.VirtualCurrencyData tmp_VirtualCurrencyDataClassInfo = tmp_VirtualCurrencyDataClass.virtualCurrencyData;
 			currencyCode.Value = tmp_VirtualCurrencyDataClassInfo.CurrencyCode;
 			displayName.Value = tmp_VirtualCurrencyDataClassInfo.DisplayName;
-			// The three amounts are nullable on the PlayFab side. Casting to int throws when one
-			// has no value, so each must be set on the currency.
-			initialDeposit.Value = (int)tmp_VirtualCurrencyDataClassInfo.InitialDeposit;
-			rechargeRate.Value = (int)tmp_VirtualCurrencyDataClassInfo.RechargeRate;
-			rechargeMax.Value = (int)tmp_VirtualCurrencyDataClassInfo.RechargeMax;
+			// The three amounts are nullable on the PlayFab side; one that is not set on the
+			// currency reads as 0.
+			initialDeposit.Value = tmp_VirtualCurrencyDataClassInfo.InitialDeposit.GetValueOrDefault();
+			rechargeRate.Value = tmp_VirtualCurrencyDataClassInfo.RechargeRate.GetValueOrDefault();
+			rechargeMax.Value = tmp_VirtualCurrencyDataClassInfo.RechargeMax.GetValueOrDefault();
 			Finish();
 		}
 	}

@@ -62,11 +62,10 @@ namespace HutongGames.PlayMaker.Actions {
 			PlayFab.AdminModels.VirtualCurrencyData tmp_VirtualCurrencyDataClassInfo = tmp_VirtualCurrencyDataClass.virtualCurrencyData;
 			currencyCode.Value = tmp_VirtualCurrencyDataClassInfo.CurrencyCode;
 			displayName.Value = tmp_VirtualCurrencyDataClassInfo.DisplayName;
-			// The nullable amounts are cast to int, which throws if one has no value. Each must be
-			// set before this action runs.
-			initialDeposit.Value = (int)tmp_VirtualCurrencyDataClassInfo.InitialDeposit;
-			rechargeRate.Value = (int)tmp_VirtualCurrencyDataClassInfo.RechargeRate;
-			rechargeMax.Value = (int)tmp_VirtualCurrencyDataClassInfo.RechargeMax;
+			// The amounts are nullable; one that has no value reads as 0.
+			initialDeposit.Value = tmp_VirtualCurrencyDataClassInfo.InitialDeposit.GetValueOrDefault();
+			rechargeRate.Value = tmp_VirtualCurrencyDataClassInfo.RechargeRate.GetValueOrDefault();
+			rechargeMax.Value = tmp_VirtualCurrencyDataClassInfo.RechargeMax.GetValueOrDefault();
 			// Returns the same wrapper instance taken from the array, so changes made through it
 			// are seen by the array as well.
 			storeVirtualCurrency.Value = tmp_VirtualCurrencyDataClass;

@@ -136,10 +136,15 @@ namespace HutongGames.PlayMaker.Actions
             // Assign the Facebook Information
             if ( friendInfo.FacebookInfo != null )
             {
-                // These two outputs are only written when Facebook data is present; otherwise they
-                // keep whatever value they held before, possibly from an earlier friend.
+                // Cleared below when Facebook data is absent, so no value from an earlier
+                // friend stays.
                 FacebookInfo_facebookId.Value = friendInfo.FacebookInfo.FacebookId;
                 FacebookInfo_fullName.Value = friendInfo.FacebookInfo.FullName;
+            }
+            else
+            {
+                FacebookInfo_facebookId.Value = string.Empty;
+                FacebookInfo_fullName.Value = string.Empty;
             }
 
             // Assign the Friend PlayFabID
@@ -148,9 +153,12 @@ namespace HutongGames.PlayMaker.Actions
             // Assign the Game Center Information
             if ( friendInfo.GameCenterInfo != null )
             {
-                // When Game Center data is absent this output keeps its previous value, not an
-                // empty string.
+                // Cleared below when Game Center data is absent.
                 GameCenterInfo_GameCenterId.Value = friendInfo.GameCenterInfo.GameCenterId;
+            }
+            else
+            {
+                GameCenterInfo_GameCenterId.Value = string.Empty;
             }
 
             // Assign the Player Profile
@@ -171,7 +179,8 @@ namespace HutongGames.PlayMaker.Actions
                 TitleActivationStatus steamActivation = ( TitleActivationStatus ) System.Enum.Parse( friendInfo.SteamInfo.SteamActivationStatus.GetType(), friendInfo.SteamInfo.SteamActivationStatus.ToString() );
                 SteamInfo_SteamActivationStatus.Value = steamActivation as System.Enum;
 
-                // All Steam outputs keep their previous values when SteamInfo is null.
+                // When SteamInfo is null, the Steam string outputs are cleared; the two enum
+                // outputs keep values from the previous friend.
                 SteamInfo_SteamCountry.Value = friendInfo.SteamInfo.SteamCountry;
 
 
@@ -181,6 +190,11 @@ namespace HutongGames.PlayMaker.Actions
                 SteamInfo_SteamCurrency.Value = steamCurrency as System.Enum;
 
                 SteamInfo_SteamId.Value = friendInfo.SteamInfo.SteamId;
+            }
+            else
+            {
+                SteamInfo_SteamCountry.Value = string.Empty;
+                SteamInfo_SteamId.Value = string.Empty;
             }
 
             // Assign the Tags

@@ -85,13 +85,20 @@ namespace HutongGames.PlayMaker.Actions
 			PlayFab.ServerModels.FriendInfo selectedField = localInventory.friendInfo;
 			
 			currentMatchmakerLobbyId.Value = selectedField.CurrentMatchmakerLobbyId;
-			// FacebookInfo, GameCenterInfo and SteamInfo are read directly, so this record must
-			// carry all three sub-objects. A friend without one of those links has that sub-object
-			// absent.
-			FacebookInfo_facebookId.Value = selectedField.FacebookInfo.FacebookId;
-			FacebookInfo_fullName.Value = selectedField.FacebookInfo.FullName;
+			// FacebookInfo, GameCenterInfo and SteamInfo are absent for a friend without that link;
+			// their string outputs are then cleared, and the two Steam enum outputs keep their value.
+			if (selectedField.FacebookInfo != null)
+			{
+				FacebookInfo_facebookId.Value = selectedField.FacebookInfo.FacebookId;
+				FacebookInfo_fullName.Value = selectedField.FacebookInfo.FullName;
+			}
+			else
+			{
+				FacebookInfo_facebookId.Value = string.Empty;
+				FacebookInfo_fullName.Value = string.Empty;
+			}
 			friendPlayfabId.Value = selectedField.FriendPlayFabId;
-			GameCenterInfo_GameCenterId.Value = selectedField.GameCenterInfo.GameCenterId;
+			GameCenterInfo_GameCenterId.Value = selectedField.GameCenterInfo != null ? selectedField.GameCenterInfo.GameCenterId : string.Empty;
 
 			// A new ScriptableObject wrapper is created on every run, so the profile can sit in an
 			// object variable typed to PlayerProfileModel. The wrapper references the server's
@@ -100,21 +107,32 @@ namespace HutongGames.PlayMaker.Actions
 			profileModel.playerProfileModel = selectedField.Profile;
 			profile.Value = profileModel;
 
-			// Parsing with the value's own type and name returns that same member, boxed. For
-			// example, a status whose name is X parses back to X. The cast requires the field to
-			// be of type PlayFab.ServerModels.TitleActivationStatus.
-			PlayFab.ServerModels.TitleActivationStatus tempOutSteamInfo_SteamActivationStatus = (PlayFab.ServerModels.TitleActivationStatus)System.Enum.Parse(selectedField.SteamInfo.SteamActivationStatus.GetType(), selectedField.SteamInfo.SteamActivationStatus.ToString());
-			SteamInfo_SteamActivationStatus.Value = tempOutSteamInfo_SteamActivationStatus;
-			SteamInfo_SteamCountry.Value = selectedField.SteamInfo.SteamCountry;
+			if (selectedField.SteamInfo != null)
+			{
+				// Parsing with the value's own type and name returns that same member, boxed. For
+				// example, a status whose name is X parses back to X. The cast requires the field to
+				// be of type PlayFab.ServerModels.TitleActivationStatus.
+				PlayFab.ServerModels.TitleActivationStatus tempOutSteamInfo_SteamActivationStatus = (PlayFab.ServerModels.TitleActivationStatus)System.Enum.Parse(selectedField.SteamInfo.SteamActivationStatus.GetType(), selectedField.SteamInfo.SteamActivationStatus.ToString());
+				SteamInfo_SteamActivationStatus.Value = tempOutSteamInfo_SteamActivationStatus;
+				SteamInfo_SteamCountry.Value = selectedField.SteamInfo.SteamCountry;
 
-			// Same round trip as the activation status. The result must match the enum type
-			// declared on SteamInfo_SteamCurrency.
-			PlayFab.ServerModels.Currency tempOutSteamInfo_SteamCurrency = (PlayFab.ServerModels.Currency)System.Enum.Parse(selectedField.SteamInfo.SteamCurrency.GetType(), selectedField.SteamInfo.SteamCurrency.ToString());
-			SteamInfo_SteamCurrency.Value = tempOutSteamInfo_SteamCurrency;
-			SteamInfo_SteamId.Value = selectedField.SteamInfo.SteamId;
+				// Same round trip as the activation status. The result must match the enum type
+				// declared on SteamInfo_SteamCurrency.
+				PlayFab.ServerModels.Currency tempOutSteamInfo_SteamCurrency = (PlayFab.ServerModels.Currency)System.Enum.Parse(selectedField.SteamInfo.SteamCurrency.GetType(), selectedField.SteamInfo.SteamCurrency.ToString());
+				SteamInfo_SteamCurrency.Value = tempOutSteamInfo_SteamCurrency;
+				SteamInfo_SteamId.Value = selectedField.SteamInfo.SteamId;
+			}
+			else
+			{
+				SteamInfo_SteamCountry.Value = string.Empty;
+				SteamInfo_SteamId.Value = string.Empty;
+			}
 			// Copies the tag list into a new array, so later edits to the list do not reach the
-			// variable. Tags must be non-null here.
-			tags.Values = selectedField.Tags.ToArray();
+			// variable. Absent Tags leave the earlier array in place.
+			if (selectedField.Tags != null)
+			{
+				tags.Values = selectedField.Tags.ToArray();
+			}
 			titleDisplayName.Value = selectedField.TitleDisplayName;
 			username.Value = selectedField.Username;
 

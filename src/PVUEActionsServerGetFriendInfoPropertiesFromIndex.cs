@@ -88,31 +88,50 @@ namespace HutongGames.PlayMaker.Actions
 
             // FriendInfo
             currentMatchmakerLobbyId.Value = fInfo.CurrentMatchmakerLobbyId;
-            // FacebookInfo, GameCenterInfo and SteamInfo are dereferenced without a check. A
-            // friend not linked on one of those platforms stops the action partway, leaving the
-            // earlier outputs set and the later ones untouched.
-            FacebookInfo_facebookId.Value = fInfo.FacebookInfo.FacebookId;
-            FacebookInfo_fullName.Value = fInfo.FacebookInfo.FullName;
+            // FacebookInfo, GameCenterInfo and SteamInfo are absent for a friend not linked on that
+            // platform; their string outputs are then cleared, so no value from an earlier index
+            // stays. The two Steam enum outputs keep their value.
+            if (fInfo.FacebookInfo != null)
+            {
+                FacebookInfo_facebookId.Value = fInfo.FacebookInfo.FacebookId;
+                FacebookInfo_fullName.Value = fInfo.FacebookInfo.FullName;
+            }
+            else
+            {
+                FacebookInfo_facebookId.Value = string.Empty;
+                FacebookInfo_fullName.Value = string.Empty;
+            }
             friendPlayfabId.Value = fInfo.FriendPlayFabId;
-            GameCenterInfo_GameCenterId.Value = fInfo.GameCenterInfo.GameCenterId;
+            GameCenterInfo_GameCenterId.Value = fInfo.GameCenterInfo != null ? fInfo.GameCenterInfo.GameCenterId : string.Empty;
             // Each run creates a new ScriptableObject that wraps the profile, so repeated entries
             // allocate a new instance every time.
             PlayerProfileModel tempProfileModel = ScriptableObject.CreateInstance<PlayerProfileModel>();
             tempProfileModel.playerProfileModel = fInfo.Profile;
             profile.Value = tempProfileModel;
-            // The value is converted to a string and parsed back into the same enum type. A value
-            // of 2 comes back as the same member, so this amounts to a cast of the Steam enum into
-            // the server-model enum that the FsmEnum declares.
-            PlayFab.ServerModels.TitleActivationStatus A = (PlayFab.ServerModels.TitleActivationStatus)Enum.Parse(fInfo.SteamInfo.SteamActivationStatus.GetType(), fInfo.SteamInfo.SteamActivationStatus.ToString());
-            SteamInfo_SteamActivationStatus.Value = A;
-            SteamInfo_SteamCountry.Value = fInfo.SteamInfo.SteamCountry;
-            // The same string round-trip as the activation status, here for the currency enum.
-            PlayFab.ServerModels.Currency B = (PlayFab.ServerModels.Currency)Enum.Parse(fInfo.SteamInfo.SteamCurrency.GetType(), fInfo.SteamInfo.SteamCurrency.ToString());
-            SteamInfo_SteamCurrency.Value = B;
-            SteamInfo_SteamId.Value = fInfo.SteamInfo.SteamId;
+            if (fInfo.SteamInfo != null)
+            {
+                // The value is converted to a string and parsed back into the same enum type. A value
+                // of 2 comes back as the same member, so this amounts to a cast of the Steam enum into
+                // the server-model enum that the FsmEnum declares.
+                PlayFab.ServerModels.TitleActivationStatus A = (PlayFab.ServerModels.TitleActivationStatus)Enum.Parse(fInfo.SteamInfo.SteamActivationStatus.GetType(), fInfo.SteamInfo.SteamActivationStatus.ToString());
+                SteamInfo_SteamActivationStatus.Value = A;
+                SteamInfo_SteamCountry.Value = fInfo.SteamInfo.SteamCountry;
+                // The same string round-trip as the activation status, here for the currency enum.
+                PlayFab.ServerModels.Currency B = (PlayFab.ServerModels.Currency)Enum.Parse(fInfo.SteamInfo.SteamCurrency.GetType(), fInfo.SteamInfo.SteamCurrency.ToString());
+                SteamInfo_SteamCurrency.Value = B;
+                SteamInfo_SteamId.Value = fInfo.SteamInfo.SteamId;
+            }
+            else
+            {
+                SteamInfo_SteamCountry.Value = string.Empty;
+                SteamInfo_SteamId.Value = string.Empty;
+            }
             // ToArray copies the tag list, so later changes to the source list do not reach the
-            // FSM array. A null Tags list throws here.
-            tags.Values = fInfo.Tags.ToArray();
+            // FSM array. Absent Tags leave the earlier array in place.
+            if (fInfo.Tags != null)
+            {
+                tags.Values = fInfo.Tags.ToArray();
+            }
             titleDisplayName.Value = fInfo.TitleDisplayName;
             username.Value = fInfo.Username;
 

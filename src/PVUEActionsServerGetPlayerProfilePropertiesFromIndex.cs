@@ -132,20 +132,20 @@ namespace HutongGames.PlayMaker.Actions
             }
             // Totals above Int32.MaxValue throw OverflowException here.
             totalValueToDateInUSD.Value = Convert.ToInt32(tempPPM.TotalValueToDateInUSD);
-            var tempVTDKeys = new List<String>(tempPPM.ValuesToDate.Keys);
+            var tempVTDKeys = tempPPM.ValuesToDate != null ? new List<String>(tempPPM.ValuesToDate.Keys) : new List<String>();
             ValuesToDate_Keys.Values = tempVTDKeys.ToArray();
             // The elements are converted to Int32 to match the array's declared Int type.
-            var tempVTDValues = new List<uint>(tempPPM.ValuesToDate.Values);
-            ValuesToDate_Values.Values = new object[tempPPM.ValuesToDate.Values.Count];
+            var tempVTDValues = tempPPM.ValuesToDate != null ? new List<uint>(tempPPM.ValuesToDate.Values) : new List<uint>();
+            ValuesToDate_Values.Values = new object[tempVTDValues.Count];
             for (int i = 0; i < ValuesToDate_Values.Values.Length; i++)
             {
                 ValuesToDate_Values.Values[i] = Convert.ToInt32(tempVTDValues[i]);
             }
             tags.Values = tempPPM.Tags != null ? tempPPM.Tags.ToArray() : new string[0];
-            var tempVCBKeys = new List<String>(tempPPM.VirtualCurrencyBalances.Keys);
+            var tempVCBKeys = tempPPM.VirtualCurrencyBalances != null ? new List<String>(tempPPM.VirtualCurrencyBalances.Keys) : new List<String>();
             VirtualCurrencyBalances_Keys.Values = tempVCBKeys.ToArray();
-            var tempVCBValues = new List<int>(tempPPM.VirtualCurrencyBalances.Values);
-            VirtualCurrencyBalances_Values.Values = new object[tempPPM.VirtualCurrencyBalances.Values.Count];
+            var tempVCBValues = tempPPM.VirtualCurrencyBalances != null ? new List<int>(tempPPM.VirtualCurrencyBalances.Values) : new List<int>();
+            VirtualCurrencyBalances_Values.Values = new object[tempVCBValues.Count];
             for (int i = 0; i < VirtualCurrencyBalances_Values.Values.Length; i++)
             {
                 VirtualCurrencyBalances_Values.Values[i] = tempVCBValues[i];
@@ -173,8 +173,8 @@ namespace HutongGames.PlayMaker.Actions
                 tempLA[i].playerLinkedAccount = tempPPM.LinkedAccounts[i];
             }
             linkedAccounts.Values = tempLA;
-            PlayerStatistic[] tempPS = new PlayerStatistic[tempPPM.PlayerStatistics.Count];
-            for (int i = 0; i < tempPPM.PlayerStatistics.Count; i++)
+            PlayerStatistic[] tempPS = new PlayerStatistic[tempPPM.PlayerStatistics != null ? tempPPM.PlayerStatistics.Count : 0];
+            for (int i = 0; i < tempPS.Length; i++)
             {
                 tempPS[i] = ScriptableObject.CreateInstance<PlayerStatistic>();
                 tempPS[i].playerStatistic = tempPPM.PlayerStatistics[i];

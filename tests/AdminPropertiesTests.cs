@@ -366,6 +366,18 @@ namespace Actions.Tests
             Assert.Equal(500, rechargeMax.Value);
         }
 
+        // Recharge rate and recharge max are optional on a currency.
+        static W.VirtualCurrencyData PlainCurrency() => Wrap<W.VirtualCurrencyData>(w => w.virtualCurrencyData =
+            new VirtualCurrencyData { CurrencyCode = "GO", DisplayName = "Gold", InitialDeposit = 100 });
+
+        // An absent amount reads as 0.
+        static void AssertPlainCurrency(dynamic action)
+        {
+            Runs((FsmStateAction)action);
+            Assert.Equal("GO", action.currencyCode.Value);
+            Assert.Equal(new[] { 100, 0, 0 }, new int[] { action.initialDeposit.Value, action.rechargeRate.Value, action.rechargeMax.Value });
+        }
+
         [Fact]
         public void GetVirtualCurrencyDataPropertiesReadsTheCurrency()
         {
@@ -373,6 +385,10 @@ namespace Actions.Tests
             action.virtualCurrencyDatas.Value = CurrencyData("GC");
             Runs(action);
             AssertCurrency("GC", action.currencyCode, action.displayName, action.initialDeposit, action.rechargeRate, action.rechargeMax);
+
+            var plain = ActionHost.Ready(new PVUEActionsAdminGetVirtualCurrencyDataProperties());
+            plain.virtualCurrencyDatas.Value = PlainCurrency();
+            AssertPlainCurrency(plain);
         }
 
         [Fact]
@@ -385,6 +401,11 @@ namespace Actions.Tests
             Runs(action);
             AssertCurrency("CC", action.currencyCode, action.displayName, action.initialDeposit, action.rechargeRate, action.rechargeMax);
             Assert.Same(currencies[1], action.storeVirtualCurrency.Value);
+
+            var plain = ActionHost.Ready(new PVUEActionsAdminGetVirtualCurrencyDataPropertiesFromIndex());
+            plain.virtualCurrencyDatas.Values = new[] { currencies[0], PlainCurrency() };
+            plain.index.Value = 1;
+            AssertPlainCurrency(plain);
         }
 
         [Fact]

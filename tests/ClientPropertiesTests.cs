@@ -242,6 +242,12 @@ namespace Actions.Tests
             action.friendInfos.Value = friend;
             ClearSteamEnums(action);
             AssertFriend(Runs(action), friend);
+
+            // A second friend with no platform links must not keep the first one's ids.
+            action.friendInfos.Value = Wrap<W.FriendInfo>(w => w.friendInfo = new FriendInfo { FriendPlayFabId = "F2" });
+            action.OnEnter();
+            Assert.Equal(new[] { "F2", "", "", "", "", "" }, Texts(action.friendPlayfabId, action.FacebookInfo_facebookId, action.FacebookInfo_fullName,
+                action.GameCenterInfo_GameCenterId, action.SteamInfo_SteamCountry, action.SteamInfo_SteamId));
         }
 
         [Fact]

@@ -110,6 +110,16 @@ namespace Actions.Tests
             Assert.Equal(new object[] { "t" + i }, tags.Values);
         }
 
+        // A friend added by PlayFab id: no Facebook, Game Center or Steam link and no tags.
+        static W.FriendInfo PlainFriend() => Wrap<W.FriendInfo>(w => w.friendInfo = new FriendInfo { FriendPlayFabId = "F1", Username = "ann" });
+
+        static void AssertPlainFriend(dynamic action)
+        {
+            Assert.Equal(new[] { "F1", "ann", "", "", "", "", "" }, new string[] { action.friendPlayfabId.Value, action.username.Value, action.FacebookInfo_facebookId.Value,
+                action.FacebookInfo_fullName.Value, action.GameCenterInfo_GameCenterId.Value, action.SteamInfo_SteamCountry.Value, action.SteamInfo_SteamId.Value });
+            Assert.True(action.Finished);
+        }
+
         [Fact]
         public void GetFriendInfoPropertiesReadsTheFriend()
         {
@@ -120,6 +130,11 @@ namespace Actions.Tests
             AssertFriend(0, friend.friendInfo, action.friendPlayfabId.Value, action.SteamInfo_SteamId.Value, action.SteamInfo_SteamCurrency, action.profile, action.tags);
             Assert.Equal(TitleActivationStatus.ActivatedTitleKey, action.SteamInfo_SteamActivationStatus.Value);
             Assert.True(action.Finished);
+
+            var plain = ActionHost.Ready(new PVUEActionsServerGetFriendInfoProperties());
+            plain.friendInfos.Value = PlainFriend();
+            plain.OnEnter();
+            AssertPlainFriend(plain);
         }
 
         [Fact]
@@ -134,6 +149,12 @@ namespace Actions.Tests
             Assert.Equal("fb1", action.FacebookInfo_facebookId.Value);
             Assert.Same(pair[1], action.storeFriendInfo.Value);
             Assert.True(action.Finished);
+
+            var plain = ActionHost.Ready(new PVUEActionsServerGetFriendInfoPropertiesFromIndex());
+            plain.friendInfos.Values = new[] { pair[0], PlainFriend() };
+            plain.index.Value = 1;
+            plain.OnEnter();
+            AssertPlainFriend(plain);
         }
 
         static W.PlayerLinkedAccount Linked(int i)
@@ -189,6 +210,20 @@ namespace Actions.Tests
             Assert.Same(model.PlayerStatistics[0], Assert.IsType<W.PlayerStatistic[]>(playerStatistics.Values)[0].playerStatistic);
         }
 
+        // A segment profile of a player with no purchases, no currency balances and no statistic versions.
+        static W.PlayerProfile PlainProfile() => Wrap<W.PlayerProfile>(w => w.playerProfile = new PlayerProfile { PlayerId = "P3", DisplayName = "bob" });
+
+        static void AssertPlainProfile(dynamic action)
+        {
+            Assert.Equal(new[] { "P3", "bob" }, new string[] { action.playerID.Value, action.displayName.Value });
+            foreach (FsmArray array in new FsmArray[] { action.ValuesToDate_Keys, action.ValuesToDate_Values, action.VirtualCurrencyBalances_Keys,
+                action.VirtualCurrencyBalances_Values, action.playerStatistics, action.Statistics_Values })
+            {
+                Assert.Empty(array.Values);
+            }
+            Assert.True(action.Finished);
+        }
+
         [Fact]
         public void GetPlayerProfilePropertiesReadsTheProfileAndWrapsItsLists()
         {
@@ -200,6 +235,11 @@ namespace Actions.Tests
             Assert.Equal(250, action.totalValueToDateInUSD.Value);
             AssertProfile(profile.playerProfile, action.Statistics_Values, action.ValuesToDate_Values, action.VirtualCurrencyBalances_Keys, action.linkedAccounts, action.playerStatistics);
             Assert.True(action.Finished);
+
+            var plain = ActionHost.Ready(new PVUEActionsServerGetPlayerProfileProperties());
+            plain.playerProfile.Value = PlainProfile();
+            plain.OnEnter();
+            AssertPlainProfile(plain);
         }
 
         [Fact]
@@ -214,6 +254,12 @@ namespace Actions.Tests
             AssertProfile(pair[1].playerProfile, action.Statistics_Values, action.ValuesToDate_Values, action.VirtualCurrencyBalances_Keys, action.linkedAccounts, action.playerStatistics);
             Assert.Same(pair[1], action.storePlayerProfile.Value);
             Assert.True(action.Finished);
+
+            var plain = ActionHost.Ready(new PVUEActionsServerGetPlayerProfilePropertiesFromIndex());
+            plain.playerProfiles.Values = new[] { pair[0], PlainProfile() };
+            plain.index.Value = 1;
+            plain.OnEnter();
+            AssertPlainProfile(plain);
         }
 
         static W.PlayerStatistic Statistic(int i)
