@@ -44,9 +44,11 @@ public class PVUEActionsAdminGetCloudScriptTaskInstance : FsmStateAction
         PlayFab.PlayFabAdminAPI.GetCloudScriptTaskInstance(request,
         result =>
         {
-            // The cast with "as" gives null when the returned argument is not a Unity object, such
-            // as a parsed JSON value, so the output can be null even on success.
-            Parameter_Argument.Value = result.Parameter.Argument as Object;
+            // The parsed JSON argument is wrapped in a ScriptableObject so the FsmObject can hold
+            // it; an argument that is not a JSON object is wrapped as null.
+            var Argument = ScriptableObject.CreateInstance<WeltaLin.JsonObject>();
+            Argument.jsonObject = result.Parameter.Argument as PlayFab.Json.JsonObject;
+            Parameter_Argument.Value = Argument;
             // The tooltips above describe segment fields, but these outputs carry the CloudScript
             // argument and function name.
             Parameter_FunctionName.Value = result.Parameter.FunctionName;

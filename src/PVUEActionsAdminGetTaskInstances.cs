@@ -30,7 +30,7 @@ namespace HutongGames.PlayMaker.Actions
 
         [ActionSection("Response Properties")]
         [UIHint(UIHint.Variable)]
-        [ArrayEditor(typeof(PlayFab.AdminModels.TaskInstanceBasicSummary))]
+        [ArrayEditor(typeof(WeltaLin.AdminModels.TaskInstanceBasicSummary))]
         [Tooltip("Basic status summaries of the queried task instances. Empty If no task instances meets the filter criteria. To get detailed status summary, use Get*TaskInstance API according to task type (e.g. GetActionsOnPlayersInSegmentTaskInstance). (Read Only)")]
         public FsmArray summaries; // TaskInstanceBasicSummary Summaries
 

@@ -56,8 +56,7 @@ namespace HutongGames.PlayMaker.Actions {
                 VirtualCurrency_Amounts.Values[i] = System.Convert.ToInt32(virtualAmounts[i]);
             }
 
-            // Real prices may be absent. In that case the real currency arrays keep whatever they
-            // held before this run.
+            // Real prices may be absent. In that case the real currency arrays are emptied.
             if (tmp.RealCurrencyPrices != null) {
                 // The virtual-currency lists are reused here to hold the real-currency data.
                 virtualCurrencies = new List<string>(tmp.RealCurrencyPrices.Keys);
@@ -69,6 +68,9 @@ namespace HutongGames.PlayMaker.Actions {
                     RealCurrency_Currencies.Values[i] = virtualCurrencies[i];
                     RealCurrency_Amounts.Values[i] = System.Convert.ToInt32(virtualAmounts[i]);
                 }
+            } else {
+                RealCurrency_Currencies.Values = new object[0];
+                RealCurrency_Amounts.Values = new object[0];
             }
 
             Finish();

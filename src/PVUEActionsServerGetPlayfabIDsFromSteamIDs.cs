@@ -19,7 +19,7 @@ namespace HutongGames.PlayMaker.Actions
         // Response Properties
         [ActionSection("Response Properties")]
         [Tooltip("Mapping of Steam identifiers to PlayFab identifiers.. (Read Only)")]
-        [ArrayEditor(typeof(PlayFab.ServerModels.SteamPlayFabIdPair))]
+        [ArrayEditor(typeof(WeltaLin.ServerModels.SteamPlayFabIdPair))]
         public FsmArray data;
 
         // Misc Properties
@@ -53,9 +53,14 @@ namespace HutongGames.PlayMaker.Actions
             // Successful Callback
             (PlayFab.ServerModels.GetPlayFabIDsFromSteamIDsResult result) =>
             {
-                // Unlike the Facebook action, the raw SDK pair objects are stored directly without
-                // wrappers.
-                data.Values = result.Data.ToArray();
+                // As in the Facebook action, each pair is wrapped so the object array can hold it.
+                WeltaLin.ServerModels.SteamPlayFabIdPair[] responseData = new WeltaLin.ServerModels.SteamPlayFabIdPair[result.Data.Count];
+                for (int i = 0; i < result.Data.Count; i++)
+                {
+                    responseData[i] = ScriptableObject.CreateInstance<WeltaLin.ServerModels.SteamPlayFabIdPair>();
+                    responseData[i].steamPlayFabIdPair = result.Data[i];
+                }
+                data.Values = responseData;
 
                 if (log) { Debug.Log("PVUELog - Getting Playfab IDs from Steam IDs was successful!"); }
                 Finish();

@@ -14,7 +14,7 @@ namespace HutongGames.PlayMaker.Actions
 		[ActionSection("Request Properties")]
 		[RequiredField][Tooltip("Unique identifier for the shared group.")]
 		public FsmString shareGroupID;
-		[Tooltip("Specific keys to retrieve from the shared group (if not specified, all keys will be returned, while an empty array indicates that no keys should be returned).")]
+		[Tooltip("Specific keys to retrieve from the shared group (if not specified, all keys will be returned).")]
 		[ArrayEditor(VariableType.String)]
 		public FsmArray keys;
 		[Tooltip("If true, return the list of all members of the shared group.")]
@@ -40,8 +40,7 @@ namespace HutongGames.PlayMaker.Actions
 		
 		public override void OnEnter()
 		{
-			// The key list is always sent, even when empty. Per the tooltip, an empty list returns
-			// no keys, so leaving the array empty yields no data.
+			// An empty key list is sent as null, so leaving the array empty returns all the data.
 			List<string> pList = new List<string>();
 			for(int i = 0; i < keys.Values.Length; i++)
 			{
@@ -50,7 +49,7 @@ namespace HutongGames.PlayMaker.Actions
 			
 			GetSharedGroupDataRequest pReq = new GetSharedGroupDataRequest
 			{
-				SharedGroupId = shareGroupID.Value, Keys = pList, GetMembers = getMembers.Value
+				SharedGroupId = shareGroupID.Value, Keys = pList.Count > 0 ? pList : null, GetMembers = getMembers.Value
 			};
 			
 			PlayFabServerAPI.GetSharedGroupData(pReq, result => 

@@ -22,7 +22,7 @@ namespace HutongGames.PlayMaker.Actions
         [Tooltip("Statistic value for the player.")]
         public FsmInt[] values;
         /// <summary>
-        /// The code never sends null, so leaving this blank gives version 0.
+        /// A missing entry sends a null version; an entry left at 0 gives version 0.
         /// </summary>
         [Tooltip("For updates to an existing statistic value for a player, the version of the statistic when it was loaded. Null when setting the statistic value for the first time.")]
         public FsmInt[] versions;

@@ -127,7 +127,7 @@ namespace HutongGames.PlayMaker.Actions
 		[Tooltip("Unique identifier for the shared group.")]
 		public FsmString shareGroupID;
 
-		[Tooltip("Specific keys to retrieve from the shared group (if not specified, all keys will be returned, while an empty array indicates that no keys should be returned).")]
+		[Tooltip("Specific keys to retrieve from the shared group (if not specified, all keys will be returned).")]
 		[ArrayEditor(VariableType.String, "", 0, 0, 65536)]
 		public FsmArray keys;
 
@@ -159,8 +159,7 @@ namespace HutongGames.PlayMaker.Actions
 
 		public override void OnEnter()
 		{
-			// keys is always sent as a list, even when empty, and the field's tooltip says an
-			// empty list returns no keys, so leaving keys empty gives no data and not all of it.
+			// An empty keys array is sent as null, so leaving keys empty returns all the data.
 			List<string> keysList = new List<string> { };
 			for (int x = 0; x < keys.Values.Length; x++)
 			{
@@ -170,7 +169,7 @@ namespace HutongGames.PlayMaker.Actions
 			GetSharedGroupDataRequest request = new GetSharedGroupDataRequest
 			{
 				SharedGroupId = shareGroupID.Value,
-				Keys = keysList,
+				Keys = keysList.Count > 0 ? keysList : null,
 				GetMembers = getMembers.Value,
 			};
 

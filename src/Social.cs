@@ -271,7 +271,7 @@ namespace HutongGames.PlayMaker.Actions
 
         [ActionSection("Response Properties")]
         [UIHint(UIHint.Variable)]
-        [ArrayEditor(typeof(PlayFab.ServerModels.AwardSteamAchievementItem), "", 0, 0, 65536)]
+        [ArrayEditor(typeof(WeltaLin.ServerModels.AwardSteamAchievementItem), "", 0, 0, 65536)]
         [Tooltip("Array of achievements granted.")]
         public FsmArray achievementResults;
 

@@ -407,7 +407,7 @@ namespace Actions.Tests
         [Fact]
         public void GetCloudScriptTaskInstanceWritesTheParameterAndWrapsTheSummary()
         {
-            var argument = new UnityEngine.Object();
+            var argument = new PlayFab.Json.JsonObject { { "level", 3 } };
             var summary = new CloudScriptTaskSummary();
             Answer<GetTaskInstanceRequest>("GetCloudScriptTaskInstance", r => Assert.Equal("i1", r.TaskInstanceId), new GetCloudScriptTaskInstanceResult
             {
@@ -416,7 +416,7 @@ namespace Actions.Tests
             var action = ActionHost.Ready(new PVUEActionsAdminGetCloudScriptTaskInstance());
             action.taskInstanceId.Value = "i1";
             Runs(action);
-            Assert.Same(argument, action.Parameter_Argument.Value);
+            Assert.Same(argument, Assert.IsType<WeltaLin.JsonObject>(action.Parameter_Argument.Value).jsonObject);
             Assert.Equal("run", action.Parameter_FunctionName.Value);
             Assert.Same(summary, Assert.IsType<W.CloudScriptTaskSummary>(action.summary.Value).cloudScriptTaskSummary);
         }
@@ -426,6 +426,8 @@ namespace Actions.Tests
         {
             var summary = new TaskInstanceBasicSummary();
             var action = ActionHost.Ready(new PVUEActionsAdminGetTaskInstances());
+            // The summaries array the editor leaves is of the wrapper type the action stores.
+            Assert.IsType<W.TaskInstanceBasicSummary[]>(action.summaries.Values);
             action.startedAtRangeFrom = new PVUEActionsAdminGetTaskInstances.DateTimePick { year = 2026, month = 3, day = 4, hour = 2, minute = 5, second = 6, timeOfDay = PVUEActionsAdminGetTaskInstances.DateTimePick.TimeOfDay.PM };
             action.startedAtRangeTo = new PVUEActionsAdminGetTaskInstances.DateTimePick { year = 2026, month = 3, day = 5, hour = 1 };
             action.statusFilter.Value = TaskInstanceStatus.Failed;

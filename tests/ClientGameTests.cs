@@ -614,13 +614,14 @@ namespace Actions.Tests
         {
             var action = ActionHost.Ready(new PVUEActionsClientGetSharedGroupData());
             action.shareGroupID.Value = "G5";
-            action.keys.Values = new[] { "board" };
+            // Keys left empty ask for all the data.
+            action.keys.Values = getMembers ? new[] { "board" } : new string[0];
             action.getMembers.Value = getMembers;
             var records = Two<SharedGroupDataRecord>();
             var data = new Dictionary<string, SharedGroupDataRecord> { { "board", records[0] }, { "turn", records[1] } };
             var request = Call<GetSharedGroupDataRequest>(action, "GetSharedGroupData", new GetSharedGroupDataResult { Data = data, Members = getMembers ? new List<string> { "P1", "P2" } : null });
             Assert.Equal("G5", request.SharedGroupId);
-            Assert.Equal(new[] { "board" }, request.Keys);
+            Assert.Equal(getMembers ? new[] { "board" } : null, request.Keys);
             Assert.Equal(getMembers, request.GetMembers);
             Assert.Equal(new[] { "board", "turn" }, action.Data_Keys.Values);
             Wraps<W.SharedGroupDataRecord, SharedGroupDataRecord>(records, action.Data_Values, w => w.sharedGroupDataRecord);

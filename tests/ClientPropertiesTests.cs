@@ -100,6 +100,10 @@ namespace Actions.Tests
             Assert.Equal(new object[] { 10 }, action.VirtualCurrency_Amounts.Values);
             Assert.Equal(new object[] { "RM" }, action.RealCurrency_Currencies.Values);
             Assert.Equal(new object[] { 199 }, action.RealCurrency_Amounts.Values);
+            // An item without real prices empties the real arrays.
+            RunAtOne(action, action.catalog, action.index, Listed(new CatalogItem()));
+            Assert.Empty(action.RealCurrency_Currencies.Values);
+            Assert.Empty(action.RealCurrency_Amounts.Values);
         }
 
         static W.CartItem Cart()

@@ -204,6 +204,13 @@ namespace Actions.Tests
             Assert.Equal(new object[] { "k1", "k2" }, a.Data_Keys.Values);
             Wraps<W.SharedGroupDataRecord, SharedGroupDataRecord>(records, a.Data_Values.Values, w => w.sharedGroupDataRecord);
             Assert.Equal(new object[] { "P1" }, a.members.Values);
+            // Keys left empty ask for all the data.
+            a.keys.Values = new string[0];
+            Call(a, "GetSharedGroupData", (GetSharedGroupDataRequest r) =>
+            {
+                Assert.Null(r.Keys);
+                return new GetSharedGroupDataResult { Data = new Dictionary<string, SharedGroupDataRecord>() };
+            });
         }
 
         [Fact]

@@ -464,6 +464,8 @@ namespace Actions.Tests
             var sent = new[] { new AwardSteamAchievementItem() };
             var granted = new List<AwardSteamAchievementItem> { new AwardSteamAchievementItem(), new AwardSteamAchievementItem() };
             var a = ActionHost.Ready(new PVUEActionsServerAwardSteamAchievement());
+            // The results array the editor leaves is of the wrapper type the action stores.
+            Assert.IsType<W.AwardSteamAchievementItem[]>(a.achievementResults.Values);
             a.achievements.Values = Wrap<W.AwardSteamAchievementItem, AwardSteamAchievementItem>((w, m) => w.awardSteamAchievementItem = m, sent);
             Service.Answers<AwardSteamAchievementRequest>("/Server/AwardSteamAchievement", r =>
             {
@@ -494,7 +496,7 @@ namespace Actions.Tests
         }
 
         [Fact]
-        public void GetPlayfabIDsFromSteamIDsStoresThePairsAsTheyCome()
+        public void GetPlayfabIDsFromSteamIDsWrapsEachPair()
         {
             var pairs = new List<SteamPlayFabIdPair> { new SteamPlayFabIdPair(), new SteamPlayFabIdPair() };
             var a = ActionHost.Ready(new PVUEActionsServerGetPlayfabIDsFromSteamIDs());
@@ -505,7 +507,7 @@ namespace Actions.Tests
                 return new GetPlayFabIDsFromSteamIDsResult { Data = pairs };
             });
             a.OnEnter();
-            Assert.Equal(pairs, a.data.Values);
+            Assert.Equal(pairs, Unwrap<W.SteamPlayFabIdPair, SteamPlayFabIdPair>(a.data, w => w.steamPlayFabIdPair));
             Finishes(a);
         }
 
